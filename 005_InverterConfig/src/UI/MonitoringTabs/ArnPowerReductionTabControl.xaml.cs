@@ -1,0 +1,13 @@
+using Galaxy.WPF.BaseClass;
+
+namespace InverterConfig.UI.MonitoringTabs
+{
+    public partial class ArnPowerReductionTabControl : ViewControlBase
+    {
+        public ArnPowerReductionTabControl()
+        {
+            // Loads the XAML layout; named elements stay null until this returns.
+            this.InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using Galaxy.WPF.BaseClass;
+
+namespace InverterConfig.UI.MonitoringTabs
+{
+    public partial class FaultRideThroughTabControl : ViewControlBase
+    {
+        public FaultRideThroughTabControl()
+        {
+            // Builds the tree from XAML; named elements are unusable before this.
+            this.InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using System.Windows.Controls;
+
+namespace InverterConfig.UI.MonitoringTabs
+{
+  public partial class PermanentPowerLimitationTabControl : ViewControlBase
+  {
+
+    public PermanentPowerLimitationTabControl()
+    {
+      // Loads the paired XAML layout, which holds only an empty Grid.
+      InitializeComponent();
+    }
+  }
+}

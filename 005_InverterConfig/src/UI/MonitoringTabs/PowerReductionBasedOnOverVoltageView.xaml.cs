@@ -1,0 +1,17 @@
+namespace InverterConfig.UI.MonitoringTabs {
+    using System.Windows.Controls;
+    using Galaxy.Model;
+    using Galaxy.Services;
+    using Model;
+
+    /// <summary>
+    /// Interaction logic for PowerReductionBasedOnOverVoltageView.xaml
+    /// </summary>
+    public partial class PowerReductionBasedOnOverVoltageView : ViewControlBase {
+        public PowerReductionBasedOnOverVoltageView() {
+            // InitializeComponent loads the XAML layout; named elements stay null until it has
+            // run.
+            InitializeComponent();
+        }
+    }
+}

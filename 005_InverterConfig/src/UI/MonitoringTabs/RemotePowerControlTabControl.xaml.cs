@@ -1,0 +1,16 @@
+namespace InverterConfig.UI.MonitoringTabs {
+    using System.Windows.Controls;
+    using Galaxy.Model;
+    using Galaxy.Services;
+    using Model;
+
+    /// <summary>
+    /// Interaction logic for RemotePowerControlTabControl.xaml
+    /// </summary>
+    public partial class RemotePowerControlTabControl : ViewControlBase {
+        public RemotePowerControlTabControl() {
+            // Builds the view from its XAML; code touching named elements must follow this.
+            InitializeComponent();
+        }
+    }
+}

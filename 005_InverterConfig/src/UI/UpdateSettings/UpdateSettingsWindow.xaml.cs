@@ -1,0 +1,23 @@
+using DevExpress.Xpf.Grid;
+using InverterConfig.Framework;
+using InverterConfig.Framework.DataModel;
+using InverterConfig.Resources;
+using InverterConfig.Support;
+using System.Windows;
+using InverterConfig.Logging;
+
+namespace InverterConfig.UI.UpdateSettings
+{
+    /// <summary>
+    /// Interaction logic for UpdateSettingsWindow.xaml
+    /// </summary>
+    public partial class UpdateSettingsWindow : InverterConfigWindowBase
+    {
+        public UpdateSettingsWindow()
+        {
+            // Loads the markup, which declares no child elements, so the window opens with no
+            // content.
+            InitializeComponent();
+        }
+    }
+}

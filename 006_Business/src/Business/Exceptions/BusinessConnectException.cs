@@ -1,0 +1,10 @@
+namespace Business.Exceptions
+{
+    public class BusinessConnectException : BusinessException
+    {
+        public BusinessConnectException(string message)
+            : base(message)
+        {
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+
+namespace Business.Exceptions
+{
+    public class DeviceNotConnectedException : BusinessExceptionBase
+    {
+        /// <summary>
+        /// The message stays empty; the cause is carried only by innerException.
+        /// </summary>
+        public DeviceNotConnectedException(Exception innerException) : base(innerException)
+        {
+        }
+    }
+}

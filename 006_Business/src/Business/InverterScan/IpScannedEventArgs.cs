@@ -1,0 +1,20 @@
+using System;
+
+namespace Business.InverterScan
+{
+    /// <summary>
+    /// Carries the connection and the information of an inverter that passed detection.
+    /// </summary>
+    public class IpScannedEventArgs : EventArgs
+    {
+        public IpScannedEventArgs(InverterConnectionDetails connectionDetails, InverterInformation inverterInfo)
+        {
+            ConnectionDetails = connectionDetails;
+            InverterInfo = inverterInfo;
+        }
+
+        public InverterConnectionDetails ConnectionDetails { get; set; }
+
+        public InverterInformation InverterInfo { get; set; }
+    }
+}
