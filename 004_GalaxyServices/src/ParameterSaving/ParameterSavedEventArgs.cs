@@ -1,0 +1,9 @@
+// CONTRACT SURFACE (placeholder), to be completed by issue 4.
+using System;
+
+namespace Galaxy.Services.ParameterSaving
+{
+    public class ParameterSavedEventArgs : EventArgs
+    {
+    }
+}
