@@ -1,0 +1,1 @@
+namespace InverterConfig { internal static class Placeholder { public static void Main() { } } }
