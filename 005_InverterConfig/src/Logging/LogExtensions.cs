@@ -1,14 +1,37 @@
 namespace InverterConfig.Logging
 {
     using System;
+    using System.IO;
+    using System.Linq;
+    using Galaxy.Data;
+    using InverterConfig.Core.Utils;
     using InverterConfig.Validations;
     using log4net;
     using log4net.Appender;
+    using log4net.Config;
 
     public class LogExtensions
     {
         protected static readonly ILog Log = LogManager.GetLogger(
             System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
+
+        /// <summary>
+        /// Reads the log4net configuration of the app.config and moves the file of its
+        /// RollingFileAppender into the user's local application data, where it can be written
+        /// wherever the program is installed.
+        /// </summary>
+        public void ConfigureLogFileLocation()
+        {
+            XmlConfigurator.Configure();
+
+            var appender = LogManager.GetRepository().GetAppenders().OfType<RollingFileAppender>().FirstOrDefault();
+            if (appender != null)
+            {
+                var pathUtil = new PathUtil { CompanyName = AssemblyInformation.CompanyName, ProductName = AssemblyInformation.ProductName };
+                appender.File = Path.Combine(pathUtil.GetLocalAppDataPath(), "Logs", Path.GetFileName(appender.File));
+                appender.ActivateOptions();
+            }
+        }
 
         /// <summary>
         /// Deletes files which are older than the given amount of days.

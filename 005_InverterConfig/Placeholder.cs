@@ -1,1 +1,0 @@
-namespace InverterConfig { internal static class Placeholder { public static void Main() { } } }
