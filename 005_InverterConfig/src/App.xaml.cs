@@ -8,17 +8,14 @@ namespace InverterConfig
     using System.Windows.Markup;
     using System.Windows.Media;
     using Core;
-    using Core.Authentication;
     using Core.Reboot;
     using Galaxy.Services;
-    using Galaxy.Services.DateTimeService;
     using Galaxy.Services.PasswordsV3;
     using Galaxy.WPF;
     using Helpers;
     using log4net;
     using Logging;
     using System.Windows.Input;
-    using Galaxy.Services.RtpGardien;
     using InverterConfig.UI;
     using InverterConfig.UI.MainWindow;
 

@@ -6,7 +6,6 @@ using InverterConfig.UI.AnalogInputs;
 using InverterConfig.UI.Connect;
 using InverterConfig.UI.ErrorEvents;
 using InverterConfig.UI.FirmwareUpdate;
-using InverterConfig.UI.Grid;
 using InverterConfig.UI.Heartbeat;
 using InverterConfig.UI.IndividualPortalServer;
 using InverterConfig.UI.ManualRestart;

@@ -6,9 +6,7 @@ namespace InverterConfig.ViewModels
     using GalaSoft.MvvmLight.Command;
     using GalaSoft.MvvmLight.Messaging;
 
-    using Galaxy.Data.Contracts;
 
-    using Galaxy.WPF.Messages;
 
     using InverterConfig.Core.ParameterAdapters;
     using InverterConfig.Helpers;

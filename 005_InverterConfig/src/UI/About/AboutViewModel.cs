@@ -1,7 +1,6 @@
 using InverterConfig.Core.Exceptions;
 using InverterConfig.Helpers;
 using System;
-using UI.Common;
 
 namespace InverterConfig.UI.About
 {

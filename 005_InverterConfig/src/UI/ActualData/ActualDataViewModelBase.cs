@@ -3,7 +3,6 @@ using InverterConfig.Core;
 using InverterConfig.Core.Entities;
 using InverterConfig.Core.ParameterAdapters;
 using InverterConfig.Helpers;
-using Log4NetExtensionMethods;
 using System.Runtime.CompilerServices;
 using System.Globalization;
 using InverterConfig.Properties;

@@ -1,13 +1,10 @@
 using ComDLL.Device.DeviceParameters;
 using GalaSoft.MvvmLight;
-using InverterConfig.Base;
 using InverterConfig.Core;
 using InverterConfig.Core.Constants;
 using InverterConfig.Core.Entities;
-using InverterConfig.Core.Parameter;
 using InverterConfig.Helpers;
 using InverterConfig.Resources;
-using Log4NetExtensionMethods;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -19,8 +16,6 @@ using System.Windows.Controls;
 using System.Windows;
 using DevExpress.Xpf.Grid;
 using Galaxy.Constants;
-using MigraDoc.DocumentObjectModel;
-using Galaxy.WPF.CustomControls;
 
 namespace InverterConfig.UI.ActualData
 {

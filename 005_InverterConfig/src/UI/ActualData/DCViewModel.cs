@@ -4,7 +4,6 @@ using InverterConfig.Core.Constants;
 using InverterConfig.Core.Entities;
 using InverterConfig.Core.ParameterAdapters;
 using InverterConfig.Resources;
-using Log4NetExtensionMethods;
 using System;
 using System.Globalization;
 using System.Linq;

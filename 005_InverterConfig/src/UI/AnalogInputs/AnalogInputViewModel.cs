@@ -9,8 +9,6 @@ using InverterConfig.Core.AnalogInputs;
 using InverterConfig.Core.ParameterAdapters;
 using InverterConfig.Properties;
 using InverterConfig.Resources;
-using InverterConfig.Support;
-using InverterConfig.UI.Messaging;
 
 namespace InverterConfig.UI.AnalogInputs
 {

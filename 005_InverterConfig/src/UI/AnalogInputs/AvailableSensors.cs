@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Reflection;
 using InverterConfig.Core.AnalogInputs;
 using InverterConfig.Resources;
-using InverterConfig.Support;
 using log4net;
 
 namespace InverterConfig.UI.AnalogInputs

@@ -8,11 +8,9 @@ using Galaxy.Services.Parameters;
 using Galaxy.Services.PasswordsV3;
 using InverterConfig.Core;
 using InverterConfig.Core.AnalogInputs;
-using InverterConfig.Core.Common;
 using InverterConfig.Core.ParameterAdapters;
 using InverterConfig.Properties;
 using InverterConfig.Resources;
-using InverterConfig.Support;
 using ComDLL;
 
 namespace InverterConfig.UI.AnalogInputs

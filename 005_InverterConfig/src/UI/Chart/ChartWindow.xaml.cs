@@ -1,6 +1,3 @@
-using InverterConfig.Framework;
-using InverterConfig.Framework.DataModel;
-using InverterConfig.DeviceConfig;
 using System.Windows.Controls.DataVisualization.Charting;
 using Galaxy.Data;
 using InverterConfig.Logging;

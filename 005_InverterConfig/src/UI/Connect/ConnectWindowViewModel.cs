@@ -17,8 +17,6 @@ using InverterConfig.Properties;
 using InverterConfig.Resources;
 using ComDLL.ConnectionSettings;
 using Galaxy.Services;
-using InverterConfig.Extensions;
-using Galaxy.Services.ConTools;
 
 namespace InverterConfig.UI.Connect
 {

@@ -13,7 +13,7 @@ namespace InverterConfig.UI.Connect
   /// <summary>
   /// Recent addresses, newest first, capped at MaxItems (default 5).
   /// </summary>
-  public class HistoryIpViewModel : ViewModelBase
+  public class HistoryIpViewModel : GalaSoft.MvvmLight.ViewModelBase
   {
     private string ipAddress;
     private ObservableCollection<string> ipHistory;

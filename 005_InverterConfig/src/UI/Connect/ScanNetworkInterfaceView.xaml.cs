@@ -1,4 +1,3 @@
-using InverterConfig.Core.Viewmodel.Connect;
 using System.Windows;
 using System.Windows.Controls;
 

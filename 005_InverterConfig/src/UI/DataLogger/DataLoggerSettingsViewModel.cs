@@ -1,7 +1,5 @@
 using InverterConfig.Core.ParameterAdapters;
 using System.Collections.Generic;
-using Galaxy.ImportExportV3.Objects.Exceptions;
-using Galaxy.Wpf.Commands;
 using GalaSoft.MvvmLight.CommandWpf;
 using System;
 using InverterConfig.Core.Enums;

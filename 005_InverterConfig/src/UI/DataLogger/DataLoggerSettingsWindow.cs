@@ -1,9 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using InverterConfig.Core.Keys;
-using InverterConfig.Core.ViewModels;
-using InverterConfig.UI.Utilities;
-using InverterConfig.UI.MessageBox;
 using Galaxy.Constants;
 using Galaxy.Extensions;
 

@@ -3,14 +3,8 @@ using System.Windows.Controls;
 using Galaxy.Constants;
 using Galaxy.FirmwareUpdateCore;
 using InverterConfig.Core.Enums;
-using InverterConfig.Core.Keys;
-using InverterConfig.Core.ViewModels;
 using InverterConfig.UI.MonitoringTabs;
-using InverterConfig.Core.ViewModels.MonitoringModels;
-using InverterConfig.UI.MessageBox;
-using InverterConfig.UI.Utilities;
 using Galaxy.Extensions;
-using InverterConfig.UI.Utilities.MediaElementPlayer;
 
 namespace InverterConfig.UI.DataLogger
 {

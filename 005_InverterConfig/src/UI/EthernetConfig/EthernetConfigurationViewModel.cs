@@ -5,8 +5,6 @@ using InverterConfig.Resources;
 using InverterConfig.Core.ParameterAdapters;
 using InverterConfig.Core.Ethernet;
 using InverterConfig.Core;
-using InverterConfig.Core.Views;
-using InverterConfig.Core.Conversion;
 using System.Windows;
 using Galaxy.Services.PasswordsV3;
 using InverterConfig.Core.Reboot;

@@ -1,9 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using InverterConfig.Core;
-using InverterConfig.Core.Inverter;
-using InverterConfig.UI.EventViewer;
-using Galaxy.WPF.CustomMessageBox;
 
 namespace InverterConfig.UI.GridMonitoring
 {

@@ -1,4 +1,3 @@
-using Galaxy.Wpf.Commands;
 using GalaSoft.MvvmLight.CommandWpf;
 using InverterConfig.Core.ParameterAdapters;
 using InverterConfig.Resources;

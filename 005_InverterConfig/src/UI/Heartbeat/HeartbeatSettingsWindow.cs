@@ -1,9 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using Galaxy.Constants;
-using InverterConfig.Utilities;
-using InverterConfig.UI.MessageBox;
-using InverterConfig.UI.Utilities;
 using Galaxy.Extensions;
 
 namespace InverterConfig.UI.Heartbeat

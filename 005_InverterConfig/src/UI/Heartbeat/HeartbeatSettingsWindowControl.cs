@@ -1,11 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using Galaxy.Constants;
-using InverterConfig.UI.MessageBox;
-using InverterConfig.UI.Utilities;
 using Galaxy.Extensions;
-using InverterConfig.UI.DefaultStates;
-using InverterConfig.Core.DefaultStates;
 
 namespace InverterConfig.UI.Heartbeat
 {

@@ -1,11 +1,8 @@
 using InverterConfig.Core;
-using InverterConfig.Core.Inverter;
 using System.Windows.Media.Animation;
 using System.Windows;
 using Galaxy.WPF;
-using Galaxy.WPF.CustomMessageBox;
 using log4net;
-using InverterConfig.Core.Interfaces;
 
 
 namespace InverterConfig.UI.IndividualPortalServer

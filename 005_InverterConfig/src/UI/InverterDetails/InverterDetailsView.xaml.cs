@@ -1,5 +1,4 @@
 using InverterConfig.Core;
-using InverterConfig.Core.Inverter;
 using System.Windows;
 using System.Windows.Controls;
 

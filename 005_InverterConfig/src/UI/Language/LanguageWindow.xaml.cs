@@ -1,6 +1,4 @@
-using InverterConfig.Core.Interfaces;
 using Galaxy.WPF;
-using Galaxy.WPF.CustomMessageBox;
 using log4net;
 using System.Windows.Media.Animation;
 using System.Windows;

@@ -19,7 +19,6 @@ namespace InverterConfig.UI.MainWindow
     using Galaxy.Extensions;
     using Galaxy.Services.PasswordsV3;
     using Galaxy.WPF;
-    using Galaxy.WPF.InputOutputDevices;
     using GalaSoft.MvvmLight;
     using GalaSoft.MvvmLight.Messaging;
     #endregion
@@ -37,10 +36,8 @@ namespace InverterConfig.UI.MainWindow
     using Core.Enums;
     using Core.Constants;
     using Core.Exceptions;
-    using Core.Expressions;
     using Core.ParameterAdapters;
     using Core.Entities;
-    using Core.Helpers;
     using Core.Managers;
     using Core.Extensions;
     #endregion

@@ -1,4 +1,3 @@
-using InverterConfig.ui;
 
 namespace InverterConfig.UI.ManualRestart {
     /// <summary>

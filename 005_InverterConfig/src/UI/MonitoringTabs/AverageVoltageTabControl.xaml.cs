@@ -1,4 +1,3 @@
-using Galaxy.WPF.BaseClass;
 
 namespace InverterConfig.UI.MonitoringTabs
 {

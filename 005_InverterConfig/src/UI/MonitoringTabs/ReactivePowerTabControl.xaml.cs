@@ -3,13 +3,7 @@ using System.Windows.Controls;
 using Galaxy.Constants;
 using Galaxy.FirmwareUpdateCore;
 using InverterConfig.Core.Enums;
-using InverterConfig.Core.Keys;
-using InverterConfig.Core.ViewModels;
-using InverterConfig.Core.ViewModels.MonitoringModels;
-using InverterConfig.UI.MessageBox;
-using InverterConfig.UI.Utilities;
 using Galaxy.Extensions;
-using InverterConfig.Core.ViewModels.MonitoringModels.LogGeneration;
 using System.ComponentModel.Design;
 
 namespace InverterConfig.UI.MonitoringTabs

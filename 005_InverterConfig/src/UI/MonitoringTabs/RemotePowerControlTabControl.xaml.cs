@@ -1,8 +1,6 @@
 namespace InverterConfig.UI.MonitoringTabs {
     using System.Windows.Controls;
-    using Galaxy.Model;
     using Galaxy.Services;
-    using Model;
 
     /// <summary>
     /// Interaction logic for RemotePowerControlTabControl.xaml

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Galaxy.WPF.UI.Components;
 
 namespace InverterConfig.UI.ParameterExport
 {

@@ -17,7 +17,6 @@ namespace InverterConfig.UI.ParameterExport
     using GalaSoft.MvvmLight.Messaging;
 
     using InverterConfig.Core.Constants;
-    using InverterConfig.Core.ReadExport;
     using InverterConfig.Helpers;
     using InverterConfig.Resources;
 

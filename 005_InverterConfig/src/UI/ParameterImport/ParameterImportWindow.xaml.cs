@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
-using Galaxy.WPF.UI.Components;
 using Microsoft.Win32;
 using System.Threading.Tasks;
 using System.Threading;

@@ -16,7 +16,6 @@ using InverterConfig.Core.Ethernet;
 using InverterConfig.Core.ParameterAdapters;
 using InverterConfig.Helpers;
 using InverterConfig.Resources;
-using InverterConfig.UI.FirmwareManager;
 using Galaxy.Extensions;
 
 namespace InverterConfig.UI.Portal

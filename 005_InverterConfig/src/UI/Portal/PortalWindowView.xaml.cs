@@ -1,14 +1,9 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using DevExpress.Data;
-using InverterConfig.Core.Controls;
 using Xceed.Wpf.Toolkit;
 using InverterConfig.Core.Constants;
-using InverterConfig.Core.Controls.Grid;
 using DevExpress.Xpf.Grid;
-using Galaxy.WPF.ValidationRules;
-using Xceed.Wpf.Toolkit.Primitives;
 
 namespace InverterConfig.UI.Portal
 {

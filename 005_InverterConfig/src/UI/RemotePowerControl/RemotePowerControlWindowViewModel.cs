@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using InverterConfig.Core;
 using InverterConfig.Core.ParameterAdapters;
-using InverterConfig.Core.Validators;
 using InverterConfig.Helpers;
 using Galaxy.Services.PasswordsV3;
 using Galaxy.WPF;

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Galaxy.Errors;
 using InverterConfig.Core;
 using CommandLine;
 using CommandLine.Text;

@@ -1,8 +1,5 @@
 using DevExpress.Xpf.Grid;
-using InverterConfig.Framework;
-using InverterConfig.Framework.DataModel;
 using InverterConfig.Resources;
-using InverterConfig.Support;
 using System.Windows;
 using InverterConfig.Logging;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Windows.Input;
 using Galaxy.Services.PasswordsV3;
-using Galaxy.Services.Translations;
 using Galaxy.WPF;
 using GalaSoft.MvvmLight;
 using InverterConfig.Core;

@@ -1,8 +1,5 @@
 using System;
 using System.ComponentModel;
-using Galaxy.Services.Macros;
-using Galaxy.Services.Messages;
-using Galaxy.Services.Translations;
 using Galaxy.WPF;
 using InverterConfig.Core;
 using InverterConfig.Core.Extensions;
