@@ -18,6 +18,7 @@ namespace InverterConfig
     using System.Windows.Input;
     using InverterConfig.UI;
     using InverterConfig.UI.MainWindow;
+    using Galaxy.Data;
 
     /// <summary>
     /// Interaction logic for App.xaml

@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Data;
 using InverterConfig.Core.DeviceCapabilities;
 using InverterConfig.Helpers;
+using Galaxy.Data;
 using InverterConfig.Resources;
 using Galaxy.Extensions;
 

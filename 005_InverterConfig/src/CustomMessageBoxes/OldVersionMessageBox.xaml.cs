@@ -6,6 +6,7 @@ using System.Windows.Input;
 using System.Windows.Navigation;
 using Galaxy.Extensions;
 using InverterConfig.Helpers;
+using Galaxy.Data;
 using InverterConfig.Resources;
 using MessageBoxUtils;
 

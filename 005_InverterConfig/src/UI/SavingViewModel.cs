@@ -15,6 +15,7 @@ using InverterConfig.Core.ParameterAdapters;
 using InverterConfig.EventArguments;
 using InverterConfig.ExceptionTranslation;
 using InverterConfig.Helpers;
+using Galaxy.Data;
 using InverterConfig.Resources;
 using DeviceParameters = ComDLL.Device.DeviceParameters;
 
@@ -258,7 +259,7 @@ namespace InverterConfig.UI
                     {
                         // The highest level among changed parameters decides whether more access
                         // is needed than is currently active.
-                        SRPasswordLevel maxPasswordLevel = ParametersModified.Max(p => p.PasswordLevel);
+                        SRPasswordLevel maxPasswordLevel = (SRPasswordLevel)ParametersModified.Max(p => p.PasswordLevel);
                         SRPasswordLevel currentPasswordLevel = passwordService.GetActivePasswordLevel();
 
                         if(maxPasswordLevel > currentPasswordLevel)

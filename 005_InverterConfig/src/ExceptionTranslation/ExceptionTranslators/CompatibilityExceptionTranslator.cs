@@ -1,7 +1,9 @@
 using System;
+using DeviceCapabilities = InverterConfig.Core.DeviceCapabilities;
 using Galaxy.Extensions;
 using InverterConfig.Core;
 using InverterConfig.Helpers;
+using Galaxy.Data;
 using InverterConfig.Resources;
 
 namespace InverterConfig.ExceptionTranslation.ExceptionTranslators

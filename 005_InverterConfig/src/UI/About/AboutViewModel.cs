@@ -1,5 +1,6 @@
 using InverterConfig.Core.Exceptions;
 using InverterConfig.Helpers;
+using Galaxy.Data;
 using System;
 
 namespace InverterConfig.UI.About

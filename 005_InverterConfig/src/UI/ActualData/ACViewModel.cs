@@ -21,7 +21,7 @@ namespace InverterConfig.UI.ActualData
             this.CurrentL1.AllowVisibleNullValue = true;
             this.CurrentL2.AllowVisibleNullValue = true;
             this.CurrentL3.AllowVisibleNullValue = true;
-            Name = MainWindow.ActualInverterValuesEnumAC;
+            Name = InverterConfig.Resources.MainWindow.ActualInverterValuesEnumAC;
 
             // F0 shows whole numbers: 230.6 is shown as "231".
             this.VoltageL1.FormatString = "F0";
@@ -167,7 +167,7 @@ namespace InverterConfig.UI.ActualData
         {
             base.UpdateLanguageSettings();
             // Name is read again so that it follows the newly selected language.
-            Name = MainWindow.ActualInverterValuesEnumAC;
+            Name = InverterConfig.Resources.MainWindow.ActualInverterValuesEnumAC;
             if (this.ControlsList != null)
                 this.ControlsList.ChangeLanguage(this.CultureLanguage);
         }

@@ -22,7 +22,7 @@ namespace InverterConfig.UI.ActualData
         {
             this.DCVoltage.FormatString = "F0";
 
-            Name = MainWindow.ActualInverterValuesEnumDC;
+            Name = InverterConfig.Resources.MainWindow.ActualInverterValuesEnumDC;
         }
         
         public ReadingParameterAdapter DCVoltage { get; } = new DCVoltageParameterAdapter(1104);
@@ -135,7 +135,7 @@ namespace InverterConfig.UI.ActualData
         public override void UpdateLanguageSettings()
         {
             base.UpdateLanguageSettings();
-            Name = MainWindow.ActualInverterValuesEnumDC;
+            Name = InverterConfig.Resources.MainWindow.ActualInverterValuesEnumDC;
             if (this.ControlsList != null)
                 this.ControlsList.ChangeLanguage(this.CultureLanguage);
         }

@@ -49,7 +49,7 @@ namespace InverterConfig.UI.ActualData
         public ProductionViewModel(Connection connection)
             : base(connection, 0, 255)
         {
-            Name = MainWindow.ActualInverterValuesEnumProduction;
+            Name = InverterConfig.Resources.MainWindow.ActualInverterValuesEnumProduction;
         }
 
         public int ColumnMinWidth 
@@ -73,7 +73,7 @@ namespace InverterConfig.UI.ActualData
         public override void UpdateLanguageSettings()
         {
             base.UpdateLanguageSettings();
-            Name = MainWindow.ActualInverterValuesEnumProduction;
+            Name = InverterConfig.Resources.MainWindow.ActualInverterValuesEnumProduction;
             if (ControlsList != null)
             {
                 ControlsList.ChangeLanguage(CultureLanguage);

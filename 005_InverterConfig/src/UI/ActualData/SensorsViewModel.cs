@@ -40,7 +40,7 @@ namespace InverterConfig.UI.ActualData
 
         public SensorsViewModel(Connection connection) : base(connection, 0, 1)
         {
-            Name = MainWindow.ActualInverterValuesEnumSensors;
+            Name = InverterConfig.Resources.MainWindow.ActualInverterValuesEnumSensors;
         }
 
         public int ColumnMinWidth
@@ -141,7 +141,7 @@ namespace InverterConfig.UI.ActualData
         public override void UpdateLanguageSettings()
         {
             base.UpdateLanguageSettings();
-            Name = MainWindow.ActualInverterValuesEnumSensors;
+            Name = InverterConfig.Resources.MainWindow.ActualInverterValuesEnumSensors;
         }
 
         /// <summary>

@@ -3,6 +3,7 @@ using System.Windows;
 using GalaSoft.MvvmLight.Messaging;
 using Galaxy.WPF;
 using InverterConfig.Helpers;
+using Galaxy.Data;
 using System.Linq;
 using System.Threading.Tasks;
 using InverterConfig.Core.AnalogInputs;

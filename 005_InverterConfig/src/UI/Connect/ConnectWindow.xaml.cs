@@ -7,6 +7,7 @@ using GalaSoft.MvvmLight.Messaging;
 using InverterConfig.Converters;
 using InverterConfig.CustomMessageBoxes;
 using InverterConfig.Helpers;
+using Galaxy.Data;
 using InverterConfig.Resources;
 using System.Windows.Controls.Primitives;
 using Galaxy.WPF;

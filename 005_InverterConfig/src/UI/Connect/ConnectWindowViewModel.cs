@@ -12,6 +12,7 @@ using Galaxy.WPF;
 using InverterConfig.Core.InverterScan;
 using InverterConfig.Core.Serialization;
 using InverterConfig.Helpers;
+using Galaxy.Data;
 using log4net;
 using InverterConfig.Properties;
 using InverterConfig.Resources;

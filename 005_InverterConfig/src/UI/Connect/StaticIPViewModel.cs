@@ -9,6 +9,7 @@ using InverterConfig.Core.Entities;
 using InverterConfig.Core.Managers;
 using InverterConfig.Core.ParameterAdapters;
 using InverterConfig.Helpers;
+using Galaxy.Data;
 using System.IO.Ports;
 using System.Windows.Input;
 using InverterConfig.Core.Utils;

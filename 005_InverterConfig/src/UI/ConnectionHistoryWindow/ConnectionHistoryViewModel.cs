@@ -1,6 +1,7 @@
 using Galaxy.WPF;
 using InverterConfig.Core.Utils;
 using InverterConfig.Helpers;
+using Galaxy.Data;
 using InverterConfig.Resources;
 using InverterConfig.UI.XmlConnectionMgmt;
 using System;

@@ -4,6 +4,7 @@ using System.Windows.Controls;
 using Galaxy.Extensions;
 using GalaSoft.MvvmLight.Messaging;
 using InverterConfig.Helpers;
+using Galaxy.Data;
 using WPFCustomMessageBox;
 using log4net;
 using MessageBox = System.Windows.MessageBox;

@@ -7,6 +7,7 @@ using InverterConfig.Core.Enums;
 using InverterConfig.Core.ErrorEvents;
 using InverterConfig.Core.Utils;
 using InverterConfig.Helpers;
+using Galaxy.Data;
 using InverterConfig.Properties;
 using System;
 using System.Collections.Generic;

@@ -9,6 +9,7 @@ using System.Windows;
 using Galaxy.Services.PasswordsV3;
 using InverterConfig.Core.Reboot;
 using InverterConfig.Helpers;
+using Galaxy.Data;
 
 namespace InverterConfig.UI.EthernetConfig
 {

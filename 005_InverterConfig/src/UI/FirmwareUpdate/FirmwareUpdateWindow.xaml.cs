@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Windows;
 using GalaSoft.MvvmLight.Messaging;
 using InverterConfig.Helpers;
+using Galaxy.Data;
 using InverterConfig.Resources;
 using WPFCustomMessageBox;
 

@@ -15,6 +15,7 @@ using Microsoft.Win32;
 using Galaxy.Services.Mail;
 using InverterConfig.UI.FirmwareUpdate;
 using InverterConfig.Helpers;
+using Galaxy.Data;
 
 namespace InverterConfig.UI.FirmwareUpdate
 {

@@ -32,11 +32,11 @@ namespace InverterConfig.UI.InverterDetails
         public InverterDetailsViewModel()
         {
             // Set through the properties so bound controls are notified.
-            DeviceType = MainWindow.UnknownText;
-            FirmwarePackageVersion = MainWindow.UnknownText;
-            SerialNumber = MainWindow.UnknownText;
-            CountryName = MainWindow.UnknownText;
-            MacAddress = MainWindow.UnknownText;
+            DeviceType = InverterConfig.Resources.MainWindow.UnknownText;
+            FirmwarePackageVersion = InverterConfig.Resources.MainWindow.UnknownText;
+            SerialNumber = InverterConfig.Resources.MainWindow.UnknownText;
+            CountryName = InverterConfig.Resources.MainWindow.UnknownText;
+            MacAddress = InverterConfig.Resources.MainWindow.UnknownText;
         }
 
         #endregion

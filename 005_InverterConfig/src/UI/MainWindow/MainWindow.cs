@@ -5,6 +5,7 @@ namespace InverterConfig.UI.MainWindow
   using System.Windows.Controls;
   using Galaxy.WPF;
   using GalaSoft.MvvmLight.Messaging;
+  using Galaxy.Data;
   using global::InverterConfig.Helpers;
   using global::InverterConfig.Properties;
   using global::InverterConfig.Resources;
@@ -376,7 +377,7 @@ namespace InverterConfig.UI.MainWindow
       {
         foreach (var window in Application.Current.Windows)
         {
-          if (window != Application.Current.MainWindow && !(window is ConnectWindow))
+          if (window != Application.Current.MainWindow && !(window is Connect.ConnectWindow))
           {
             ((Window)window).Close();
           }

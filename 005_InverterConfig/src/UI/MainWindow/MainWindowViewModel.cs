@@ -65,6 +65,7 @@ namespace InverterConfig.UI.MainWindow
 
     #region Using InverterConfig.FrameworkExtensions
     using FrameworkExtensions;
+    using Galaxy.Data;
     #endregion
 
     #endregion

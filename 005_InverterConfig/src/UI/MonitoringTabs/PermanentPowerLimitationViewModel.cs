@@ -112,7 +112,7 @@ namespace InverterConfig.UI.MonitoringTabs
         {
             // A new command is created on every get and has no CanExecute, so the required-field
             // check happens inside GenerateDeclaration.
-            get { return new RelayCommand(GenerateDeclaration); }
+            get { return new GalaSoft.MvvmLight.Command.RelayCommand(GenerateDeclaration); }
         }
 
         public string Location
@@ -186,14 +186,14 @@ namespace InverterConfig.UI.MonitoringTabs
                     // version gives InverterType "X (Unknown)" when the unknown text is "Unknown".
                     var deviceType = Connection?.ReadInverterName();
 
-                    deviceType = !string.IsNullOrWhiteSpace(deviceType) ? deviceType : MainWindow.UnknownText;
+                    deviceType = !string.IsNullOrWhiteSpace(deviceType) ? deviceType : InverterConfig.Resources.MainWindow.UnknownText;
 
                     // Parameter 20 is read as a string through the RTP special function. A null
                     // anywhere in the chain gives null, which is replaced by the unknown text.
                     var sparkVersion = Connection?.Inverter?.ProtocolManager?.RtpProtocol?.CallSpecialFunction<string>(
                         "DORBETEC.GetStringParameter {0}", SparkVersionParameterId);
 
-                    sparkVersion = !string.IsNullOrWhiteSpace(sparkVersion) ? sparkVersion : MainWindow.UnknownText;
+                    sparkVersion = !string.IsNullOrWhiteSpace(sparkVersion) ? sparkVersion : InverterConfig.Resources.MainWindow.UnknownText;
 
                     // MaxAcOutputPower is empty when parameter 1455 was absent. Example: a value
                     // of 4.6 with format "0.0" and unit "kW" gives "4.6 kW".
@@ -201,7 +201,7 @@ namespace InverterConfig.UI.MonitoringTabs
                     {
                         OpenDeclarationAfterGeneration = OpenDeclarationAfterGeneration,
                         FileName = saveFileDialog.FileName,
-                        DeclarationOfInverterOutputPowerLimitation = new DeclarationOfInverterOutputPowerLimitation()
+                        DeclarationOfInverterOutputPowerLimitation = new GenerateDeclaration.DeclarationOfInverterOutputPowerLimitation()
                         {
                             InverterType = deviceType + " (" + sparkVersion + ")",
                             SerialNumber = this.Connection?.SerialNumber,

@@ -82,7 +82,7 @@ namespace InverterConfig.UI.MonitoringTabs
             MinDtText = CountryBasedSettingsWindow.MinimumVoltageDisconnectionField;
             MaxValueText = CountryBasedSettingsWindow.MaximumVoltageField;
             MaxDtText = CountryBasedSettingsWindow.MaximumVoltageDisconnectionField;
-            TabName = MainWindow.PhaseToPhaseMonitoring;
+            TabName = InverterConfig.Resources.MainWindow.PhaseToPhaseMonitoring;
         }
     }
 }

@@ -126,7 +126,7 @@ namespace InverterConfig.UI.MonitoringTabs
             DecreasingPowerRampRate.ControlValue = System.Math.PI;
             DecreasingPowerRampRate.ControlValue = help;
 
-            TabName = MainWindow.PowerRampText;
+            TabName = InverterConfig.Resources.MainWindow.PowerRampText;
         }
 
         protected override void ReadFill()

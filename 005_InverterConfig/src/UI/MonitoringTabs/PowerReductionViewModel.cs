@@ -53,7 +53,7 @@ namespace InverterConfig.UI.MonitoringTabs
         {
             // Children get the language through CultureLanguage instead of a direct
             // UpdateLanguageSettings call.
-            this.TabName = MainWindow.PowerReductionText;
+            this.TabName = InverterConfig.Resources.MainWindow.PowerReductionText;
             foreach (var powerReduction in this.PowerReductionItems)
             {
                 powerReduction.CultureLanguage = this.CultureLanguage;

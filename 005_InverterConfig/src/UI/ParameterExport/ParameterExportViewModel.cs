@@ -18,6 +18,7 @@ namespace InverterConfig.UI.ParameterExport
 
     using InverterConfig.Core.Constants;
     using InverterConfig.Helpers;
+    using Galaxy.Data;
     using InverterConfig.Resources;
 
     /// <summary>

@@ -8,6 +8,7 @@ namespace InverterConfig.UI.ParameterExport
     using GalaSoft.MvvmLight.Messaging;
 
     using InverterConfig.Helpers;
+    using Galaxy.Data;
     using InverterConfig.Resources;
 
     public partial class ParameterExportWindow : InverterConfigWindowBase

@@ -15,6 +15,7 @@ using InverterConfig.Core.DeviceCapabilities;
 using InverterConfig.Core.Ethernet;
 using InverterConfig.Core.ParameterAdapters;
 using InverterConfig.Helpers;
+using Galaxy.Data;
 using InverterConfig.Resources;
 using Galaxy.Extensions;
 
@@ -450,7 +451,7 @@ namespace InverterConfig.UI.Portal
                     initialServer = null;
                     requestService.RequestMessageBox(
                                     new MessageBoxArguments(
-                                        PortalWindow.UnknownServer,
+                                        InverterConfig.Resources.PortalWindow.UnknownServer,
                                         AssemblyInformation.CompanyName,
                                         MessageBoxButton.OK,
                                         MessageBoxImage.Information),
@@ -525,7 +526,7 @@ namespace InverterConfig.UI.Portal
                                     {
                                         requestService.RequestMessageBox(
                                                    new MessageBoxArguments(
-                                                       PortalWindow.CannotChangeServer,
+                                                       InverterConfig.Resources.PortalWindow.CannotChangeServer,
                                                        AssemblyInformation.CompanyName,
                                                        MessageBoxButton.OK,
                                                        MessageBoxImage.Warning),
@@ -648,7 +649,7 @@ namespace InverterConfig.UI.Portal
                 Log.Warn("RefreshFunctionProgress: Error occurred", e);
                 requestService.RequestMessageBox(
                                 new MessageBoxArguments(
-                                  PortalWindow.IncorrectDateFormatMessage.SafeFormat(GlobalConstants.MinimumDate.ToString()),
+                                  InverterConfig.Resources.PortalWindow.IncorrectDateFormatMessage.SafeFormat(GlobalConstants.MinimumDate.ToString()),
                                   AssemblyInformation.CompanyName,
                                   MessageBoxButton.OK,
                                   MessageBoxImage.Information),

@@ -160,12 +160,12 @@ namespace InverterConfig.UI.Portal
             if (sendConfigurationValue == 0)
             {
                 IsSendConfigurationEnabled = true;
-                StatusSendConfigurationLabel = PortalWindow.ConfigurationForwardingLabel0;
+                StatusSendConfigurationLabel = InverterConfig.Resources.PortalWindow.ConfigurationForwardingLabel0;
             }
             else
             {
                 IsSendConfigurationEnabled = false;
-                StatusSendConfigurationLabel = PortalWindow.ConfigurationForwardingLabel1;
+                StatusSendConfigurationLabel = InverterConfig.Resources.PortalWindow.ConfigurationForwardingLabel1;
             }
 
             timer.Enabled = true;

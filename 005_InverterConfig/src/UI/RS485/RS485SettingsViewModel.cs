@@ -8,6 +8,7 @@ using InverterConfig.Core.Managers;
 using InverterConfig.Core.ParameterAdapters;
 using InverterConfig.Core.Reboot;
 using InverterConfig.Helpers;
+using Galaxy.Data;
 
 #endregion
 

@@ -110,10 +110,10 @@ namespace InverterConfig.UI.ReactivePower
                 switch (val)
                 {
                     case (int)CharacteristicType.Lagging:
-                        baudRates.Add(false, MainWindow.CharacteristicTypeLagging);
+                        baudRates.Add(false, InverterConfig.Resources.MainWindow.CharacteristicTypeLagging);
                         break;
                     case (int)CharacteristicType.Leading:
-                        baudRates.Add(true, MainWindow.CharacteristicTypeLeading);
+                        baudRates.Add(true, InverterConfig.Resources.MainWindow.CharacteristicTypeLeading);
                         break;
                 }
             }

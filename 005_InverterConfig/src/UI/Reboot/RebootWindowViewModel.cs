@@ -5,6 +5,7 @@ using System.Windows.Input;
 using InverterConfig.Core;
 using InverterConfig.Core.Reboot;
 using InverterConfig.Helpers;
+using Galaxy.Data;
 using Galaxy.Services.PasswordsV3;
 using Galaxy.WPF;
 using Galaxy.Extensions;
