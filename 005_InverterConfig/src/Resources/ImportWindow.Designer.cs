@@ -49,5 +49,14 @@ namespace InverterConfig.Resources {
                 resourceCulture = value;
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The parameter file could not be read..
+        /// </summary>
+        public static string FileReadError {
+            get {
+                return ResourceManager.GetString("FileReadError", resourceCulture);
+            }
+        }
     }
 }
