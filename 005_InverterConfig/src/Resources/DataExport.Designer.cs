@@ -76,5 +76,14 @@ namespace InverterConfig.Resources {
                 return ResourceManager.GetString("SendToService", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The logged data was exported..
+        /// </summary>
+        public static string ExportSuccessful {
+            get {
+                return ResourceManager.GetString("ExportSuccessful", resourceCulture);
+            }
+        }
     }
 }
