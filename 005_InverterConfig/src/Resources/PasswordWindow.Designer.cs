@@ -51,43 +51,7 @@ namespace InverterConfig.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Customer.
-        /// </summary>
-        public static string Customer {
-            get {
-                return ResourceManager.GetString("Customer", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Service partner.
-        /// </summary>
-        public static string ServicePartner {
-            get {
-                return ResourceManager.GetString("ServicePartner", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Intern.
-        /// </summary>
-        public static string Intern {
-            get {
-                return ResourceManager.GetString("Intern", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to Development.
-        /// </summary>
-        public static string Development {
-            get {
-                return ResourceManager.GetString("Development", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Looks up a localized string similar to The inverter accepted none of the passwords..
+        ///   Looks up a localized string similar to The inverter did not accept the password..
         /// </summary>
         public static string PasswordNotAccepted {
             get {

@@ -1,6 +1,5 @@
 namespace InverterConfig.UI.Passwords
 {
-    using System.Linq;
     using System.Security;
     using System.Windows;
     using Galaxy.Data;
@@ -8,8 +7,9 @@ namespace InverterConfig.UI.Passwords
     using Galaxy.WPF;
 
     /// <summary>
-    /// Takes the passwords of the four levels (customer, service partner, intern, development)
-    /// and logs in with them on the inverter.
+    /// Logs in on the inverter with the entered password. The password goes into all four level
+    /// slots (customer, service partner, intern, development), so the inverter grants the level
+    /// it belongs to.
     /// </summary>
     public class PasswordWindowViewModel : InverterConfigViewModelBase
     {
@@ -24,12 +24,12 @@ namespace InverterConfig.UI.Passwords
         }
 
         /// <summary>
-        /// Stores the passwords, one per level (an empty one leaves its level out), and sends them
-        /// to the inverter. False, after a message, when the inverter accepted none.
+        /// Stores the password and sends it to the inverter. False, after a message, when the
+        /// inverter did not accept it.
         /// </summary>
-        public bool SendPasswords(SecureString[] passwords)
+        public bool SendPassword(SecureString password)
         {
-            this.passwordService.SecurePassword = passwords.Select(p => p.Length > 0 ? p : null).ToArray();
+            this.passwordService.SecurePassword = new[] { password, password, password, password };
             this.passwordService.SendPasswordToDevice();
 
             if (this.passwordService.PasswordLevel == SRPasswordLevel.All)
