@@ -99,7 +99,7 @@ namespace InverterConfig.UI.AnalogInputs
         private void AddSensor(SensorDetails sensorDetails)
         {
             if (sensorDetails.SensorType == SensorType.AFCI &&
-                passwordService.GetActivePasswordLevel() < PasswordLevel.Installer)
+                passwordService.GetActivePasswordLevel() < SRPasswordLevel.ServicePartner)
                 return; // AFCI not accessible for user
 
             if (sensorDetails is GridSensorDetails)
