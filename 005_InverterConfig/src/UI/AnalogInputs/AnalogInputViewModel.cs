@@ -99,7 +99,7 @@ namespace InverterConfig.UI.AnalogInputs
         private void AddSensor(SensorDetails sensorDetails)
         {
             if (sensorDetails.SensorType == SensorType.AFCI &&
-                passwordService.GetActivePasswordLevel() < SRPasswordLevel.ServicePartner)
+                passwordService.GetActivePasswordLevel() < PasswordLevel.Installer)
                 return; // AFCI not accessible for user
 
             if (sensorDetails is GridSensorDetails)

@@ -13,7 +13,6 @@ namespace InverterConfig.UI.ManualRestart
 
     using InverterConfig.Core;
     using InverterConfig.Core.ParameterAdapters;
-    using InverterConfig.Enums;
     using InverterConfig.Resources;
 
     /// <summary>
