@@ -1,4 +1,4 @@
-using PdfSharp.Fonts;
+using PdfSharpCore.Fonts;
 
 namespace InverterConfig.GenerateDeclaration
 {
@@ -8,6 +8,8 @@ namespace InverterConfig.GenerateDeclaration
     /// </summary>
     public class FontResolver : IFontResolver
     {
+        public string DefaultFontName => "Roboto-Regular";
+
         public byte[] GetFont(string faceName)
         {
             // "Roboto-Regular#" has no case of its own here and falls to the default.

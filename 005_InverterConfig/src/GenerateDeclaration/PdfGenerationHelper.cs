@@ -2,9 +2,12 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Reflection;
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.Rendering;
-using PdfSharp.Fonts;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.MigraDoc.DocumentObjectModel.Shapes;
+using MigraDocCore.Rendering;
+using PdfSharpCore.Fonts;
+using PdfSharpCore.Utils;
+using SixLabors.ImageSharp.PixelFormats;
 using LogManager = log4net.LogManager;
 using ILog = log4net.ILog;
 
@@ -119,24 +122,24 @@ namespace InverterConfig.GenerateDeclaration
         /// </summary>
         private void CreateThirdPart()
         {
-            MigraDoc.DocumentObjectModel.Tables.Table table = section.AddTable();
+            MigraDocCore.DocumentObjectModel.Tables.Table table = section.AddTable();
             table.Format.LineSpacingRule = LineSpacingRule.Exactly;
             table.Format.LineSpacing = 18;
-            MigraDoc.DocumentObjectModel.Tables.Column column = table.AddColumn(Unit.FromCentimeter(columnSize));
+            MigraDocCore.DocumentObjectModel.Tables.Column column = table.AddColumn(Unit.FromCentimeter(columnSize));
             column.Format.Alignment = ParagraphAlignment.Left;
             // A plain double Unit is in points, so this is a 35 pt indent.
             column.Format.LeftIndent = 35;
-            MigraDoc.DocumentObjectModel.Tables.Column column2 = table.AddColumn(Unit.FromCentimeter(columnSize * 2.0));
+            MigraDocCore.DocumentObjectModel.Tables.Column column2 = table.AddColumn(Unit.FromCentimeter(columnSize * 2.0));
             column2.Format.Alignment = ParagraphAlignment.Left;
-            MigraDoc.DocumentObjectModel.Tables.Row row = table.AddRow();
+            MigraDocCore.DocumentObjectModel.Tables.Row row = table.AddRow();
             row.Cells[0].AddParagraph().AddFormattedText(Resources.DeclarationOfInverterOutputPowerLimitation.DateAndTime);
             // 24-hour day.month.year format, independent of the current culture.
             row.Cells[1].AddParagraph().AddFormattedText(DeclarationOfInverterOutputPowerLimitation.DateAndTime.ToString("dd.MM.yyyy HH:mm"));
-            MigraDoc.DocumentObjectModel.Tables.Row row2 = table.AddRow();
+            MigraDocCore.DocumentObjectModel.Tables.Row row2 = table.AddRow();
             row2.Cells[0].AddParagraph().AddFormattedText(Resources.DeclarationOfInverterOutputPowerLimitation.NameAndCompany);
             // A null name or company leaves an extra space at that end.
             row2.Cells[1].AddParagraph().AddFormattedText(DeclarationOfInverterOutputPowerLimitation.UserName + " " + DeclarationOfInverterOutputPowerLimitation.CompanyName);
-            MigraDoc.DocumentObjectModel.Tables.Row row3 = table.AddRow();
+            MigraDocCore.DocumentObjectModel.Tables.Row row3 = table.AddRow();
             row3.Cells[0].AddParagraph().AddFormattedText(Resources.DeclarationOfInverterOutputPowerLimitation.Location);
             row3.Cells[1].AddParagraph().AddFormattedText(DeclarationOfInverterOutputPowerLimitation.Location);
         }
@@ -148,20 +151,20 @@ namespace InverterConfig.GenerateDeclaration
         {
             Paragraph paragraph = section.AddParagraph();
             paragraph.AddFormattedText(Resources.DeclarationOfInverterOutputPowerLimitation.Description1 + "\n");
-            MigraDoc.DocumentObjectModel.Tables.Table table = section.AddTable();
+            MigraDocCore.DocumentObjectModel.Tables.Table table = section.AddTable();
             table.Format.LineSpacingRule = LineSpacingRule.Exactly;
             table.Format.LineSpacing = 18;
-            MigraDoc.DocumentObjectModel.Tables.Column column = table.AddColumn(Unit.FromCentimeter(columnSize));
+            MigraDocCore.DocumentObjectModel.Tables.Column column = table.AddColumn(Unit.FromCentimeter(columnSize));
             column.Format.Alignment = ParagraphAlignment.Left;
             column.Format.LeftIndent = 35;
-            MigraDoc.DocumentObjectModel.Tables.Column column2 = table.AddColumn(Unit.FromCentimeter(columnSize * 2.0));
+            MigraDocCore.DocumentObjectModel.Tables.Column column2 = table.AddColumn(Unit.FromCentimeter(columnSize * 2.0));
             column2.Format.Alignment = ParagraphAlignment.Left;
-            MigraDoc.DocumentObjectModel.Tables.Row row = table.AddRow();
+            MigraDocCore.DocumentObjectModel.Tables.Row row = table.AddRow();
             row.Cells[0].AddParagraph().AddFormattedText(Resources.DeclarationOfInverterOutputPowerLimitation.InverterType ?? "", TextFormat.Bold);
             // The leading space separates the value from the label's cell edge. A null value
             // prints just the space.
             row.Cells[1].AddParagraph().AddFormattedText(" " + DeclarationOfInverterOutputPowerLimitation.InverterType, TextFormat.Bold);
-            MigraDoc.DocumentObjectModel.Tables.Row row2 = table.AddRow();
+            MigraDocCore.DocumentObjectModel.Tables.Row row2 = table.AddRow();
             row2.Cells[0].AddParagraph().AddFormattedText(Resources.DeclarationOfInverterOutputPowerLimitation.SerialNumber ?? "", TextFormat.Bold);
             row2.Cells[1].AddParagraph().AddFormattedText(" " + DeclarationOfInverterOutputPowerLimitation.SerialNumber, TextFormat.Bold);
         }
@@ -185,8 +188,10 @@ namespace InverterConfig.GenerateDeclaration
             UriBuilder uri = new UriBuilder(Assembly.GetExecutingAssembly().CodeBase);
             string unescapedUri = Uri.UnescapeDataString(uri.Path);
             // The logo must sit in an Images folder next to the assembly, or image loading fails.
-            MigraDoc.DocumentObjectModel.Shapes.Image image = section.Headers.FirstPage.AddImage(Path.GetDirectoryName(unescapedUri) + "\\Images\\Logo.png");
-            image.Left = MigraDoc.DocumentObjectModel.Shapes.ShapePosition.Right;
+            // MigraDocCore reads image files through the ImageSource set here once per process.
+            ImageSource.ImageSourceImpl ??= new ImageSharpImageSource<Rgba32>();
+            MigraDocCore.DocumentObjectModel.Shapes.Image image = section.Headers.FirstPage.AddImage(ImageSource.FromFile(Path.GetDirectoryName(unescapedUri) + "\\Images\\Logo.png"));
+            image.Left = MigraDocCore.DocumentObjectModel.Shapes.ShapePosition.Right;
             image.Width = 140;
             image.Height = 25;
         }
@@ -195,13 +200,13 @@ namespace InverterConfig.GenerateDeclaration
         {
             Paragraph paragraph = section.AddParagraph();
             paragraph.Format.SpaceBefore = 40;
-            MigraDoc.DocumentObjectModel.Tables.Table table = section.AddTable();
+            MigraDocCore.DocumentObjectModel.Tables.Table table = section.AddTable();
             table.Borders.Visible = false;
             // Has no width, so the library default applies. Only the line column is sized.
-            MigraDoc.DocumentObjectModel.Tables.Column column = table.AddColumn();
+            MigraDocCore.DocumentObjectModel.Tables.Column column = table.AddColumn();
             column.Format.Alignment = ParagraphAlignment.Left;
-            MigraDoc.DocumentObjectModel.Tables.Column column2 = table.AddColumn(Unit.FromCentimeter(columnSize));
-            MigraDoc.DocumentObjectModel.Tables.Row row = table.AddRow();
+            MigraDocCore.DocumentObjectModel.Tables.Column column2 = table.AddColumn(Unit.FromCentimeter(columnSize));
+            MigraDocCore.DocumentObjectModel.Tables.Row row = table.AddRow();
             row.Cells[0].AddParagraph(Resources.DeclarationOfInverterOutputPowerLimitation.Signature);
             Paragraph? paragraph2 = row.Cells[1].AddParagraph();
             // An empty paragraph with only a bottom border draws the line to sign on.
@@ -223,16 +228,16 @@ namespace InverterConfig.GenerateDeclaration
         /// </summary>
         private void CreateFooter()
         {
-            MigraDoc.DocumentObjectModel.Tables.Table table = section.Footers.FirstPage.AddTable();
+            MigraDocCore.DocumentObjectModel.Tables.Table table = section.Footers.FirstPage.AddTable();
             table.Borders.Top.Color = Colors.LightGray;
             table.Borders.Left.Visible = false;
             table.Borders.Right.Visible = false;
             table.Borders.Bottom.Visible = false;
-            MigraDoc.DocumentObjectModel.Tables.Column column = table.AddColumn(Unit.FromCentimeter(pageWidth / 2.0));
+            MigraDocCore.DocumentObjectModel.Tables.Column column = table.AddColumn(Unit.FromCentimeter(pageWidth / 2.0));
             column.Format.Alignment = ParagraphAlignment.Left;
-            MigraDoc.DocumentObjectModel.Tables.Column column2 = table.AddColumn(Unit.FromCentimeter(pageWidth / 2.0));
+            MigraDocCore.DocumentObjectModel.Tables.Column column2 = table.AddColumn(Unit.FromCentimeter(pageWidth / 2.0));
             column2.Format.Alignment = ParagraphAlignment.Right;
-            MigraDoc.DocumentObjectModel.Tables.Row row = table.AddRow();
+            MigraDocCore.DocumentObjectModel.Tables.Row row = table.AddRow();
             row.Cells[0].AddParagraph("Sample Power Systems Inc.");
             // The same timestamp as in the table, in the same format.
             row.Cells[1].AddParagraph(DeclarationOfInverterOutputPowerLimitation.DateAndTime.ToString("dd.MM.yyyy HH:mm"));

@@ -12,7 +12,7 @@ using InverterConfig.Core.ParameterAdapters;
 using InverterConfig.GenerateDeclaration;
 using InverterConfig.Properties;
 using InverterConfig.Resources;
-using PdfSharp.Fonts;
+using PdfSharpCore.Fonts;
 using MessageBox = System.Windows.MessageBox;
 
 namespace InverterConfig.UI.MonitoringTabs
