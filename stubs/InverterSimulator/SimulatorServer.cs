@@ -1,0 +1,142 @@
+// Stand-in for the inverter (README, "Stand-ins"): the simulated device listening on
+// 127.0.0.1, one line protocol session per client connection.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+
+namespace InverterSimulator
+{
+    /// <summary>
+    /// Serves one simulated inverter on a loopback port. After DORBETEC.Reset it drops every
+    /// connection and listens again once RebootTime has passed.
+    /// </summary>
+    public class SimulatorServer : IDisposable
+    {
+        private readonly Inverter inverter;
+        private readonly List<TcpClient> clients = new List<TcpClient>();
+        private TcpListener listener;
+        private bool stopped;
+
+        /// <param name="dataFile">The device's data file; null takes InverterData.txt beside the program.</param>
+        /// <param name="port">0 takes a free port.</param>
+        public SimulatorServer(string dataFile = null, int port = 0)
+        {
+            inverter = new Inverter(dataFile ?? Path.Combine(AppContext.BaseDirectory, "InverterData.txt"));
+            Port = port;
+        }
+
+        /// <summary>
+        /// The port listened on (the actual one once started).
+        /// </summary>
+        public int Port { get; private set; }
+        public TimeSpan RebootTime { get; set; } = TimeSpan.FromSeconds(3);
+
+        public void Start()
+        {
+            lock (clients)
+            {
+                listener = new TcpListener(IPAddress.Loopback, Port);
+                listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
+                listener.Start();
+                Port = ((IPEndPoint)listener.LocalEndpoint).Port;
+                var accepting = listener;
+                new Thread(() => Accept(accepting)) { IsBackground = true }.Start();
+            }
+        }
+
+        public void Stop()
+        {
+            lock (clients)
+            {
+                stopped = true;
+                DropAll();
+            }
+        }
+
+        public void Dispose() => Stop();
+
+        private void Accept(TcpListener accepting)
+        {
+            try
+            {
+                while (true)
+                {
+                    TcpClient client = accepting.AcceptTcpClient();
+                    lock (clients)
+                    {
+                        clients.Add(client);
+                    }
+
+                    new Thread(() => Serve(client)) { IsBackground = true }.Start();
+                }
+            }
+            catch (Exception e) when (e is SocketException || e is ObjectDisposedException)
+            {
+                // The listener was stopped.
+            }
+        }
+
+        private void Serve(TcpClient client)
+        {
+            var session = new Session();
+            try
+            {
+                var reader = new StreamReader(client.GetStream());
+                var writer = new StreamWriter(client.GetStream()) { AutoFlush = true, NewLine = "\n" };
+                string line;
+                while ((line = reader.ReadLine()) != null)
+                {
+                    writer.WriteLine(inverter.Answer(line.TrimEnd('\r'), session));
+                    if (session.ResetRequested)
+                    {
+                        Reboot();
+                        return;
+                    }
+                }
+            }
+            catch (Exception e) when (e is IOException || e is ObjectDisposedException)
+            {
+                // The client or the device closed the connection.
+            }
+            finally
+            {
+                client.Close();
+                lock (clients)
+                {
+                    clients.Remove(client);
+                }
+            }
+        }
+
+        private void Reboot()
+        {
+            lock (clients)
+            {
+                DropAll();
+            }
+
+            Thread.Sleep(RebootTime);
+            lock (clients)
+            {
+                if (!stopped)
+                {
+                    Start();
+                }
+            }
+        }
+
+        private void DropAll()
+        {
+            listener?.Stop();
+            foreach (TcpClient client in clients)
+            {
+                client.Close();
+            }
+
+            clients.Clear();
+        }
+    }
+}
