@@ -78,7 +78,7 @@ namespace InverterSimulator
                 ["DORBETEC.GetTime"] = (s, a) => Quote((DateTime.Now + clockOffset).ToString(TimeFormat, Invariant)),
                 ["DORBETEC.SetTime"] = (s, a) => { clockOffset = DateTime.ParseExact(a[0], TimeFormat, Invariant) - DateTime.Now; return Quote(a[0]); },
                 ["DORBETEC.Reset"] = (s, a) => { s.ResetRequested = true; return "OK"; },
-                ["DORBETEC.Login"] = (s, a) => { int slot = int.Parse(a[0], Invariant); s.PasswordLevel = a[1] == passwords[slot] ? SlotLevels[slot] : 0; return "OK"; },
+                ["DORBETEC.Login"] = (s, a) => { int slot = int.Parse(a[0], Invariant); s.PasswordLevel = a[1] == passwords[slot] ? SlotLevels[slot] : passwords.Contains(a[1]) ? s.PasswordLevel : 0; return "OK"; },
                 ["DORBETEC.GetLoginLevel"] = (s, a) => s.PasswordLevel.ToString(Invariant),
                 ["DORBETEC.Inverter.GetConfig"] = (s, a) => a[0] == "DeviceDerating" ? string.Join(",", derating.Select(Quote)) : throw new DeviceError(6, "unknown configuration " + a[0]),
                 ["DORBETEC.PORTAL_Testfunktion"] = (s, a) => Quote("HTTP/1.1 200 OK <response><status>OK</status></response>"),
