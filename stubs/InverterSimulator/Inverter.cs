@@ -50,6 +50,7 @@ namespace InverterSimulator
         private string[] derating = new string[0];
         private TimeSpan clockOffset;
         private int selftestStep;
+        private readonly FirmwareUpdate firmwareUpdate = new FirmwareUpdate();
 
         public Inverter(string dataFile)
         {
@@ -143,6 +144,9 @@ namespace InverterSimulator
                         case "ERRORS": return "OK " + errors.Count;
                         case "ERROR": return "OK " + errors[int.Parse(argument, Invariant)];
                         case "RTP": return "OK " + Rtp(argument, session);
+                        case "UPLOAD": firmwareUpdate.Upload(a[0], a[1]); return "OK";
+                        case "BURN": firmwareUpdate.Burn(identity); return "OK";
+                        case "BURNSTATUS": return "OK " + firmwareUpdate.Status(ref identity);
                         default: throw new DeviceError(1, "unknown request");
                     }
                 }

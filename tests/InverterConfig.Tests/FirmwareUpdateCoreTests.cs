@@ -1,11 +1,16 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Security.Cryptography;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
+using ComDLL.ConnectionSettings;
 using Galaxy.FirmwareUpdateCore;
+using InverterSimulator;
 using Xunit;
 
 namespace InverterConfig.Tests
@@ -56,6 +61,93 @@ namespace InverterConfig.Tests
             var line = File.ReadAllText(path).TrimEnd();
             File.Delete(path);
             Assert.Matches(new Regex(@"^\[\d{4}-\d{2}-\d{2}, \d{2}:\d{2}:\d{2}\.\d{3}\] Firmware update step: Finished$"), line);
+        }
+
+        [Fact]
+        public async Task UpdateUploadsAndBurnsThePackageOnTheDevice()
+        {
+            using (var device = new SimulatorServer())
+            {
+                device.Start();
+                var service = Service(device, Package("2105", "100-01-13-00", false));
+                var steps = new List<UpdateStep>();
+                var progress = new List<int>();
+                bool burnSent = false;
+                service.UpdateStatusChanged += (s, info) => steps.Add(info.UpdateStep);
+                service.UpdateProgressChanged += (s, p) => progress.Add(p);
+                service.BurnSent += s => burnSent = steps.Count > 0 && steps.Last() == UpdateStep.FirmwarePackageUploading;
+
+                var result = await service.StartUpdate();
+
+                Assert.True(result.Successful, result.FinishedStateTextDetail);
+                Assert.True(burnSent);
+                Assert.Equal(new[] { UpdateStep.PerformUpdateStarted, UpdateStep.FirmwarePackageUploading, UpdateStep.WaitingForBurnProgress, UpdateStep.Finished }, steps.Distinct());
+                Assert.Equal(new[] { 40, 81, 100, 25, 50, 75, 100 }, progress);
+                Assert.Contains(" 100-01-13-00 ", Ask(device, "INFO"));
+            }
+        }
+
+        [Theory]
+        [InlineData("9999", false, -33, "The FW Package do not support the device (PNU 20)")]
+        [InlineData("2105", true, -3, "CRC error")]
+        public async Task UpdateFailsWithTheErrorCodeOfTheDevice(string deviceType, bool damaged, int code, string text)
+        {
+            using (var device = new SimulatorServer())
+            {
+                device.Start();
+                var service = Service(device, Package(deviceType, "100-01-13-00", damaged));
+                UpdateInfo last = null;
+                service.UpdateStatusChanged += (s, info) => last = info;
+
+                var result = await service.StartUpdate();
+
+                Assert.False(result.Successful || result.Canceled);
+                Assert.Equal(UpdateStep.PerformUpdateFailed_Error, last.UpdateStep);
+                Assert.Equal(new[] { code }, last.ErrorCodes);
+                Assert.Equal(code + ": " + text, result.ErrorCodeText);
+                Assert.Contains(" 100-01-12-03 ", Ask(device, "INFO"));
+            }
+        }
+
+        [Fact]
+        public void IsDowngradeAttemptedComparesTheVersionFields()
+        {
+            Assert.True(UpdateService.IsDowngradeAttempted("100-01-09-12", "100-01-12-03"));
+            Assert.False(UpdateService.IsDowngradeAttempted("100-01-13-00", "100-01-12-03"));
+        }
+
+        private static UpdateService Service(SimulatorServer device, string package)
+        {
+            return new UpdateService
+            {
+                Filename = package,
+                ConnectionSettings = new EthernetConnectionSettings { IpAddress = "127.0.0.1", Port = (ushort)device.Port }
+            };
+        }
+
+        /// <summary>
+        /// A .rfwps package: "RFWPS type version length sha256hex\n" and a 40000-byte payload.
+        /// </summary>
+        private static string Package(string deviceType, string version, bool damaged)
+        {
+            byte[] payload = Enumerable.Range(0, 40000).Select(i => (byte)i).ToArray();
+            string header = $"RFWPS {deviceType} {version} {payload.Length} {Convert.ToHexString(SHA256.HashData(payload))}\n";
+            if (damaged)
+                payload[123] ^= 0xFF;
+
+            string path = Path.Combine(Path.GetTempPath(), $"Pkg_{version}_{Guid.NewGuid():N}.rfwps");
+            File.WriteAllBytes(path, Encoding.ASCII.GetBytes(header).Concat(payload).ToArray());
+            return path;
+        }
+
+        private static string Ask(SimulatorServer device, string request)
+        {
+            using (var client = new TcpClient("127.0.0.1", device.Port))
+            {
+                var stream = client.GetStream();
+                Write(stream, request + "\n");
+                return new StreamReader(stream, Encoding.ASCII).ReadLine();
+            }
         }
 
         private static void Write(NetworkStream stream, string text)
