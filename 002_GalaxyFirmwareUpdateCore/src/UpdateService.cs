@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
@@ -21,7 +22,8 @@ namespace Galaxy.FirmwareUpdateCore
     /// <summary>
     /// Updates the firmware of the device the connection settings name: uploads the .rfwps package
     /// in chunks over the device's line protocol ("UPLOAD offset base64"), sends "BURN" and polls
-    /// "BURNSTATUS" until the status code is done (2) or an error (negative, see UpdateErrorList).
+    /// "burnstatus" over Telnet until the status code is done (2) or an error (negative, see
+    /// UpdateErrorList).
     /// </summary>
     public class UpdateService
     {
@@ -140,7 +142,7 @@ namespace Galaxy.FirmwareUpdateCore
                     do
                     {
                         Thread.Sleep(BurnPollMs);
-                        info.UpdateStatusXml = request("BURNSTATUS");
+                        info.UpdateStatusXml = Telnet.DoCommand(IPAddress.Parse(ethernet.IpAddress), "burnstatus").Result.Trim();
                         XElement status = XElement.Parse(info.UpdateStatusXml);
                         code = (int)status.Attribute("code");
                         this.ChangeStep(info, UpdateStep.WaitingForBurnProgress);

@@ -11,10 +11,10 @@ namespace InverterSimulator
         public static void Main(string[] args)
         {
             int port = args.Length > 0 ? int.Parse(args[0], CultureInfo.InvariantCulture) : 5001;
-            using (var server = new SimulatorServer(null, port))
+            using (var server = new SimulatorServer(null, port) { TelnetPort = 23 })
             {
                 server.Start();
-                Console.WriteLine("Inverter simulator listening on 127.0.0.1:" + server.Port + " (Ctrl+C stops it)");
+                Console.WriteLine("Inverter simulator listening on 127.0.0.1:" + server.Port + " and Telnet port 23 (Ctrl+C stops it)");
                 var stop = new ManualResetEvent(false);
                 Console.CancelKeyPress += (s, e) =>
                 {

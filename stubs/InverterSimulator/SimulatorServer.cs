@@ -18,6 +18,7 @@ namespace InverterSimulator
         private readonly Inverter inverter;
         private readonly List<TcpClient> clients = new List<TcpClient>();
         private TcpListener listener;
+        private TcpListener telnetListener;
         private bool stopped;
 
         /// <param name="dataFile">The device's data file; null takes InverterData.txt beside the program.</param>
@@ -34,6 +35,11 @@ namespace InverterSimulator
         public int Port { get; private set; }
         public TimeSpan RebootTime { get; set; } = TimeSpan.FromSeconds(3);
 
+        /// <summary>
+        /// The Telnet port (23) on which the firmware update polls "burnstatus"; 0 opens none.
+        /// </summary>
+        public int TelnetPort { get; set; }
+
         public void Start()
         {
             lock (clients)
@@ -44,6 +50,12 @@ namespace InverterSimulator
                 Port = ((IPEndPoint)listener.LocalEndpoint).Port;
                 var accepting = listener;
                 new Thread(() => Accept(accepting)) { IsBackground = true }.Start();
+                if (TelnetPort != 0 && telnetListener == null)
+                {
+                    telnetListener = new TcpListener(IPAddress.Loopback, TelnetPort);
+                    telnetListener.Start();
+                    new Thread(AcceptTelnet) { IsBackground = true }.Start();
+                }
             }
         }
 
@@ -52,6 +64,7 @@ namespace InverterSimulator
             lock (clients)
             {
                 stopped = true;
+                telnetListener?.Stop();
                 DropAll();
             }
         }
@@ -74,6 +87,31 @@ namespace InverterSimulator
                 }
             }
             catch (Exception e) when (e is SocketException || e is ObjectDisposedException || e is InvalidOperationException)
+            {
+                // The listener was stopped.
+            }
+        }
+
+        /// <summary>
+        /// Telnet: a banner ending in the shell prompt, one command, its answer and the prompt again.
+        /// </summary>
+        private void AcceptTelnet()
+        {
+            try
+            {
+                while (true)
+                {
+                    using (TcpClient client = telnetListener.AcceptTcpClient())
+                    {
+                        var reader = new StreamReader(client.GetStream());
+                        var writer = new StreamWriter(client.GetStream()) { AutoFlush = true };
+                        writer.Write("Inverter shell\r\nshell> ");
+                        string answer = reader.ReadLine()?.Trim() == "burnstatus" ? inverter.Answer("BURNSTATUS", new Session()).Substring(3) : "unknown command";
+                        writer.Write(answer + "\r\nshell> ");
+                    }
+                }
+            }
+            catch (Exception e) when (e is SocketException || e is IOException || e is ObjectDisposedException || e is InvalidOperationException)
             {
                 // The listener was stopped.
             }

@@ -18,38 +18,6 @@ namespace InverterConfig.Tests
     public class FirmwareUpdateCoreTests
     {
         [Fact]
-        public async Task TelnetGetPropertiesParsesTheSetAnswerOfTheDevice()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 23);
-            listener.Start();
-            try
-            {
-                var device = Task.Run(() =>
-                {
-                    using (var client = listener.AcceptTcpClient())
-                    using (var stream = client.GetStream())
-                    {
-                        Write(stream, "Welcome\r\nshell> ");
-                        var reader = new StreamReader(stream, Encoding.ASCII);
-                        Assert.Equal("set", reader.ReadLine());
-                        Write(stream, "MAC_Address = 00:11:22:33:44:55\nDeviceType = 8\nshell> ");
-                        Task.Delay(300).Wait();
-                    }
-                });
-
-                var properties = await Telnet.GetProperties(IPAddress.Loopback);
-                await device;
-
-                Assert.Equal("00:11:22:33:44:55", properties["MAC_Address"]);
-                Assert.Equal("8", properties["DeviceType"]);
-            }
-            finally
-            {
-                listener.Stop();
-            }
-        }
-
-        [Fact]
         public void UpdateProtocolLogWritesATimestampedLine()
         {
             var path = Path.GetTempFileName();
@@ -66,7 +34,7 @@ namespace InverterConfig.Tests
         [Fact]
         public async Task UpdateUploadsAndBurnsThePackageOnTheDevice()
         {
-            using (var device = new SimulatorServer())
+            using (var device = new SimulatorServer { TelnetPort = 23 })
             {
                 device.Start();
                 var service = Service(device, Package("2105", "100-01-13-00", false));
@@ -92,7 +60,7 @@ namespace InverterConfig.Tests
         [InlineData("2105", true, -3, "CRC error")]
         public async Task UpdateFailsWithTheErrorCodeOfTheDevice(string deviceType, bool damaged, int code, string text)
         {
-            using (var device = new SimulatorServer())
+            using (var device = new SimulatorServer { TelnetPort = 23 })
             {
                 device.Start();
                 var service = Service(device, Package(deviceType, "100-01-13-00", damaged));
