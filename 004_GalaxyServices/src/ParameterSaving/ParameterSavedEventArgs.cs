@@ -1,9 +1,15 @@
-// CONTRACT SURFACE (placeholder), to be completed by issue 4.
 using System;
+using ComDLL.Device.DeviceParameters;
 
 namespace Galaxy.Services.ParameterSaving
 {
     public class ParameterSavedEventArgs : EventArgs
     {
+        public ParameterSavedEventArgs(ParameterValue parameterValue)
+        {
+            ParameterValue = parameterValue;
+        }
+
+        public ParameterValue ParameterValue { get; }
     }
 }

@@ -1,24 +1,71 @@
-// CONTRACT SURFACE (placeholder bodies), to be implemented by issue 4.
 using System;
+using System.Globalization;
 using ComDLL.Device;
 using ComDLL.Device.DeviceParameters;
+using ComDLL.Util;
 
 namespace Galaxy.Services.Parameters
 {
+    /// <summary>
+    /// Reads and writes single parameter values of the inverter. Values given and returned as
+    /// double are factored values (raw value times the parameter's decimal factor).
+    /// </summary>
     public class ParameterService
     {
-        public IDevice Inverter { get; set; }
-        public bool CheckConnectHandlerWhenReading { get; set; }
-        public ParameterValue GetParameterValue(ushort parameterNumber, ushort index = 0) => throw new NotImplementedException();
-        public double ReadInverterParameter(ushort parameterNumber, ushort index = 0) => throw new NotImplementedException();
-        public void WriteParameterValue(ParameterValue parameterValue, double value) => throw new NotImplementedException();
-        public void WriteParameterValue(ushort parameterNumber, double value) => throw new NotImplementedException();
-        public void WriteParameterValue(ushort parameterNumber, ushort index, double value) => throw new NotImplementedException();
-        public void WriteSimpleParameter(ParameterValue parameterValue, double value) => throw new NotImplementedException();
-    }
+        private const int WriteTimeout = 5000;
 
-    public class ParametersSavingException : Exception
-    {
-        public ushort ParameterNumber { get; }
+        public IDevice Inverter { get; set; }
+
+        public bool CheckConnectHandlerWhenReading { get; set; }
+
+        /// <summary>
+        /// Returns a fresh value object of the parameter, read from the device.
+        /// </summary>
+        public ParameterValue GetParameterValue(ushort parameterNumber, ushort index = 0)
+        {
+            ParameterValue parameterValue = Inverter.Parameters.GetParameterValue(parameterNumber, index);
+            Inverter.ReadParameterList(new ParameterList { parameterValue });
+            return parameterValue;
+        }
+
+        public double ReadInverterParameter(ushort parameterNumber, ushort index = 0)
+        {
+            return GetParameterValue(parameterNumber, index).GetFactoredValue();
+        }
+
+        public void WriteParameterValue(ParameterValue parameterValue, double value)
+        {
+            WriteSimpleParameter(parameterValue, value);
+        }
+
+        public void WriteParameterValue(ushort parameterNumber, double value)
+        {
+            WriteParameterValue(parameterNumber, 0, value);
+        }
+
+        public void WriteParameterValue(ushort parameterNumber, ushort index, double value)
+        {
+            WriteSimpleParameter(Inverter.Parameters.GetParameterValue(parameterNumber, index), value);
+        }
+
+        /// <summary>
+        /// Divides the factored value by the decimal factor and writes it in the parameter's own
+        /// data type, e.g. 50.00 with factor 0.01 is written as 5000.
+        /// </summary>
+        public void WriteSimpleParameter(ParameterValue parameterValue, double value)
+        {
+            DeviceParameter parameter = parameterValue.Parameter;
+            Type type = TypeUtils.GetCorrespondingType(parameter.DataType);
+            double raw = value / Math.Round((double)parameter.DecimalFactor, Math.Abs(parameter.DecimalFactorLevel));
+            try
+            {
+                parameterValue.Value = Convert.ChangeType(type == typeof(float) || type == typeof(double) ? raw : Math.Round(raw), type, CultureInfo.InvariantCulture);
+                Inverter.WriteParameterValue(parameterValue, WriteTimeout);
+            }
+            catch (Exception exception)
+            {
+                throw new ParametersSavingException(parameterValue.ParameterNumber, exception);
+            }
+        }
     }
 }

@@ -1,9 +1,9 @@
 using System.IO;
 using System.Xml.Serialization;
 
-namespace Business.Managers
+namespace Galaxy.Services.Xml
 {
-    public static class XmlManager
+    public static class XmlService
     {
         public static void SerializeAsXmlFile(object toSerialize, System.Type objectType, string fullPath)
         {
@@ -17,6 +17,14 @@ namespace Business.Managers
                 XmlSerializer serializer = new XmlSerializer(objectType);
                 serializer.Serialize(writter, toSerialize, ns);
                 writter.Flush();
+            }
+        }
+
+        public static object DeserializeXmlFile(string fullPath, System.Type objectType)
+        {
+            using (StreamReader reader = new StreamReader(fullPath))
+            {
+                return new XmlSerializer(objectType).Deserialize(reader);
             }
         }
     }

@@ -1,0 +1,9 @@
+namespace Galaxy.Services.Mail
+{
+    public interface IMailService
+    {
+        MailApi MailApi { get; }
+
+        bool HasDefaultMailClient();
+    }
+}
