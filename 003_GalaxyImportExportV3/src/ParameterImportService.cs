@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Galaxy.Services.Xml;
 using Galaxy.Services.ParameterSaving;
 using System.Xml.Serialization;
 using ComDLL.Device.DeviceParameters;
