@@ -29,14 +29,13 @@ namespace Galaxy.ImportExport
         public void WriteToPdf(bool withDescriptions, string pdfFilePath, CancellationToken cancellationToken)
         {
             var document = new Document();
-            document.Styles[StyleNames.Normal].Font.Name = "Arial";
             document.Styles[StyleNames.Normal].Font.Size = 8;
             Section section = document.AddSection();
             section.AddParagraph(string.Format("{0} {1}, {2:g}", device.Properties.DeviceType, device.Properties.SerialNumber, DateTime.Now)).Format.Font.Size = 12;
 
             Table table = section.AddTable();
             table.Borders.Width = 0.5;
-            foreach (double width in withDescriptions ? new[] { 1.5, 1.2, 4.5, 3.0, 6.5 } : new[] { 1.5, 1.2, 7.0, 4.0 })
+            foreach (double width in withDescriptions ? new[] { 1.2, 1.0, 5.0, 2.3, 6.5 } : new[] { 1.2, 1.0, 7.0, 3.0 })
             {
                 table.AddColumn(Unit.FromCentimeter(width));
             }
@@ -63,7 +62,7 @@ namespace Galaxy.ImportExport
 
                 foreach (ParameterValue value in values)
                 {
-                    AddCells(table.AddRow(), value.ParameterNumber.ToString(), value.Index.ToString(), parameter.Name, FormatValue(value), parameter.Description);
+                    AddCells(table.AddRow(), value.ParameterNumber.ToString(), value.Index.ToString(), parameter.Name, value.GetFactoredValue().ToString(CultureInfo.CurrentCulture), parameter.Description);
                 }
                 ProgressValueChanged?.Invoke(this, new ProgressChangedEventArgs(100.0 * (i + 1) / parameters.Count));
             }
@@ -75,15 +74,10 @@ namespace Galaxy.ImportExport
 
         private static void AddCells(Row row, params string[] texts)
         {
-            for (int i = 0; i < row.Cells.Count; i++)
+            for (int i = 0; i < row.Table.Columns.Count; i++)
             {
-                row.Cells[i].AddParagraph(texts[i] ?? string.Empty);
+                row.Cells[i].AddParagraph(texts[i]);
             }
-        }
-
-        private static string FormatValue(ParameterValue value)
-        {
-            return value.Value is string text ? text : value.GetFactoredValue().ToString("F" + Math.Abs(value.Parameter.DecimalFactorLevel), CultureInfo.CurrentCulture);
         }
     }
 }

@@ -1,6 +1,6 @@
-using System;
 using ComDLL.Device;
 using ComDLL.Device.DeviceParameters;
+using ComDLL.Protocols.Rtp;
 using Galaxy.Services.Parameters;
 
 namespace Galaxy.Services.ParameterSaving
@@ -27,7 +27,7 @@ namespace Galaxy.Services.ParameterSaving
                 {
                     Device.WriteParameterValue(parameterValue, WriteTimeout);
                 }
-                catch (Exception exception)
+                catch (RtpException exception)
                 {
                     throw new ParametersSavingException(parameterValue.ParameterNumber, exception);
                 }

@@ -1,8 +1,6 @@
-using System;
-using System.Globalization;
 using ComDLL.Device;
 using ComDLL.Device.DeviceParameters;
-using ComDLL.Util;
+using ComDLL.Protocols.Rtp;
 
 namespace Galaxy.Services.Parameters
 {
@@ -49,20 +47,17 @@ namespace Galaxy.Services.Parameters
         }
 
         /// <summary>
-        /// Divides the factored value by the decimal factor and writes it in the parameter's own
-        /// data type, e.g. 50.00 with factor 0.01 is written as 5000.
+        /// Divides the factored value by the decimal factor and writes it; the device takes it in
+        /// the parameter's own data type, e.g. 50.00 with factor 0.01 is written as 5000.
         /// </summary>
         public void WriteSimpleParameter(ParameterValue parameterValue, double value)
         {
-            DeviceParameter parameter = parameterValue.Parameter;
-            Type type = TypeUtils.GetCorrespondingType(parameter.DataType);
-            double raw = value / Math.Round((double)parameter.DecimalFactor, Math.Abs(parameter.DecimalFactorLevel));
             try
             {
-                parameterValue.Value = Convert.ChangeType(type == typeof(float) || type == typeof(double) ? raw : Math.Round(raw), type, CultureInfo.InvariantCulture);
+                parameterValue.Value = value / parameterValue.Parameter.DecimalFactor;
                 Inverter.WriteParameterValue(parameterValue, WriteTimeout);
             }
-            catch (Exception exception)
+            catch (RtpException exception)
             {
                 throw new ParametersSavingException(parameterValue.ParameterNumber, exception);
             }

@@ -33,23 +33,17 @@ namespace Galaxy.Services.PasswordsV3
         }
 
         /// <summary>
-        /// Logs in with the stored passwords from the highest slot down and stops at the first one
-        /// the device accepts, so the highest level they reach stays active. When none is
-        /// accepted, the device is left at the lowest level.
+        /// Logs in with each stored password in its slot, then takes the level the device reached.
         /// </summary>
         public void SendPasswordToDevice()
         {
-            SRPasswordLevel level = SRPasswordLevel.All;
-            for (int slot = (SecurePassword?.Length ?? 0) - 1; slot >= 0 && level == SRPasswordLevel.All; slot--)
+            for (int slot = 0; slot < SecurePassword.Length; slot++)
             {
-                if (SecurePassword[slot] != null)
-                {
-                    string password = new NetworkCredential(string.Empty, SecurePassword[slot]).Password;
-                    Inverter.ProtocolManager.RtpProtocol.CallSpecialFunction<string>("DORBETEC.Login {0}, \"{1}\"", slot, password);
-                    level = GetActivePasswordLevel();
-                }
+                string password = new NetworkCredential(string.Empty, SecurePassword[slot]).Password;
+                Inverter.ProtocolManager.RtpProtocol.CallSpecialFunction<string>("DORBETEC.Login {0}, \"{1}\"", slot, password);
             }
 
+            SRPasswordLevel level = GetActivePasswordLevel();
             if (level != PasswordLevel)
             {
                 PasswordLevel = level;
