@@ -8,7 +8,7 @@ using ComDLL.Protocols.Rtp;
 using ComDLL.Protocols.Uss;
 using log4net;
 
-namespace Business
+namespace InverterConfig.Core
 {
     [GeneratedCode("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "11.0.0.0")]
     public sealed class BusinessSettings : ApplicationSettingsBase

@@ -1,7 +1,7 @@
-using Business.Exceptions;
-using Business.DeviceCapabilities;
+using InverterConfig.Core.Exceptions;
+using InverterConfig.Core.DeviceCapabilities;
 
-namespace Business
+namespace InverterConfig.Core
 {
     public class CompatibilityException : BusinessExceptionBase
     {

@@ -6,20 +6,20 @@ using System.Linq;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
-using Business.Constants;
-using Business.DeviceCapabilities;
-using Business.Entities;
-using Business.Exceptions;
-using Business.Extensions;
-using Business.InverterScan;
-using Business.Managers;
+using InverterConfig.Core.Constants;
+using InverterConfig.Core.DeviceCapabilities;
+using InverterConfig.Core.Entities;
+using InverterConfig.Core.Exceptions;
+using InverterConfig.Core.Extensions;
+using InverterConfig.Core.InverterScan;
+using InverterConfig.Core.Managers;
 using ComDLL.ConnectionSettings;
 using ComDLL.Device;
 using ComDLL.Protocols.Rtp;
-using Extensions;
+using Galaxy.Extensions;
 using log4net;
 
-namespace Business
+namespace InverterConfig.Core
 {
     public class Connection
     {
@@ -60,6 +60,22 @@ namespace Business
         }
 
         public bool IsApplicationConnectedToInverter { get; set; }
+
+        /// <summary>
+        ///     Whether RTP is spoken over USS (scans use USS then).
+        /// </summary>
+        public bool UseRtpOverUss { get; set; }
+
+        public string CompatibleFirmwarePrefix { get; set; }
+
+        /// <summary>
+        ///     Retrieves the compatibility number: the second field of the firmware package version
+        ///     ("100-01-10-09" gives 1).
+        /// </summary>
+        public byte GetCompatibilityNumber()
+        {
+            return byte.Parse(FirmwarePackageVersion.Split('-')[1], CultureInfo.InvariantCulture);
+        }
 
         /// <summary>
         ///     Retrieves the inverter's country name

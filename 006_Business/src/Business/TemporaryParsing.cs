@@ -1,6 +1,6 @@
 using System;
 
-namespace Business
+namespace InverterConfig.Core
 {
     /// <summary>
     /// The parsing is done because the inverter firmware does not provide valid selftest XML.

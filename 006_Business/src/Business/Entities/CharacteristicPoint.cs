@@ -1,8 +1,8 @@
 using System;
 using System.ComponentModel;
-using Business.Managers;
+using InverterConfig.Core.Managers;
 
-namespace Business.Entities
+namespace InverterConfig.Core.Entities
 {
     public class CharacteristicPoint : INotifyPropertyChanged
     {

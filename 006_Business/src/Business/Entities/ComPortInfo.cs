@@ -1,6 +1,6 @@
 using System;
 
-namespace Business.Entities
+namespace InverterConfig.Core.Entities
 {
     public class ComPortInfo : IComparable
     {

@@ -1,10 +1,10 @@
 using System.Collections.Generic;
 using System.Globalization;
-using Business.Extensions;
-using Business.ParameterAdapters;
+using InverterConfig.Core.Extensions;
+using InverterConfig.Core.ParameterAdapters;
 using ComDLL.Device.DeviceParameters;
 
-namespace Business.Entities
+namespace InverterConfig.Core.Entities
 {
     public static class ControlsListExtension
     {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace Business.ErrorEvents
+namespace InverterConfig.Core.ErrorEvents
 {
     public static class ErrorEventConstants
     {

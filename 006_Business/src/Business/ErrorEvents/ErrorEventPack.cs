@@ -1,6 +1,6 @@
 using System.Xml.Serialization;
 
-namespace Business.ErrorEvents
+namespace InverterConfig.Core.ErrorEvents
 {
     /// <summary>
     /// Each instance becomes one ErrorEvent element; only ShortValue and LongValue are kept

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using ComDLL.Device;
 
-namespace Business.ErrorEvents
+namespace InverterConfig.Core.ErrorEvents
 {
     public class ErrorEventService
     {

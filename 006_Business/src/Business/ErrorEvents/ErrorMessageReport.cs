@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
 
-namespace Business.ErrorEvents
+namespace InverterConfig.Core.ErrorEvents
 {
     /// <summary>
     /// Attribute and element names here define the exported XML, so renaming one changes the file

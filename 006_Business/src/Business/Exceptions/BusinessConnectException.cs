@@ -1,4 +1,4 @@
-namespace Business.Exceptions
+namespace InverterConfig.Core.Exceptions
 {
     public class BusinessConnectException : BusinessException
     {

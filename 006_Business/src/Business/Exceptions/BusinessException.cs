@@ -1,6 +1,6 @@
 using System;
 
-namespace Business.Exceptions
+namespace InverterConfig.Core.Exceptions
 {
     /// <summary>
     /// Business error with an optional error code, -1 when none is given.

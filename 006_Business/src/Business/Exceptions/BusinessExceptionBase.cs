@@ -1,6 +1,6 @@
 using System;
 
-namespace Business.Exceptions
+namespace InverterConfig.Core.Exceptions
 {
     /// <summary>
     /// Base for the tool's device and firmware errors, so one catch can handle all of them.

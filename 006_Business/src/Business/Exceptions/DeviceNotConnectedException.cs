@@ -1,6 +1,6 @@
 using System;
 
-namespace Business.Exceptions
+namespace InverterConfig.Core.Exceptions
 {
     public class DeviceNotConnectedException : BusinessExceptionBase
     {

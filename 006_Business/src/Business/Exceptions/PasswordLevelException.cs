@@ -1,7 +1,7 @@
 using System;
 using ComDLL.Device.DeviceParameters;
 
-namespace Business.Exceptions
+namespace InverterConfig.Core.Exceptions
 {
     public class PasswordLevelException : BusinessExceptionBase
     {

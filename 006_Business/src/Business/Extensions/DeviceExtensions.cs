@@ -1,12 +1,12 @@
 using System.Linq;
-using Business.DeviceCapabilities;
+using InverterConfig.Core.DeviceCapabilities;
 using ComDLL.Device;
 using ComDLL.Device.DeviceParameters;
 using ComDLL.Protocols.Rtp;
 using ComDLL.Util;
-using Services.Parameters;
+using Galaxy.Services.Parameters;
 
-namespace Business.Extensions
+namespace InverterConfig.Core.Extensions
 {
     public static class DeviceExtensions
     {

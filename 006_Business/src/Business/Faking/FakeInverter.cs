@@ -1,7 +1,7 @@
 using System.IO;
-using Extensions;
+using Galaxy.Extensions;
 
-namespace Business.Faking
+namespace InverterConfig.Core.Faking
 {
     /// <summary>
     /// Simulates self-test answers, serving progress files 1 to 4 in turn and then file 4

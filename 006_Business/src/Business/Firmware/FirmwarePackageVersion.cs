@@ -1,9 +1,9 @@
 using System.Text.RegularExpressions;
 using BriraDex.Constants;
 using BriraDex.Entities;
-using Business.Exceptions;
+using InverterConfig.Core.Exceptions;
 
-namespace Business.Firmware
+namespace InverterConfig.Core.Firmware
 {
     public class FirmwarePackageVersion : FirmwareVersion
     {

@@ -1,4 +1,4 @@
-namespace Business.InverterScan
+namespace InverterConfig.Core.InverterScan
 {
     /// <summary>
     /// Inclusive start and end addresses as dotted strings.

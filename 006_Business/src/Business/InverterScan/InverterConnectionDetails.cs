@@ -1,4 +1,4 @@
-namespace Business.InverterScan
+namespace InverterConfig.Core.InverterScan
 {
     /// <summary>
     /// Address, port and USS settings used to open a connection to one scanned inverter.

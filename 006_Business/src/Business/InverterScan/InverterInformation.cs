@@ -1,6 +1,6 @@
-using Business.DeviceCapabilities;
+using InverterConfig.Core.DeviceCapabilities;
 
-namespace Business.InverterScan
+namespace InverterConfig.Core.InverterScan
 {
     /// <summary>
     /// Identity data read from an inverter during a scan; the type text may stay null when it

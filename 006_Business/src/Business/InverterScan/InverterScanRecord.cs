@@ -1,7 +1,7 @@
 using System;
-using Business.DeviceCapabilities;
+using InverterConfig.Core.DeviceCapabilities;
 
-namespace Business.InverterScan
+namespace InverterConfig.Core.InverterScan
 {
     [Serializable]
     public class InverterScanRecord

@@ -1,6 +1,6 @@
 using System;
 
-namespace Business.InverterScan
+namespace InverterConfig.Core.InverterScan
 {
     /// <summary>
     /// Carries the connection and the information of an inverter that passed detection.

@@ -8,7 +8,7 @@ using System.Net.Sockets;
 using System.Reflection;
 using log4net;
 
-namespace Business.InverterScan
+namespace InverterConfig.Core.InverterScan
 {
     /// <summary>
     /// IPv4 address helpers used by the scanner; addresses are handled as big-endian unsigned
@@ -121,7 +121,7 @@ namespace Business.InverterScan
         /// </summary>
         private static uint reverseBytesArray(uint ip)
         {
-            return (uint)BitConverter.ToInt32(BitConverter.GetBytes(ip).Reverse().ToArray(), 0);
+            return (uint)BitConverter.ToInt32(Enumerable.Reverse(BitConverter.GetBytes(ip)).ToArray(), 0);
         }
 
         private static uint ipToUint(byte[] ipBytes)

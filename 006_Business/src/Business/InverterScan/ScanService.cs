@@ -4,15 +4,19 @@ using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
-using Business.Extensions;
+using InverterConfig.Core.Extensions;
 using ComDLL.Connection;
 using ComDLL.Device;
 using ComDLL.Protocols.Rtp;
 using ComDLL.Util;
 using log4net;
 
-namespace Business.InverterScan
+namespace InverterConfig.Core.InverterScan
 {
+    public delegate void IpScannedEvent(object sender, IpScannedEventArgs e);
+
+    public delegate void ScanCompletedEvent(object sender, EventArgs e);
+
     /// <summary>
     /// Scans an address range in parallel, reporting each valid inverter through IpScanned and
     /// collecting its connection details.

@@ -1,11 +1,11 @@
-using Business.Constants;
-using Business.Enums;
+using InverterConfig.Core.Constants;
+using InverterConfig.Core.Enums;
 using log4net;
 using System;
 using System.Collections.Generic;
 using System.Reflection;
 
-namespace Business.Managers
+namespace InverterConfig.Core.Managers
 {
     public static class BaudRatesManager
     {

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Management;
 using System.Reflection;
 
-namespace Business.Managers
+namespace InverterConfig.Core.Managers
 {
     public static class ComPortManager
     {
@@ -15,9 +15,9 @@ namespace Business.Managers
         /// "COM3", Description "USB Serial Port " with its trailing space. Sort requires
         /// ComPortInfo to be comparable.
         /// </summary>
-        public static List<Business.Entities.ComPortInfo> GetComPortsInfo()
+        public static List<InverterConfig.Core.Entities.ComPortInfo> GetComPortsInfo()
         {
-            List<Business.Entities.ComPortInfo> returnList = new List<Business.Entities.ComPortInfo>();
+            List<InverterConfig.Core.Entities.ComPortInfo> returnList = new List<InverterConfig.Core.Entities.ComPortInfo>();
             ConnectionOptions oConn = ProcessConnection.ProcessConnectionOptions();
             ManagementScope oMs = ProcessConnection.ConnectionScope(Environment.MachineName, oConn, "\\root\\CIMV2");
 
@@ -40,7 +40,7 @@ namespace Business.Managers
                             if (textCaption.Contains("(COM"))
                             {
 
-                                Business.Entities.ComPortInfo componentPortInfo = new Business.Entities.ComPortInfo();
+                                InverterConfig.Core.Entities.ComPortInfo componentPortInfo = new InverterConfig.Core.Entities.ComPortInfo();
                                 // LastIndexOf, so an earlier "(COM" inside the name does not cut
                                 // the description short.
                                 componentPortInfo.Port = textCaption.Substring(textCaption.LastIndexOf("(COM")).Replace("(", string.Empty).Replace(")", string.Empty);

@@ -2,7 +2,7 @@ using log4net;
 using System;
 using System.Reflection;
 
-namespace Business.Managers
+namespace InverterConfig.Core.Managers
 {
     public static class Formulas
     {

@@ -3,7 +3,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 
-namespace Business.Managers
+namespace InverterConfig.Core.Managers
 {
     public static class IPManager
     {

@@ -1,10 +1,10 @@
-using Business.Entities;
-using Business.Enums;
+using InverterConfig.Core.Entities;
+using InverterConfig.Core.Enums;
 using Cureos.Measures;
 using Cureos.Measures.Quantities;
 using System.Collections.Generic;
 
-namespace Business.Managers
+namespace InverterConfig.Core.Managers
 {
     public static class MeasurementUnitsManager
     {

@@ -1,11 +1,11 @@
 using ComDLL.Device;
-using Services.Parameters;
+using Galaxy.Services.Parameters;
 using log4net;
 using System;
 using System.Reflection;
 using ComDLL.Device.DeviceParameters;
 
-namespace Business.Managers
+namespace InverterConfig.Core.Managers
 {
     public static class NominalValuesManager
     {
@@ -33,6 +33,25 @@ namespace Business.Managers
 
             // Parameter 1454 is read as phase-to-neutral and returned as phase-to-phase.
             return VoltageManager.ConvertPhaseToNeutralToPhaseToPhase(service.ReadInverterParameter(1454), 2);
+        }
+
+        /// <summary>
+        /// Parameter 1454 is the same for every firmware package version.
+        /// </summary>
+        public static double GetNominalVoltage(IDevice inverter, string firmwarePackageVersion)
+        {
+            return GetNominalVoltage(inverter);
+        }
+
+        /// <summary>
+        /// Nominal voltage of the country of use (parameter 152), the same for every firmware
+        /// package version.
+        /// </summary>
+        public static double GetConventionalNominalVoltage(IDevice inverter, string firmwarePackageVersion)
+        {
+            var service = new ParameterService { Inverter = inverter, CheckConnectHandlerWhenReading = true };
+
+            return service.ReadInverterParameter(152);
         }
 
         public static double GetNominalFrequency(IDevice inverter)

@@ -1,11 +1,11 @@
 using ComDLL.Device;
 using ComDLL.Device.DeviceParameters;
-using Business.Constants;
+using InverterConfig.Core.Constants;
 using log4net;
 using System;
 using System.Reflection;
 
-namespace Business.Managers
+namespace InverterConfig.Core.Managers
 {
     public static class ParameterValuesManager
     {

@@ -1,9 +1,9 @@
-using Business.Enums;
+using InverterConfig.Core.Enums;
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 
-namespace Business.Managers
+namespace InverterConfig.Core.Managers
 {
     public static class ProtocolsManager
     {

@@ -6,11 +6,11 @@ using System.IO;
 using System.Reflection;
 using System.Text;
 using System.Threading;
-using Business.Entities;
-using Business.Enums;
+using InverterConfig.Core.Entities;
+using InverterConfig.Core.Enums;
 using log4net;
 
-namespace Business.Managers
+namespace InverterConfig.Core.Managers
 {
     /// <summary>
     /// Static manager that starts a device self-test and then polls its progress on a background

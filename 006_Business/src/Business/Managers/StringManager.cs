@@ -1,7 +1,7 @@
 using System.Globalization;
 using ComDLL.Device.DeviceParameters;
 
-namespace Business.Managers
+namespace InverterConfig.Core.Managers
 {
     public static class StringManager
     {

@@ -1,10 +1,10 @@
 using System;
 using System.Reflection;
-using Business.Constants;
-using Business.Exceptions;
+using InverterConfig.Core.Constants;
+using InverterConfig.Core.Exceptions;
 using log4net;
 
-namespace Business.Managers
+namespace InverterConfig.Core.Managers
 {
     /// <summary>
     /// Manages, stores and retrieves Voltage specific information. 

@@ -1,6 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 
-namespace Business.ParameterAdapters
+namespace InverterConfig.Core.ParameterAdapters
 {
     public class ActualFrequencyParameterAdapter : ReadingParameterAdapter
     {

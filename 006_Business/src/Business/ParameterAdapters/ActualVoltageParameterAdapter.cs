@@ -1,13 +1,15 @@
-using Business.Managers;
+using InverterConfig.Core.Managers;
 using System.Diagnostics.CodeAnalysis;
 
-namespace Business.ParameterAdapters
+namespace InverterConfig.Core.ParameterAdapters
 {
     public class ActualVoltageParameterAdapter : ReadingParameterAdapter
     {
         public ActualVoltageParameterAdapter(ushort parameterNumber, ushort index)
             : base(parameterNumber, index)
         {
+            FormatString = "N1";
+            MeasurementUnit = "V";
         }
 
         public ActualVoltageParameterAdapter(ushort parameterNumber) : this(parameterNumber, 0)
@@ -17,22 +19,6 @@ namespace Business.ParameterAdapters
         protected override double ConvertParameterValueToControlValue(double factoredValue)
         {
             return VoltageManager.ConvertPhaseToNeutralPeakToPhaseToPhaseEffective(factoredValue, this.Parameter.Parameter.DecimalFactorLevel);
-        }
-
-        public override string FormatString
-        {
-            get
-            {
-                return "N1";
-            }
-        }
-
-        public override string MeasurementUnit
-        {
-            get
-            {
-                return "V";
-            }
         }
     }
 

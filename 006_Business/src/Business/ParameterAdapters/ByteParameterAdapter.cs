@@ -1,8 +1,7 @@
-using Business.Parameter;
 using ComDLL.Parameter;
 using System.Diagnostics.CodeAnalysis;
 
-namespace Business.ParameterAdapters
+namespace InverterConfig.Core.ParameterAdapters
 {
     public class ByteParameterAdapter: SavingParameterAdapter
     {

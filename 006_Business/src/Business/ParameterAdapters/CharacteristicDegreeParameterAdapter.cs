@@ -1,9 +1,9 @@
 using System;
 using System.ComponentModel;
-using Business.Entities;
+using InverterConfig.Core.Entities;
 using ComDLL.Parameter;
 
-namespace Business.ParameterAdapters
+namespace InverterConfig.Core.ParameterAdapters
 {
     public class CharacteristicDegreeParameterAdapter : DegreeParameterAdapter
     {

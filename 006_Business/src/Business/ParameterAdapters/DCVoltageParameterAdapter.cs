@@ -1,7 +1,7 @@
 using ComDLL.Device.DeviceParameters;
 using System;
 
-namespace Business.ParameterAdapters
+namespace InverterConfig.Core.ParameterAdapters
 {
     /// <summary>
     /// Read-only DC voltage, shown in volts with one decimal.

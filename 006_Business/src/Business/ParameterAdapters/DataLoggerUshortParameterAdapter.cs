@@ -1,8 +1,7 @@
 using ComDLL.Device;
-using Services;
-using Services.Parameters;
+using Galaxy.Services.Parameters;
 
-namespace Business.ParameterAdapters
+namespace InverterConfig.Core.ParameterAdapters
 {
     /// <summary>
     /// Ushort parameter whose save is wrapped by writes to parameter 450.
@@ -13,7 +12,7 @@ namespace Business.ParameterAdapters
         {
         }
 
-        public virtual void Save(IDevice inverter)
+        public override void Save(IDevice inverter)
         {
             // The order matters: 450 is set to 0, the value is written, then 450 is set back to 1.
             ParameterService service = new ParameterService() { Inverter = inverter };

@@ -1,4 +1,4 @@
-namespace Business.ParameterAdapters
+namespace InverterConfig.Core.ParameterAdapters
 {
     /// <summary>
     /// Angle in degrees whose limits come from the device boundaries.

@@ -1,4 +1,4 @@
-namespace Business.ParameterAdapters
+namespace InverterConfig.Core.ParameterAdapters
 {
     /// <summary>
     /// Disconnection time editable from 0 to 3600, shown with three decimals.

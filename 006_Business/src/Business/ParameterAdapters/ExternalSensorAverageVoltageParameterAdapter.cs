@@ -1,4 +1,4 @@
-namespace Business.ParameterAdapters
+namespace InverterConfig.Core.ParameterAdapters
 {
     /// <summary>
     /// Short-valued sensor voltage, shown with three decimals.

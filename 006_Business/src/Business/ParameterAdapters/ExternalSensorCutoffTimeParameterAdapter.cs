@@ -1,4 +1,4 @@
-namespace Business.ParameterAdapters
+namespace InverterConfig.Core.ParameterAdapters
 {
     /// <summary>
     /// Ushort cutoff time, shown with three decimals.

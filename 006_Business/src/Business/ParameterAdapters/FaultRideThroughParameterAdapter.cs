@@ -1,6 +1,6 @@
 using System;
 
-namespace Business.ParameterAdapters
+namespace InverterConfig.Core.ParameterAdapters
 {
     /// <summary>
     /// Fault ride through time; the upper bound is scaled by the format's decimals.

@@ -1,20 +1,15 @@
 using System;
 
-namespace Business.ParameterAdapters
+namespace InverterConfig.Core.ParameterAdapters
 {
     /// <summary>
     /// Float parameter whose boundaries may arrive as Single or as text.
     /// </summary>
     public class FloatParameterAdapter : SavingParameterAdapter
     {
-        public FloatParameterAdapter(ushort parameterNumber, byte index) : base(parameterNumber, index) { }
-
-        public override string FormatString
+        public FloatParameterAdapter(ushort parameterNumber, byte index) : base(parameterNumber, index)
         {
-            get
-            {
-                return "N2";
-            }
+            FormatString = "N2";
         }
 
         public override  void SetLimits()

@@ -1,6 +1,6 @@
 using System;
 
-namespace Business.ParameterAdapters
+namespace InverterConfig.Core.ParameterAdapters
 {
     /// <summary>
     /// Frequency change rate in Hz/s with unsigned limits.

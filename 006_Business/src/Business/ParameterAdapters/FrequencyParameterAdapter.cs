@@ -1,4 +1,4 @@
-namespace Business.ParameterAdapters
+namespace InverterConfig.Core.ParameterAdapters
 {
     /// <summary>
     /// Frequency in Hz; the upper limit follows the parameter's data type.

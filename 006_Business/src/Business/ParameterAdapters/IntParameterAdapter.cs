@@ -1,6 +1,6 @@
 using System;
 
-namespace Business.ParameterAdapters
+namespace InverterConfig.Core.ParameterAdapters
 {
     /// <summary>
     /// Integer parameter; the number of decimals shown follows the parameter's decimal factor
@@ -13,6 +13,10 @@ namespace Business.ParameterAdapters
             // Starts with the full int range until SetLimits narrows it.
             MinLimit = Int32.MinValue;
             MaxLimit = Int32.MaxValue;
+        }
+
+        public IntParameterAdapter(ushort parameterNumber) : this(parameterNumber, 0)
+        {
         }
 
         public override string FormatString

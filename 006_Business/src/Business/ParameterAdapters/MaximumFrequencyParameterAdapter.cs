@@ -1,7 +1,7 @@
 using ComDLL.Device;
 using ComDLL.Device.DeviceParameters;
 
-namespace Business.ParameterAdapters
+namespace InverterConfig.Core.ParameterAdapters
 {
     /// <summary>
     /// Positive frequency range from 0 to 50, written straight to the device.
@@ -38,7 +38,7 @@ namespace Business.ParameterAdapters
             }
         }
 
-        public virtual void Save(IDevice inverter)
+        public override void Save(IDevice inverter)
         {
             ((SimpleParameterValue)Parameter).Value = ControlValue;
             // Puts the edited value into the parameter before the write; 5000 is passed to the

@@ -1,7 +1,7 @@
 using ComDLL.Device;
-using Services.Parameters;
+using Galaxy.Services.Parameters;
 
-namespace Business.ParameterAdapters
+namespace InverterConfig.Core.ParameterAdapters
 {
     /// <summary>
     /// Shown as a percent (value x100) and written back divided by 100.
@@ -27,7 +27,7 @@ namespace Business.ParameterAdapters
 
         #region Public methods
 
-        public virtual void Save(IDevice inverter)
+        public override void Save(IDevice inverter)
         {
             ParameterService service = new ParameterService();
             service.Inverter = inverter;

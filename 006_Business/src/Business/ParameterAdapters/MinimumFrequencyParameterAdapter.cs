@@ -1,7 +1,7 @@
 using ComDLL.Device;
 using ComDLL.Device.DeviceParameters;
 
-namespace Business.ParameterAdapters
+namespace InverterConfig.Core.ParameterAdapters
 {
     /// <summary>
     /// Negative frequency range from -50 to 0.
@@ -38,7 +38,7 @@ namespace Business.ParameterAdapters
             }
         }
 
-		public virtual void Save(IDevice inverter)
+		public override void Save(IDevice inverter)
 		{
             ((SimpleParameterValue)Parameter).Value = ControlValue;
 			// Same direct write, with 5000, as the maximum frequency adapter.

@@ -1,7 +1,7 @@
 using ComDLL.Device;
-using Services.Parameters;
+using Galaxy.Services.Parameters;
 
-namespace Business.ParameterAdapters
+namespace InverterConfig.Core.ParameterAdapters
 {
     /// <summary>
     /// Shown as a percent (value x100) and written back divided by 100, within 0 to 100.

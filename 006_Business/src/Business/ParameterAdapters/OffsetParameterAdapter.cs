@@ -1,8 +1,8 @@
 using ComDLL.Device;
-using Services.Parameters;
+using Galaxy.Services.Parameters;
 using System;
 
-namespace Business.ParameterAdapters
+namespace InverterConfig.Core.ParameterAdapters
 {
     /// <summary>
     /// Signed offset within the int range, written as a simple parameter.
@@ -17,7 +17,7 @@ namespace Business.ParameterAdapters
 
         #region Public methods
 
-        public virtual void Save(IDevice inverter)
+        public override void Save(IDevice inverter)
         {
             ParameterService service = new ParameterService();
             service.Inverter = inverter;

@@ -1,9 +1,9 @@
-using Business.Enums;
-using Business.Managers;
+using InverterConfig.Core.Enums;
+using InverterConfig.Core.Managers;
 using Cureos.Measures;
 using Cureos.Measures.Quantities;
 
-namespace Business.ParameterAdapters
+namespace InverterConfig.Core.ParameterAdapters
 {
     public static class ParameterAdapterFactory
     {

@@ -1,7 +1,7 @@
-using Business.Managers;
+using InverterConfig.Core.Managers;
 using Cureos.Measures.Quantities;
 
-namespace Business.ParameterAdapters
+namespace InverterConfig.Core.ParameterAdapters
 {
     public static class ParameterAdapterTypes
     {

@@ -1,7 +1,7 @@
-using Services.Parameters;
+using Galaxy.Services.Parameters;
 using System;
 
-namespace Business.ParameterAdapters
+namespace InverterConfig.Core.ParameterAdapters
 {
     /// <summary>
     /// Percent whose decimal factor can be overridden per instance.

@@ -1,9 +1,9 @@
-using Business.Managers;
+using InverterConfig.Core.Managers;
 using ComDLL.Device;
-using Services.Parameters;
+using Galaxy.Services.Parameters;
 using System;
 
-namespace Business.ParameterAdapters
+namespace InverterConfig.Core.ParameterAdapters
 {
     /// <summary>
     /// Shows a phase-to-neutral peak voltage as a percent of the nominal phase-to-phase voltage.
@@ -31,7 +31,7 @@ namespace Business.ParameterAdapters
             return Math.Round(VoltageManager.ConvertPhaseToNeutralPeakToPhaseToPhaseEffective(factoredValue, Parameter.Parameter.DecimalFactorLevel) * 100 / nominalVoltage, Math.Abs(Parameter.Parameter.DecimalFactorLevel));
         }
 
-        public virtual void Save(IDevice inverter)
+        public override void Save(IDevice inverter)
         {
             ParameterService service = new ParameterService();
             service.Inverter = inverter;

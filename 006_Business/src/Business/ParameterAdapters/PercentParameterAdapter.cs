@@ -1,7 +1,7 @@
 using ComDLL.Device;
-using Services.Parameters;
+using Galaxy.Services.Parameters;
 
-namespace Business.ParameterAdapters
+namespace InverterConfig.Core.ParameterAdapters
 {
     /// <summary>
     /// Device fraction shown as 0 to 100 percent.
@@ -34,7 +34,7 @@ namespace Business.ParameterAdapters
 
         #region Public methods
 
-        public virtual void Save(IDevice inverter)
+        public override void Save(IDevice inverter)
         {
             ParameterService service = new ParameterService();
             service.Inverter = inverter;

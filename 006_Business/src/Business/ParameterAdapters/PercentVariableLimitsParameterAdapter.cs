@@ -1,4 +1,4 @@
-namespace Business.ParameterAdapters
+namespace InverterConfig.Core.ParameterAdapters
 {
 	/// <summary>
 	/// Percent whose limits are the device boundaries scaled by the factor and x100.

@@ -1,8 +1,8 @@
-using Business.Managers;
+using InverterConfig.Core.Managers;
 using ComDLL.Device;
-using Services.Parameters;
+using Galaxy.Services.Parameters;
 
-namespace Business.ParameterAdapters
+namespace InverterConfig.Core.ParameterAdapters
 {
     /// <summary>
     /// Device stores phase-to-neutral peak voltage; the operator edits phase-to-phase effective
@@ -27,7 +27,7 @@ namespace Business.ParameterAdapters
         }
         #endregion
 
-        public virtual void Save(IDevice inverter)
+        public override void Save(IDevice inverter)
         {
             ParameterService service = new ParameterService();
             service.Inverter = inverter;

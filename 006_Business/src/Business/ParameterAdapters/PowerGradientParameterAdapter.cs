@@ -1,9 +1,9 @@
 using ComDLL.Device;
 using ComDLL.Device.DeviceParameters;
-using Services.Parameters;
+using Galaxy.Services.Parameters;
 using System;
 
-namespace Business.ParameterAdapters
+namespace InverterConfig.Core.ParameterAdapters
 {
     /// <summary>
     /// Gradient in %/min, read raw without a factor and written as a simple parameter.
@@ -53,7 +53,7 @@ namespace Business.ParameterAdapters
 
         #endregion Public properties
 
-        public virtual void Save(IDevice inverter)
+        public override void Save(IDevice inverter)
         {
             ParameterService service = new ParameterService();
             service.Inverter = inverter;

@@ -1,6 +1,6 @@
 using System;
 
-namespace Business.ParameterAdapters
+namespace InverterConfig.Core.ParameterAdapters
 {
     /// <summary>
     /// Ushort gradient from 0 to 100 whose decimals follow the parameter.

@@ -1,13 +1,13 @@
-using Business.Constants;
+using InverterConfig.Core.Constants;
 using ComDLL.Device.DeviceParameters;
 using log4net;
-using Services.Parameters;
+using Galaxy.Services.Parameters;
 using System;
 using System.ComponentModel;
 using System.Globalization;
 using System.Reflection;
 
-namespace Business.ParameterAdapters
+namespace InverterConfig.Core.ParameterAdapters
 {
     /// <summary>
     /// Base adapter between one device parameter and a configuration control. It turns the
@@ -19,8 +19,8 @@ namespace Business.ParameterAdapters
         #region Properties
 
         public bool ComputeOnlyWhenReading { get; set; }
-        public abstract string MeasurementUnit { get; }
-        public abstract string FormatString { get; }
+        public virtual string MeasurementUnit { get; set; }
+        public virtual string FormatString { get; set; }
         protected static readonly ILog Log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
         protected readonly ushort parameterNumber;
@@ -77,6 +77,11 @@ namespace Business.ParameterAdapters
 
         public ushort ParameterNumber => parameterNumber;
         public ushort Index => index;
+
+        /// <summary>
+        /// True once a parameter value of the device is bound to the adapter.
+        /// </summary>
+        public bool IsExistent => Parameter != null;
 
         public bool AllowVisibleNullValue
         {

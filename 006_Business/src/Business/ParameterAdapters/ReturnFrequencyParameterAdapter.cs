@@ -1,7 +1,7 @@
 using ComDLL.Device;
 using ComDLL.Device.DeviceParameters;
 
-namespace Business.ParameterAdapters
+namespace InverterConfig.Core.ParameterAdapters
 {
     //Business.ParameterAdapters.ReturnFrequencyParameterAdapter
     public class ReturnFrequencyParameterAdapter : SavingParameterAdapter
@@ -38,11 +38,9 @@ namespace Business.ParameterAdapters
         #region Public Methods
 
         /// <summary>
-        /// Declared virtual rather than override, so it hides SavingParameterAdapter.Save. Calls
-        /// through a base-typed reference run the base version. This one writes ControlValue raw,
-        /// without ConvertControlValueToParameterValue.
+        /// Writes ControlValue raw, without ConvertControlValueToParameterValue.
         /// </summary>
-        public virtual void Save(IDevice inverter)
+        public override void Save(IDevice inverter)
         {
             ((SimpleParameterValue)Parameter).Value = ControlValue;
             inverter.WriteParameterValue(Parameter, 5000);

@@ -1,10 +1,10 @@
-using Business.Entities;
+using InverterConfig.Core.Entities;
 using ComDLL.Device;
 using ComDLL.Device.DeviceParameters;
-using Services.Parameters;
+using Galaxy.Services.Parameters;
 using System;
 
-namespace Business.ParameterAdapters
+namespace InverterConfig.Core.ParameterAdapters
 {
     //Business.ParameterAdapters.SavingParameterAdapter
     public abstract class SavingParameterAdapter : ReadingParameterAdapter
@@ -24,19 +24,23 @@ namespace Business.ParameterAdapters
         /// <summary>
         /// Leaves MinLimit and MaxLimit at 0 until SetLimits runs.
         /// </summary>
-        public SavingParameterAdapter() : base(0, 0) { }
+        public SavingParameterAdapter() : base(0, 0)
+        {
+            MeasurementUnit = string.Empty;
+            FormatString = "N0";
+        }
 
         public SavingParameterAdapter(ushort parameterNumber, ushort index) : base(parameterNumber, index)
         {
             MinLimit = double.MinValue;
             MaxLimit = double.MaxValue;
+            MeasurementUnit = string.Empty;
+            FormatString = "N0";
         }
 
         #endregion Constructors
 
         #region Getters and Setters
-
-        public override string MeasurementUnit => string.Empty;
 
         public double MinLimit
         {
@@ -72,8 +76,6 @@ namespace Business.ParameterAdapters
                 RaisePropertyChanged("FormatString");
             }
         }
-
-        public override string FormatString => "N0";
 
         /// <summary>
         /// FormatString must be one letter followed by digits, or int.Parse throws. Example: "N2" →

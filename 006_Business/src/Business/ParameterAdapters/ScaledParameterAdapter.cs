@@ -1,10 +1,10 @@
 using ComDLL.Device;
 using ComDLL.Device.DeviceParameters;
-using Services.Parameters;
+using Galaxy.Services.Parameters;
 using System;
 using Cureos.Measures;
 
-namespace Business.ParameterAdapters
+namespace InverterConfig.Core.ParameterAdapters
 {
     //Business.ParameterAdapters.ScaledParameterAdapter`1
     public class ScaledParameterAdapter<T> : SavingParameterAdapter where T : struct, IQuantity<T>
@@ -173,10 +173,9 @@ namespace Business.ParameterAdapters
         }
 
         /// <summary>
-        /// Hides the base Save rather than overriding it. Writes ControlValue, which is in the
-        /// metric unit.
+        /// Writes ControlValue, which is in the metric unit.
         /// </summary>
-        public virtual void Save(IDevice inverter)
+        public override void Save(IDevice inverter)
         {
             var parameterService = new ParameterService
             {

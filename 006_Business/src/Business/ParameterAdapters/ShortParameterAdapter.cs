@@ -1,6 +1,6 @@
 using System;
 
-namespace Business.ParameterAdapters
+namespace InverterConfig.Core.ParameterAdapters
 {
     //Business.ParameterAdapters.ShortParameterAdapter
 

@@ -1,7 +1,7 @@
 using ComDLL.Device;
 using ComDLL.Device.DeviceParameters;
 
-namespace Business.ParameterAdapters
+namespace InverterConfig.Core.ParameterAdapters
 {
     //Business.ParameterAdapters.StartReductionFrequencyParameterAdapter
     public class StartReductionFrequencyParameterAdapter : SavingParameterAdapter
@@ -51,10 +51,9 @@ namespace Business.ParameterAdapters
         #region Public Methods
 
         /// <summary>
-        /// Hides the base Save rather than overriding it. Writes ControlValue raw with no
-        /// conversion.
+        /// Writes ControlValue raw with no conversion.
         /// </summary>
-        public virtual void Save(IDevice inverter)
+        public override void Save(IDevice inverter)
         {
             ((SimpleParameterValue)Parameter).Value = ControlValue;
             inverter.WriteParameterValue(Parameter, 5000);

@@ -1,7 +1,7 @@
 using Cureos.Measures;
 using Cureos.Measures.Quantities;
 
-namespace Business.ParameterAdapters
+namespace InverterConfig.Core.ParameterAdapters
 {
     //Business.ParameterAdapters.TemperatureParameterAdapter
     public class TemperatureParameterAdapter

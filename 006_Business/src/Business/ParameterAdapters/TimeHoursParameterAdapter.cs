@@ -1,9 +1,9 @@
-using Business.Constants;
-using Business.Managers;
+using InverterConfig.Core.Constants;
+using InverterConfig.Core.Managers;
 using System;
 using Cureos.Measures.Quantities;
 
-namespace Business.ParameterAdapters
+namespace InverterConfig.Core.ParameterAdapters
 {
     //Business.ParameterAdapters.TimeHoursParameterAdapter
     public class TimeHoursParameterAdapter : ScaledParameterAdapter<Time>

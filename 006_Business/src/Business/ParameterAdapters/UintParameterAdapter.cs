@@ -1,7 +1,7 @@
 using ComDLL.Device;
 using System;
 
-namespace Business.ParameterAdapters
+namespace InverterConfig.Core.ParameterAdapters
 {
     //Business.ParameterAdapters.UintParameterAdapter
 

@@ -1,4 +1,4 @@
-namespace Business.ParameterAdapters
+namespace InverterConfig.Core.ParameterAdapters
 {
     public class UnknownParameterAdapter : SavingParameterAdapter
     {

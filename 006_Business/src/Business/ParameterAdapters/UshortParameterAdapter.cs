@@ -1,4 +1,4 @@
-namespace Business.ParameterAdapters
+namespace InverterConfig.Core.ParameterAdapters
 {
     // Business.ParameterAdapters.UshortParameterAdapter
     public class UshortParameterAdapter : SavingParameterAdapter

@@ -1,7 +1,7 @@
-using Business.Managers;
-using Services.Parameters;
+using InverterConfig.Core.Managers;
+using Galaxy.Services.Parameters;
 
-namespace Business.ParameterAdapters
+namespace InverterConfig.Core.ParameterAdapters
 {
     /// <summary>
     /// The control shows phase-to-phase effective voltage. The device value is phase-to-neutral

@@ -1,9 +1,11 @@
 using System;
 
-using Business.Enums;
+using InverterConfig.Core.Enums;
 
-namespace Business.Reboot
+namespace InverterConfig.Core.Reboot
 {
+    public delegate void RebootEvent(object sender, ActionAfterRebootEventArgs e);
+
     public class ActionAfterRebootEventArgs : EventArgs
     {
         public ActionAfterRebootEventArgs(ActionAfterReboot action)

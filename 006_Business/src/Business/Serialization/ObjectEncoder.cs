@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 
-namespace Business.Serialization
+namespace InverterConfig.Core.Serialization
 {
     public class ObjectEncoder
     {

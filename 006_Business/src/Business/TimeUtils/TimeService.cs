@@ -3,7 +3,7 @@ using System.IO;
 using System.Reflection;
 using System.Runtime.InteropServices;
 
-namespace Business.TimeUtils
+namespace InverterConfig.Core.TimeUtils
 {
     public class TimeService
     {

@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 
-namespace Business.Utils
+namespace InverterConfig.Core.Utils
 {
     public static class Base64
     {

@@ -2,7 +2,7 @@ using System;
 using System.Resources;
 using System.Text;
 
-namespace Business.Utils
+namespace InverterConfig.Core.Utils
 {
     /// <summary>
     /// Provides implementation for enums localization using resources names convention.
@@ -19,7 +19,7 @@ namespace Business.Utils
     /// </remarks>
     public static class EnumsLocalizer
     {
-        public static string GetDisplayName(Enum e, Type enumResourceType)
+        public static string GetDisplayName(this Enum e, Type enumResourceType)
         {
             ResourceManager resourceManager = new ResourceManager(enumResourceType);
             string name = resourceManager.GetString(e.GetType().Name + "_" + e);

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 
-namespace Business.Utils
+namespace InverterConfig.Core.Utils
 {
     public class PathUtil
     {

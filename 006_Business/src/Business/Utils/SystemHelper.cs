@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 
-namespace Business.Utils
+namespace InverterConfig.Core.Utils
 {
     public class SystemHelper
     {

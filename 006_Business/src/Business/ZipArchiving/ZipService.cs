@@ -4,7 +4,7 @@ using System.Linq;
 using ICSharpCode.SharpZipLib.Core;
 using ICSharpCode.SharpZipLib.Zip;
 
-namespace Business.ZipArchiving
+namespace InverterConfig.Core.ZipArchiving
 {
     public class ZipService
     {

@@ -1,6 +1,5 @@
 using System;
 using log4net;
-using InverterConfig.Core.Interfaces.Services;
 
 namespace InverterConfig.Core.Managers
 {

@@ -1,5 +1,4 @@
 using System;
-using Galaxy.Entities.Parameters;
 using Galaxy.Services.Parameters;
 using Galaxy.Constants;
 using Galaxy.Extensions;

@@ -1,4 +1,3 @@
-using InverterConfig.Core.Interfaces.Services;
 using InverterConfig.Core.Managers;
 
 namespace InverterConfig.Core.ParameterAdapters

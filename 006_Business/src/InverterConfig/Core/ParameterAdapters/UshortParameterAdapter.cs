@@ -1,4 +1,3 @@
-using InverterConfig.Core.Interfaces.Services;
 
 namespace InverterConfig.Core.ParameterAdapters
 {
