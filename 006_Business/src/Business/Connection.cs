@@ -70,11 +70,12 @@ namespace InverterConfig.Core
 
         /// <summary>
         ///     Retrieves the compatibility number: the second field of the firmware package version
-        ///     ("100-01-10-09" gives 1).
+        ///     ("100-01-10-09" gives 1); 0 for a customized package version.
         /// </summary>
         public byte GetCompatibilityNumber()
         {
-            return byte.Parse(FirmwarePackageVersion.Split('-')[1], CultureInfo.InvariantCulture);
+            string[] fields = FirmwarePackageVersion.Split('-');
+            return fields.Length == 4 && byte.TryParse(fields[1], out byte number) ? number : (byte)0;
         }
 
         /// <summary>
