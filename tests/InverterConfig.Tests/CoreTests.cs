@@ -1,0 +1,225 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using ComDLL.ConnectionSettings;
+using Cureos.Measures.Quantities;
+using Galaxy.Services.Parameters;
+using InverterConfig.Core;
+using InverterConfig.Core.DeviceCapabilities;
+using InverterConfig.Core.Entities;
+using InverterConfig.Core.Enums;
+using InverterConfig.Core.Ethernet;
+using InverterConfig.Core.Extensions;
+using InverterConfig.Core.InverterScan;
+using InverterConfig.Core.Managers;
+using InverterConfig.Core.ParameterAdapters;
+using InverterConfig.Core.Reboot;
+using Xunit;
+
+namespace InverterConfig.Tests
+{
+    /// <summary>
+    /// The simulator, started once in the test process, and a connection to it as the main window makes it.
+    /// </summary>
+    public sealed class SimulatorFixture : IDisposable
+    {
+        public SimulatorFixture()
+        {
+            Simulator = StartSimulator(out ushort port);
+            Port = port;
+            Connection = new Connection
+            {
+                CompanyName = "InverterConfig.Tests",
+                ConnectionSettings = new EthernetConnectionSettings { IpAddress = "127.0.0.1", Port = Port }
+            };
+            Connection.Connect();
+        }
+
+        public object Simulator { get; }
+
+        public ushort Port { get; }
+
+        public Connection Connection { get; }
+
+        public void Dispose()
+        {
+            Connection.Disconnect();
+            StopSimulator(Simulator);
+        }
+
+        private static object StartSimulator(out ushort port) => throw new NotImplementedException();
+
+        private static void StopSimulator(object simulator) => throw new NotImplementedException();
+    }
+
+    public class CoreTests : IClassFixture<SimulatorFixture>
+    {
+        private readonly SimulatorFixture fixture;
+
+        public CoreTests(SimulatorFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        private Connection Connection => fixture.Connection;
+
+        [Fact]
+        public void ConnectReadsTheDeviceDetailsTheMainWindowShows()
+        {
+            Assert.True(Connection.CurrentConnectedState);
+            Assert.Equal("127.0.0.1:" + fixture.Port, Connection.ConnectionDetailsString);
+            Assert.False(string.IsNullOrEmpty(Connection.SerialNumber));
+            Assert.False(string.IsNullOrEmpty(Connection.DeviceType));
+            Assert.False(string.IsNullOrEmpty(Connection.ReadInverterName()));
+            Assert.False(string.IsNullOrEmpty(Connection.ReadCountryName()));
+            Assert.Equal(1, Connection.GetCompatibilityNumber());
+            Assert.True(Connection.Inverter.ReadMaxPeakVoltage() > 0);
+        }
+
+        [Fact]
+        public void ATabReadsItsValuesAndSavesAChangedOne()
+        {
+            // As FeedInConditionsViewModel builds them: parameter 1502, minimum and maximum voltage in percent.
+            var minimum = new MinimumVoltageParameterAdapter(1502, 0);
+            var maximum = new MaximumVoltageParameterAdapter(1502, 1);
+            var controls = new List<IParameterAdapter> { minimum, maximum };
+
+            controls.ReadAll(Connection);
+            Assert.True(minimum.ControlValue > 0 && minimum.ControlValue < 100);
+            Assert.True(maximum.ControlValue >= 100 && maximum.ControlValue <= 200);
+
+            double saved = maximum.ControlValue;
+            maximum.ControlValue = 115;
+            ((SavingParameterAdapter)maximum).Save(Connection.Inverter);
+
+            var readBack = new MaximumVoltageParameterAdapter(1502, 1);
+            new List<IParameterAdapter> { readBack }.ReadAll(Connection);
+            Assert.Equal(115, readBack.ControlValue, 6);
+
+            readBack.ControlValue = saved;
+            ((SavingParameterAdapter)readBack).Save(Connection.Inverter);
+        }
+
+        [Fact]
+        public void ScanFindsExactlyTheRunningSimulatorAndRejectsABadRange()
+        {
+            var scanService = new ScanService();
+            var found = new List<IpScannedEventArgs>();
+            bool completed = false;
+            scanService.IpScanned += (sender, e) => { lock (found) found.Add(e); };
+            scanService.ScanCompleted += (sender, e) => completed = true;
+
+            scanService.ScanRange("127.0.0.1", "127.0.0.3", fixture.Port);
+
+            Assert.True(completed);
+            var inverter = Assert.Single(found);
+            Assert.Equal("127.0.0.1", inverter.ConnectionDetails.IpAddress);
+            Assert.Equal(Connection.SerialNumber, inverter.InverterInfo.Serial);
+            Assert.Equal(DeviceCompatibility.Compatible, inverter.InverterInfo.Compatibility);
+            Assert.Throws<ArgumentException>(() => scanService.ScanRange("127.0.0.3", "127.0.0.1", fixture.Port));
+        }
+
+        [Fact]
+        public void RebootSendsTheResetAndAsksTheWindowToReconnect()
+        {
+            var rebootService = new RebootService();
+            ActionAfterRebootEventArgs raised = null;
+            bool calledBack = false;
+            rebootService.RebootRequested += (sender, e) => raised = e;
+
+            rebootService.Reboot(Connection, true, true, () => calledBack = true, "Settings \"saved\"");
+
+            Assert.Equal(ActionAfterReboot.TriggerReconnect, raised.Action);
+            Assert.True(calledBack);
+            // TODO: the simulator saw DORBETEC.Reset "Settings 'saved'"
+        }
+
+        [Fact]
+        public void IPParameterWrapperJoinsAndSplitsTheFourBytes()
+        {
+            var wrapper = new IPParameterWrapper
+            {
+                ControlsList = Enumerable.Range(0, 4).Select(i => (SavingParameterAdapter)new IPByteParameterAdapter(410, (ushort)i)).ToList()
+            };
+
+            wrapper.SetIpFromString("192.168.10.25");
+
+            Assert.Equal(new double[] { 192, 168, 10, 25 }, wrapper.ControlsList.Select(c => c.ControlValue));
+            wrapper.ControlsList[3].ControlValue = 7;
+            Assert.Equal("192.168.10.7", wrapper.IpToString());
+        }
+
+        [Fact]
+        public void TemperatureAdapterShowsCelsiusInFahrenheitAndBack()
+        {
+            var adapter = ParameterAdapterFactory.GetTemperatureParameterAdapter(92, 0, SystemOfUnits.Imperial);
+
+            adapter.ControlValue = 100;
+            Assert.Equal(212, adapter.ScaledValue, 6);
+            Assert.Equal("°F", adapter.MeasurementUnit);
+
+            adapter.ScaledValue = 32;
+            Assert.Equal(0, adapter.ControlValue, 6);
+        }
+
+        [Fact]
+        public void DetectorDerivesTabsFrequencyTypeScbScanAndCustomizedFirmware()
+        {
+            var information = new DeviceInformation
+            {
+                Commands = new List<string> { "DORBETEC.GetTime", "DORBETEC.GAKMANAGER_ParticipantScan_Start" },
+                FirmwarePackageVersion = "100-01-10-09",
+                DeviceDerating = new List<string> { "Voltage", "OverFrequencyDidt", "PowerReductionOverVoltage", "Unknown" },
+                FRTEnabled = true
+            };
+
+            DeviceCapabilities capabilities = new DeviceCapabilitiesDetector(information).Detect();
+
+            Assert.Equal(new[] { GridOptions.Voltage, GridOptions.PowerReductionOverFrequency, GridOptions.PowerReductionOverVoltage, GridOptions.FRT }, capabilities.GridOptions);
+            Assert.Equal(FrequencyType.OverFrequencyDidt, capabilities.FrequencyType);
+            Assert.True(capabilities.SCBScan);
+            Assert.False(capabilities.CustomizedFirmware);
+            // The tab the main window finds for both power reduction options is the PowerReduction tab.
+            Assert.Equal(GridOptions.PowerReduction, GridOptions.PowerReductionBasedOnOverFrequency);
+
+            information.Commands.Clear();
+            information.DeviceDerating.Clear();
+            information.FRTEnabled = false;
+            information.FirmwarePackageVersion = "CUSTOM";
+            capabilities = new DeviceCapabilitiesDetector(information).Detect();
+            Assert.Empty(capabilities.GridOptions);
+            Assert.False(capabilities.SCBScan);
+            Assert.True(capabilities.CustomizedFirmware);
+        }
+
+        [Fact]
+        public void CompatibilityCheckRejectsADeviceNotSetCompatible()
+        {
+            var service = new ParameterService { Inverter = Connection.Inverter };
+            Assert.Equal(DeviceCompatibility.Compatible, Connection.Inverter.GetDeviceCompatibility());
+
+            service.WriteParameterValue(200, 0);
+            try
+            {
+                Assert.Equal(DeviceCompatibility.NOT_SUPPORTED, Connection.Inverter.GetDeviceCompatibility());
+            }
+            finally
+            {
+                service.WriteParameterValue(200, 1);
+            }
+        }
+
+        [Fact]
+        public void NominalValuesAreReadAndCheckedAgainstTheMaximumPeakVoltage()
+        {
+            VoltageManager.MaxPhaseToNeutralVoltagePeak = Connection.Inverter.ReadMaxPeakVoltage();
+            double maximum = NominalValuesManager.GetMaxAllowedVoltagePhaseToPhaseEffective();
+
+            double nominal = NominalValuesManager.GetNominalVoltage(Connection.Inverter, Connection.FirmwarePackageVersion);
+
+            Assert.True(NominalValuesManager.NominalValuesOk(nominal, 50));
+            Assert.True(NominalValuesManager.NominalValuesOk(maximum, 50));
+            Assert.False(NominalValuesManager.NominalValuesOk(maximum + 1, 50));
+        }
+    }
+}
