@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading;
 using ComDLL.ConnectionSettings;
 using Cureos.Measures.Quantities;
-using Galaxy.Services.Parameters;
 using InverterConfig.Core;
 using InverterConfig.Core.DeviceCapabilities;
 using InverterConfig.Core.Entities;
@@ -14,42 +16,43 @@ using InverterConfig.Core.InverterScan;
 using InverterConfig.Core.Managers;
 using InverterConfig.Core.ParameterAdapters;
 using InverterConfig.Core.Reboot;
+using InverterSimulator;
 using Xunit;
 
 namespace InverterConfig.Tests
 {
     /// <summary>
-    /// The simulator, started once in the test process, and a connection to it as the main window makes it.
+    /// A simulator started in the test process on a free loopback port, and a connection to it as
+    /// the main window makes one.
     /// </summary>
     public sealed class SimulatorFixture : IDisposable
     {
-        public SimulatorFixture()
+        public SimulatorFixture() : this(null)
         {
-            Simulator = StartSimulator(out ushort port);
-            Port = port;
+        }
+
+        public SimulatorFixture(string dataFile)
+        {
+            Simulator = new SimulatorServer(dataFile);
+            Simulator.Start();
             Connection = new Connection
             {
                 CompanyName = "InverterConfig.Tests",
                 ConnectionSettings = new EthernetConnectionSettings { IpAddress = "127.0.0.1", Port = Port }
             };
-            Connection.Connect();
         }
 
-        public object Simulator { get; }
+        public SimulatorServer Simulator { get; }
 
-        public ushort Port { get; }
+        public ushort Port => (ushort)Simulator.Port;
 
         public Connection Connection { get; }
 
         public void Dispose()
         {
             Connection.Disconnect();
-            StopSimulator(Simulator);
+            Simulator.Stop();
         }
-
-        private static object StartSimulator(out ushort port) => throw new NotImplementedException();
-
-        private static void StopSimulator(object simulator) => throw new NotImplementedException();
     }
 
     public class CoreTests : IClassFixture<SimulatorFixture>
@@ -59,6 +62,10 @@ namespace InverterConfig.Tests
         public CoreTests(SimulatorFixture fixture)
         {
             this.fixture = fixture;
+            if (!fixture.Connection.CurrentConnectedState)
+            {
+                fixture.Connection.Connect();
+            }
         }
 
         private Connection Connection => fixture.Connection;
@@ -122,18 +129,57 @@ namespace InverterConfig.Tests
         [Fact]
         public void RebootSendsTheResetAndAsksTheWindowToReconnect()
         {
-            var rebootService = new RebootService();
-            ActionAfterRebootEventArgs raised = null;
-            bool calledBack = false;
-            rebootService.RebootRequested += (sender, e) => raised = e;
+            using (var device = new SimulatorFixture())
+            {
+                var dropped = new ManualResetEventSlim();
+                device.Connection.DisconnectHandler = dropped.Set;
+                device.Connection.Connect();
+                var rebootService = new RebootService();
+                ActionAfterRebootEventArgs raised = null;
+                bool calledBack = false;
+                rebootService.RebootRequested += (sender, e) => raised = e;
 
-            rebootService.Reboot(Connection, true, true, () => calledBack = true, "Settings \"saved\"");
+                rebootService.Reboot(device.Connection, true, true, () => calledBack = true, "Settings saved");
 
-            Assert.Equal(ActionAfterReboot.TriggerReconnect, raised.Action);
-            Assert.True(calledBack);
-            // TODO: the simulator saw DORBETEC.Reset "Settings 'saved'"
+                Assert.Equal(ActionAfterReboot.TriggerReconnect, raised.Action);
+                Assert.True(calledBack);
+                Assert.True(dropped.Wait(5000), "the device did not reset");
+            }
         }
 
+        [Fact]
+        public void ConnectRejectsAnOldDeviceAndOneNotSetCompatible()
+        {
+            Assert.Equal(DeviceCompatibility.TotallyIncompatible, ConnectTo(@"(?m)^(device .*) 312\.4", "$1 299.0").Compatibility);
+            Assert.Equal(DeviceCompatibility.NOT_SUPPORTED, ConnectTo(@"(?m)^(200 .*CompatibilityNumber +)1", "${1}0").Compatibility);
+        }
+
+        private static CompatibilityException ConnectTo(string pattern, string replacement)
+        {
+            string dataFile = Path.GetTempFileName();
+            File.WriteAllText(dataFile, Regex.Replace(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "InverterData.txt")), pattern, replacement));
+            using (var device = new SimulatorFixture(dataFile))
+            {
+                return Assert.Throws<CompatibilityException>(() => device.Connection.Connect());
+            }
+        }
+
+        [Fact]
+        public void NominalValuesAreReadAndCheckedAgainstTheMaximumPeakVoltage()
+        {
+            VoltageManager.MaxPhaseToNeutralVoltagePeak = Connection.Inverter.ReadMaxPeakVoltage();
+            double maximum = NominalValuesManager.GetMaxAllowedVoltagePhaseToPhaseEffective();
+
+            double nominal = NominalValuesManager.GetNominalVoltage(Connection.Inverter, Connection.FirmwarePackageVersion);
+
+            Assert.True(NominalValuesManager.NominalValuesOk(nominal, 50));
+            Assert.True(NominalValuesManager.NominalValuesOk(maximum, 50));
+            Assert.False(NominalValuesManager.NominalValuesOk(maximum + 1, 50));
+        }
+    }
+
+    public class CoreRuleTests
+    {
         [Fact]
         public void IPParameterWrapperJoinsAndSplitsTheFourBytes()
         {
@@ -190,36 +236,6 @@ namespace InverterConfig.Tests
             Assert.Empty(capabilities.GridOptions);
             Assert.False(capabilities.SCBScan);
             Assert.True(capabilities.CustomizedFirmware);
-        }
-
-        [Fact]
-        public void CompatibilityCheckRejectsADeviceNotSetCompatible()
-        {
-            var service = new ParameterService { Inverter = Connection.Inverter };
-            Assert.Equal(DeviceCompatibility.Compatible, Connection.Inverter.GetDeviceCompatibility());
-
-            service.WriteParameterValue(200, 0);
-            try
-            {
-                Assert.Equal(DeviceCompatibility.NOT_SUPPORTED, Connection.Inverter.GetDeviceCompatibility());
-            }
-            finally
-            {
-                service.WriteParameterValue(200, 1);
-            }
-        }
-
-        [Fact]
-        public void NominalValuesAreReadAndCheckedAgainstTheMaximumPeakVoltage()
-        {
-            VoltageManager.MaxPhaseToNeutralVoltagePeak = Connection.Inverter.ReadMaxPeakVoltage();
-            double maximum = NominalValuesManager.GetMaxAllowedVoltagePhaseToPhaseEffective();
-
-            double nominal = NominalValuesManager.GetNominalVoltage(Connection.Inverter, Connection.FirmwarePackageVersion);
-
-            Assert.True(NominalValuesManager.NominalValuesOk(nominal, 50));
-            Assert.True(NominalValuesManager.NominalValuesOk(maximum, 50));
-            Assert.False(NominalValuesManager.NominalValuesOk(maximum + 1, 50));
         }
     }
 }

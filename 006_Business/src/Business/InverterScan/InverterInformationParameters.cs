@@ -5,6 +5,6 @@ namespace InverterConfig.Core.InverterScan
     /// </summary>
     public enum InverterInformationParameters : ushort
     {
-        INFO_TYPE_DESIGNATION = 1
+        INFO_TYPE_DESIGNATION = 21
     }
 }
