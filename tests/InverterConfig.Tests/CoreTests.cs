@@ -5,7 +5,8 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
 using ComDLL.ConnectionSettings;
-using Cureos.Measures.Quantities;
+using Galaxy.Extensions;
+using Galaxy.Services.PasswordsV3;
 using InverterConfig.Core;
 using InverterConfig.Core.DeviceCapabilities;
 using InverterConfig.Core.Entities;
@@ -31,7 +32,7 @@ namespace InverterConfig.Tests
         {
         }
 
-        public SimulatorFixture(string dataFile)
+        internal SimulatorFixture(string dataFile)
         {
             Simulator = new SimulatorServer(dataFile);
             Simulator.Start();
@@ -95,6 +96,8 @@ namespace InverterConfig.Tests
             Assert.True(minimum.ControlValue > 0 && minimum.ControlValue < 100);
             Assert.True(maximum.ControlValue >= 100 && maximum.ControlValue <= 200);
 
+            // Saving grid limits takes the service partner's password, entered as the password window does.
+            new PasswordService { Inverter = Connection.Inverter, SecurePassword = new[] { null, "partner-2105".ToSecureString() } }.SendPasswordToDevice();
             double saved = maximum.ControlValue;
             maximum.ControlValue = 115;
             ((SavingParameterAdapter)maximum).Save(Connection.Inverter);
