@@ -76,12 +76,13 @@ namespace InverterConfig.Tests
         {
             Assert.True(Connection.CurrentConnectedState);
             Assert.Equal("127.0.0.1:" + fixture.Port, Connection.ConnectionDetailsString);
-            Assert.False(string.IsNullOrEmpty(Connection.SerialNumber));
-            Assert.False(string.IsNullOrEmpty(Connection.DeviceType));
-            Assert.False(string.IsNullOrEmpty(Connection.ReadInverterName()));
-            Assert.False(string.IsNullOrEmpty(Connection.ReadCountryName()));
+            Assert.Equal("2105", Connection.DeviceType);
+            Assert.Equal("SR2105A0012345", Connection.SerialNumber);
+            Assert.Equal("100-01-12-03", Connection.FirmwarePackageVersion);
             Assert.Equal(1, Connection.GetCompatibilityNumber());
-            Assert.True(Connection.Inverter.ReadMaxPeakVoltage() > 0);
+            Assert.Equal("Roof South", Connection.ReadInverterName());
+            Assert.Equal("Germany", Connection.ReadCountryName());
+            Assert.Equal(374, Connection.Inverter.ReadMaxPeakVoltage());
         }
 
         [Fact]
@@ -93,21 +94,17 @@ namespace InverterConfig.Tests
             var controls = new List<IParameterAdapter> { minimum, maximum };
 
             controls.ReadAll(Connection);
-            Assert.True(minimum.ControlValue > 0 && minimum.ControlValue < 100);
-            Assert.True(maximum.ControlValue >= 100 && maximum.ControlValue <= 200);
+            Assert.Equal(85, minimum.ControlValue, 4);
+            Assert.Equal(110, maximum.ControlValue, 4);
 
             // Saving grid limits takes the service partner's password, entered as the password window does.
             new PasswordService { Inverter = Connection.Inverter, SecurePassword = new[] { null, "partner-2105".ToSecureString() } }.SendPasswordToDevice();
-            double saved = maximum.ControlValue;
             maximum.ControlValue = 115;
             ((SavingParameterAdapter)maximum).Save(Connection.Inverter);
 
             var readBack = new MaximumVoltageParameterAdapter(1502, 1);
             new List<IParameterAdapter> { readBack }.ReadAll(Connection);
-            Assert.Equal(115, readBack.ControlValue, 6);
-
-            readBack.ControlValue = saved;
-            ((SavingParameterAdapter)readBack).Save(Connection.Inverter);
+            Assert.Equal(115, readBack.ControlValue, 4);
         }
 
         [Fact]
@@ -124,7 +121,8 @@ namespace InverterConfig.Tests
             Assert.True(completed);
             var inverter = Assert.Single(found);
             Assert.Equal("127.0.0.1", inverter.ConnectionDetails.IpAddress);
-            Assert.Equal(Connection.SerialNumber, inverter.InverterInfo.Serial);
+            Assert.Equal("SR2105A0012345", inverter.InverterInfo.Serial);
+            Assert.Equal("SR 10K 3P", inverter.InverterInfo.InverterType);
             Assert.Equal(DeviceCompatibility.Compatible, inverter.InverterInfo.Compatibility);
             Assert.Throws<ArgumentException>(() => scanService.ScanRange("127.0.0.3", "127.0.0.1", fixture.Port));
         }
@@ -161,9 +159,16 @@ namespace InverterConfig.Tests
         {
             string dataFile = Path.GetTempFileName();
             File.WriteAllText(dataFile, Regex.Replace(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "InverterData.txt")), pattern, replacement));
-            using (var device = new SimulatorFixture(dataFile))
+            try
             {
-                return Assert.Throws<CompatibilityException>(() => device.Connection.Connect());
+                using (var device = new SimulatorFixture(dataFile))
+                {
+                    return Assert.Throws<CompatibilityException>(() => device.Connection.Connect());
+                }
+            }
+            finally
+            {
+                File.Delete(dataFile);
             }
         }
 
@@ -175,6 +180,8 @@ namespace InverterConfig.Tests
 
             double nominal = NominalValuesManager.GetNominalVoltage(Connection.Inverter, Connection.FirmwarePackageVersion);
 
+            Assert.Equal(398.37, nominal, 2);
+            Assert.Equal(230, NominalValuesManager.GetConventionalNominalVoltage(Connection.Inverter, Connection.FirmwarePackageVersion));
             Assert.True(NominalValuesManager.NominalValuesOk(nominal, 50));
             Assert.True(NominalValuesManager.NominalValuesOk(maximum, 50));
             Assert.False(NominalValuesManager.NominalValuesOk(maximum + 1, 50));
