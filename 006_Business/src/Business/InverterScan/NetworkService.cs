@@ -121,7 +121,7 @@ namespace InverterConfig.Core.InverterScan
         /// </summary>
         private static uint reverseBytesArray(uint ip)
         {
-            return (uint)BitConverter.ToInt32(Enumerable.Reverse(BitConverter.GetBytes(ip)).ToArray(), 0);
+            return (uint)BitConverter.ToInt32(BitConverter.GetBytes(ip).Reverse().ToArray(), 0);
         }
 
         private static uint ipToUint(byte[] ipBytes)
