@@ -8,7 +8,7 @@ using System.Net.Sockets;
 using System.Reflection;
 using log4net;
 
-namespace Business.InverterScan
+namespace InverterConfig.Core.InverterScan
 {
     /// <summary>
     /// IPv4 address helpers used by the scanner; addresses are handled as big-endian unsigned
