@@ -1,6 +1,7 @@
 #region using
 using System.Collections.ObjectModel;
 using System.Windows;
+using ComDLL.Protocols.Rtp;
 using Galaxy.Data;
 using Galaxy.Services.PasswordsV3;
 using InverterConfig.Core;
@@ -83,11 +84,19 @@ namespace InverterConfig.UI.CountryCode
             ControlsList.Add(CountryCode);
 
             Countries.Clear();
-            var countries = (object[])Connection.Inverter.ProtocolManager.RtpProtocol.CallSpecialFunctionArray("DORBETEC.COUNTRY.GetList", new[] { typeof(string) });
-            foreach (string country in countries)
+            try
             {
-                var codeAndName = country.Split(new[] { ' ' }, 2);
-                Countries.Add(new CountryEntry { Id = int.Parse(codeAndName[0]), Name = codeAndName[1] });
+                var countries = (object[])Connection.Inverter.ProtocolManager.RtpProtocol.CallSpecialFunctionArray("DORBETEC.COUNTRY.GetList", new[] { typeof(string) });
+                foreach (string country in countries)
+                {
+                    var codeAndName = country.Split(new[] { ' ' }, 2);
+                    Countries.Add(new CountryEntry { Id = int.Parse(codeAndName[0]), Name = codeAndName[1] });
+                }
+            }
+            catch (RtpException exception)
+            {
+                // The list stays empty, so nothing can be chosen.
+                Log.Error("Unable to read the country list", exception);
             }
         }
 
