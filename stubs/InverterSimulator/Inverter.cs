@@ -42,6 +42,8 @@ namespace InverterSimulator
         private readonly Dictionary<ushort, string> strings = new Dictionary<ushort, string>();
         private readonly Dictionary<(ushort, int), object> forced = new Dictionary<(ushort, int), object>();
         private readonly List<string> errors = new List<string>();
+        private readonly List<(DateTime Time, string Values)> logged = new List<(DateTime, string)>();
+        private DateTime loggedUntil = DateTime.Now;
         private readonly string[] passwords = new string[4];
         private readonly DateTime[] portalDates = { DateTime.Today, DateTime.Today, DateTime.Today };
         private readonly Dictionary<string, Func<Session, string[], string>> commands;
@@ -65,6 +67,7 @@ namespace InverterSimulator
                     case "string": strings[ushort.Parse(rest.Split(' ')[0])] = rest.Substring(rest.IndexOf(' ') + 1).Trim(); break;
                     case "country": country = rest; break;
                     case "derating": derating = rest.Split(','); break;
+                    case "log": logged.Add((DateTime.Parse(rest.Substring(0, rest.IndexOf(' ')), Invariant), rest.Substring(rest.IndexOf(' ') + 1).Trim())); break;
                     case "error": errors.Add(string.Join(" ", rest.Split(new[] { ' ' }, 7, StringSplitOptions.RemoveEmptyEntries))); break;
                     default: var p = new Parameter(line); parameters[p.Number] = p; break;
                 }
@@ -79,6 +82,13 @@ namespace InverterSimulator
                 ["DORBETEC.GetTime"] = (s, a) => Quote((DateTime.Now + clockOffset).ToString(TimeFormat, Invariant)),
                 ["DORBETEC.SetTime"] = (s, a) => { clockOffset = DateTime.ParseExact(a[0], TimeFormat, Invariant) - DateTime.Now; return Quote(a[0]); },
                 ["DORBETEC.Reset"] = (s, a) => { s.ResetRequested = true; return "OK"; },
+                // The data logger's records from "from" to "to": "time;value;value...".
+                ["DORBETEC.DATALOGGER_GetData"] = (s, a) =>
+                {
+                    LogUntilNow();
+                    DateTime from = DateTime.ParseExact(a[0], TimeFormat, Invariant), to = DateTime.ParseExact(a[1], TimeFormat, Invariant);
+                    return string.Join(",", logged.Where(r => r.Time >= from && r.Time <= to).Select(r => Quote(r.Time.ToString(TimeFormat, Invariant) + ";" + r.Values)));
+                },
                 ["DORBETEC.Login"] = (s, a) => { int slot = int.Parse(a[0], Invariant); s.PasswordLevel = a[1] == passwords[slot] ? SlotLevels[slot] : passwords.Contains(a[1]) ? s.PasswordLevel : 0; return "OK"; },
                 ["DORBETEC.GetLoginLevel"] = (s, a) => s.PasswordLevel.ToString(Invariant),
                 ["DORBETEC.Inverter.GetConfig"] = (s, a) => a[0] == "DeviceDerating" ? string.Join(",", derating.Select(Quote)) : throw new DeviceError(6, "unknown configuration " + a[0]),
@@ -171,6 +181,24 @@ namespace InverterSimulator
 
             string[] arguments = f.Length > 1 ? Argument.Matches(f[1]).Cast<Match>().Select(m => m.Groups["v"].Value.Trim()).ToArray() : new string[0];
             return handler(session, arguments);
+        }
+
+        /// <summary>
+        /// While the logger is on (450 = 1) it records, every interval (451, minutes), the values of
+        /// the logged parameters: numbers 452 and indexes 453, up to the first number 0.
+        /// </summary>
+        private void LogUntilNow()
+        {
+            var interval = TimeSpan.FromMinutes(Math.Max(1, System.Convert.ToDouble(parameters[451].Values[0], Invariant)));
+            for (; loggedUntil + interval <= DateTime.Now; loggedUntil += interval)
+            {
+                if (System.Convert.ToInt32(parameters[450].Values[0], Invariant) == 1)
+                {
+                    var values = parameters[452].Values.Zip(parameters[453].Values, (n, i) => (Number: System.Convert.ToUInt16(n, Invariant), Index: System.Convert.ToInt32(i, Invariant)))
+                        .TakeWhile(c => c.Number != 0).Select(c => Text(parameters[c.Number].Values[c.Index]));
+                    logged.Add((loggedUntil + interval, string.Join(";", values)));
+                }
+            }
         }
 
         private Parameter Find(string number)

@@ -85,5 +85,32 @@ namespace InverterConfig.Resources {
                 return ResourceManager.GetString("ExportSuccessful", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Export all logged data.
+        /// </summary>
+        public static string ExportAllData {
+            get {
+                return ResourceManager.GetString("ExportAllData", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to From.
+        /// </summary>
+        public static string FromDate {
+            get {
+                return ResourceManager.GetString("FromDate", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to To.
+        /// </summary>
+        public static string ToDate {
+            get {
+                return ResourceManager.GetString("ToDate", resourceCulture);
+            }
+        }
     }
 }

@@ -58,5 +58,14 @@ namespace InverterConfig.Resources {
                 return ResourceManager.GetString("EmailSendError", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Export to XML.
+        /// </summary>
+        public static string ExportXml {
+            get {
+                return ResourceManager.GetString("ExportXml", resourceCulture);
+            }
+        }
     }
 }

@@ -166,5 +166,32 @@ namespace InverterConfig.Resources {
                 return ResourceManager.GetString("UpdateProtocol", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to New firmware package version.
+        /// </summary>
+        public static string NewFirmwarePackageVersion {
+            get {
+                return ResourceManager.GetString("NewFirmwarePackageVersion", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Update.
+        /// </summary>
+        public static string StartUpdate {
+            get {
+                return ResourceManager.GetString("StartUpdate", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Firmware update.
+        /// </summary>
+        public static string Title {
+            get {
+                return ResourceManager.GetString("Title", resourceCulture);
+            }
+        }
     }
 }

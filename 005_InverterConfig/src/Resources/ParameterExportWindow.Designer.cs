@@ -94,5 +94,41 @@ namespace InverterConfig.Resources {
                 return ResourceManager.GetString("ParametersField", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to File name.
+        /// </summary>
+        public static string FileNameField {
+            get {
+                return ResourceManager.GetString("FileNameField", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Location.
+        /// </summary>
+        public static string FileLocationField {
+            get {
+                return ResourceManager.GetString("FileLocationField", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Export to file (.xplst).
+        /// </summary>
+        public static string ExportXmlButton {
+            get {
+                return ResourceManager.GetString("ExportXmlButton", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Export as PDF.
+        /// </summary>
+        public static string ExportPdfButton {
+            get {
+                return ResourceManager.GetString("ExportPdfButton", resourceCulture);
+            }
+        }
     }
 }

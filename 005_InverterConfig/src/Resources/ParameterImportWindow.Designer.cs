@@ -58,5 +58,23 @@ namespace InverterConfig.Resources {
                 return ResourceManager.GetString("ParametersImportFiles", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to All groups.
+        /// </summary>
+        public static string AllGroups {
+            get {
+                return ResourceManager.GetString("AllGroups", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Import into the inverter.
+        /// </summary>
+        public static string ImportIntoInverter {
+            get {
+                return ResourceManager.GetString("ImportIntoInverter", resourceCulture);
+            }
+        }
     }
 }

@@ -49,5 +49,23 @@ namespace InverterConfig.Resources {
                 resourceCulture = value;
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Language.
+        /// </summary>
+        public static string Language {
+            get {
+                return ResourceManager.GetString("Language", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Do not check for updates at start.
+        /// </summary>
+        public static string DisableUpdateCheck {
+            get {
+                return ResourceManager.GetString("DisableUpdateCheck", resourceCulture);
+            }
+        }
     }
 }

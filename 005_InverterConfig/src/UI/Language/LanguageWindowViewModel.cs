@@ -96,8 +96,8 @@ namespace InverterConfig.UI.Language
         #region Methods
 
         /// <summary>
-        /// The index goes into the field, not the property, so no change is raised and Apply starts
-        /// off. IndexOf gives -1 when the saved code is not in the list.
+        /// The index goes into the field, not the property, and Apply is reset after the combo box
+        /// took the list and the index. IndexOf gives -1 when the saved code is not in the list.
         /// </summary>
         public void ReadParameters()
         {
@@ -106,6 +106,8 @@ namespace InverterConfig.UI.Language
 
             //find the index of language, we need it to preselect ComboBox item when dialog will be shown
             _selectedLanguageIndex = System.Array.IndexOf(Languages.Keys.ToArray(), Settings.Default.CurrentLanguage);
+            RaisePropertyChanged("Languages");
+            RaisePropertyChanged("SelectedLanguageIndex");
             ApplyLanguageEnabled = false;
         }
 

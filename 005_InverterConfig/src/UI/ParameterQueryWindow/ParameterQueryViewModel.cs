@@ -462,7 +462,7 @@ namespace InverterConfig.UI.ParameterQueryWindow
                 try
                 {
                     theReadValue = mainView.GetParameterValueForPNU(thePnu, theId);
-                    allQueryParams[i].Value = ((SimpleParameterValue)theReadValue).Value;
+                    allQueryParams[i].Value = theReadValue.Value;
                 }
                 catch (Exception e)
                 {
