@@ -45,6 +45,10 @@ namespace InverterSimulator
         private readonly string[] passwords = new string[4];
         private readonly DateTime[] portalDates = { DateTime.Today, DateTime.Today, DateTime.Today };
         private readonly Dictionary<string, Func<Session, string[], string>> commands;
+        /// <summary>
+        /// The countries the device offers, "code name" by code, in the order of the data file.
+        /// </summary>
+        private readonly Dictionary<string, string> countries = new Dictionary<string, string>();
         private string identity = string.Empty;
         private string country = string.Empty;
         private string[] derating = new string[0];
@@ -64,6 +68,7 @@ namespace InverterSimulator
                     case "password": passwords[int.Parse(rest.Substring(0, 1))] = rest.Substring(1).Trim(); break;
                     case "string": strings[ushort.Parse(rest.Split(' ')[0])] = rest.Substring(rest.IndexOf(' ') + 1).Trim(); break;
                     case "country": country = rest; break;
+                    case "countrycode": countries[rest.Split(' ')[0]] = rest; break;
                     case "derating": derating = rest.Split(','); break;
                     case "error": errors.Add(string.Join(" ", rest.Split(new[] { ' ' }, 7, StringSplitOptions.RemoveEmptyEntries))); break;
                     default: var p = new Parameter(line); parameters[p.Number] = p; break;
@@ -73,7 +78,8 @@ namespace InverterSimulator
             commands = new Dictionary<string, Func<Session, string[], string>>
             {
                 ["DORBETEC.GetCommandList"] = (s, a) => string.Join(",", commands.Keys.Select(Quote)),
-                ["DORBETEC.COUNTRY.Get"] = (s, a) => Quote(country),
+                ["DORBETEC.COUNTRY.Get"] = (s, a) => Quote(countries.TryGetValue(Text(parameters[600].Values[0]), out string c) ? c.Substring(c.IndexOf(' ') + 1) : country),
+                ["DORBETEC.COUNTRY.GetList"] = (s, a) => string.Join(",", countries.Values.Select(Quote)),
                 ["DORBETEC.GetStringParameter"] = (s, a) => Quote(strings[StringNumber(a[0])]),
                 ["DORBETEC.SetStringParameter"] = (s, a) => { strings[StringNumber(a[0])] = a[2]; return "OK"; },
                 ["DORBETEC.GetTime"] = (s, a) => Quote((DateTime.Now + clockOffset).ToString(TimeFormat, Invariant)),

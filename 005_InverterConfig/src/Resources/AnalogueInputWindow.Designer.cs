@@ -105,6 +105,24 @@ namespace InverterConfig.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Maximum.
+        /// </summary>
+        public static string MaximumValue {
+            get {
+                return ResourceManager.GetString("MaximumValue", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Minimum.
+        /// </summary>
+        public static string MinimumValue {
+            get {
+                return ResourceManager.GetString("MinimumValue", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to OVGR.
         /// </summary>
         public static string OVGR {
@@ -173,6 +191,15 @@ namespace InverterConfig.Resources {
         public static string VoltageTresholdMin {
             get {
                 return ResourceManager.GetString("VoltageTresholdMin", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Analogue inputs.
+        /// </summary>
+        public static string WindowTitle {
+            get {
+                return ResourceManager.GetString("WindowTitle", resourceCulture);
             }
         }
     }

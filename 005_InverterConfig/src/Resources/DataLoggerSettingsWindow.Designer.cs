@@ -49,5 +49,14 @@ namespace InverterConfig.Resources {
                 resourceCulture = value;
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Logging interval (min).
+        /// </summary>
+        public static string LoggingInterval {
+            get {
+                return ResourceManager.GetString("LoggingInterval", resourceCulture);
+            }
+        }
     }
 }

@@ -49,5 +49,23 @@ namespace InverterConfig.Resources {
                 resourceCulture = value;
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Heartbeat timeout (s).
+        /// </summary>
+        public static string Timeout {
+            get {
+                return ResourceManager.GetString("Timeout", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Heartbeat timeout active.
+        /// </summary>
+        public static string TimeoutEnabled {
+            get {
+                return ResourceManager.GetString("TimeoutEnabled", resourceCulture);
+            }
+        }
     }
 }

@@ -51,11 +51,74 @@ namespace InverterConfig.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Obtain the address automatically (DHCP).
+        /// </summary>
+        public static string Dhcp {
+            get {
+                return ResourceManager.GetString("Dhcp", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to DNS server.
+        /// </summary>
+        public static string DnsServer {
+            get {
+                return ResourceManager.GetString("DnsServer", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to The IP settings could not be read..
         /// </summary>
         public static string ErrorWhileReading {
             get {
                 return ResourceManager.GetString("ErrorWhileReading", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Reboot the inverter after saving.
+        /// </summary>
+        public static string RebootAfterSave {
+            get {
+                return ResourceManager.GetString("RebootAfterSave", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Reconnect after the reboot.
+        /// </summary>
+        public static string ReconnectAfterReboot {
+            get {
+                return ResourceManager.GetString("ReconnectAfterReboot", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Standard gateway.
+        /// </summary>
+        public static string StandardGateway {
+            get {
+                return ResourceManager.GetString("StandardGateway", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Use the following address.
+        /// </summary>
+        public static string StaticIp {
+            get {
+                return ResourceManager.GetString("StaticIp", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Subnet mask.
+        /// </summary>
+        public static string SubnetMask {
+            get {
+                return ResourceManager.GetString("SubnetMask", resourceCulture);
             }
         }
     }

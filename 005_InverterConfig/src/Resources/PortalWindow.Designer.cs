@@ -87,6 +87,78 @@ namespace InverterConfig.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Data sent until.
+        /// </summary>
+        public static string LastDataSent {
+            get {
+                return ResourceManager.GetString("LastDataSent", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Errors sent until.
+        /// </summary>
+        public static string LastErrorSent {
+            get {
+                return ResourceManager.GetString("LastErrorSent", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Participant data sent until.
+        /// </summary>
+        public static string LastGakDataSent {
+            get {
+                return ResourceManager.GetString("LastGakDataSent", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Reset.
+        /// </summary>
+        public static string Reset {
+            get {
+                return ResourceManager.GetString("Reset", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Send configuration.
+        /// </summary>
+        public static string SendConfiguration {
+            get {
+                return ResourceManager.GetString("SendConfiguration", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Send data to the portal.
+        /// </summary>
+        public static string SendDataActive {
+            get {
+                return ResourceManager.GetString("SendDataActive", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Portal server.
+        /// </summary>
+        public static string Server {
+            get {
+                return ResourceManager.GetString("Server", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Test connection.
+        /// </summary>
+        public static string Test {
+            get {
+                return ResourceManager.GetString("Test", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to The portal server is unknown..
         /// </summary>
         public static string UnknownServer {

@@ -51,6 +51,24 @@ namespace InverterConfig.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Baud rate.
+        /// </summary>
+        public static string BaudRate {
+            get {
+                return ResourceManager.GetString("BaudRate", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Protocol.
+        /// </summary>
+        public static string Protocol {
+            get {
+                return ResourceManager.GetString("Protocol", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Meteocontrol.
         /// </summary>
         public static string RS485Protocol_Meteocontrol {
@@ -74,6 +92,15 @@ namespace InverterConfig.Resources {
         public static string RS485Protocol_UssRpc {
             get {
                 return ResourceManager.GetString("RS485Protocol_UssRpc", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to USS address.
+        /// </summary>
+        public static string UssAddress {
+            get {
+                return ResourceManager.GetString("UssAddress", resourceCulture);
             }
         }
     }

@@ -145,7 +145,7 @@ namespace InverterConfig.UI.CountryCode
         {
             base.Cleanup();
 
-            if (!lastSaveSucceeded && CountryCode != null && CountryCode.ControlValue == 0)
+            if (!lastSaveSucceeded && CountryCode != null && CountryCode.InitialValue == 0)
             {
                 requestService.LaunchRequest("NoCountrySet");
             }

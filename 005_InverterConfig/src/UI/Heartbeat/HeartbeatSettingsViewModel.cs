@@ -97,6 +97,16 @@ namespace InverterConfig.UI.Heartbeat
             });
         }
 
+        /// <summary>
+        /// The adapter was set through the field, so the view learns of it and of its value here.
+        /// </summary>
+        protected override void ReadFinalize()
+        {
+            base.ReadFinalize();
+            RaisePropertyChanged("HeartbeatTimeoutDuration");
+            RaisePropertyChanged("HeartbeatTimeoutEnabled");
+        }
+
         #endregion
     }
 }

@@ -219,16 +219,15 @@ namespace InverterConfig.UI.ManualRestart
 
         /// <summary>
         /// A function counts as enabled when its parameter exists and its value is not
-        /// SystemFeatures.None. A non-null parameter that is not a SimpleParameterValue makes the
-        /// cast throw.
+        /// SystemFeatures.None.
         /// </summary>
         private void DetermineEnablings()
         {
-            this.IsRocofRestartEnabled = this.RocofRestartParameter != null && (SystemFeatures)((SimpleParameterValue)this.RocofRestartParameter).Value != SystemFeatures.None;
-            this.IsOuterVoltageRestartEnabled = this.OuterVoltageRestartParameter != null && (SystemFeatures)((SimpleParameterValue)this.OuterVoltageRestartParameter).Value != SystemFeatures.None;
-            this.IsAntiIslandingRestartEnabled = this.AntiIslandingRestartParameter != null && (SystemFeatures)((SimpleParameterValue)this.AntiIslandingRestartParameter).Value != SystemFeatures.None;
-            this.IsFrequencyRestartEnabled = this.FrequencyRestartParameter != null && (SystemFeatures)((SimpleParameterValue)this.FrequencyRestartParameter).Value != SystemFeatures.None;
-            this.IsPhaseVoltageRestartEnabled = this.PhaseVoltageRestartParameter != null && (SystemFeatures)((SimpleParameterValue)this.PhaseVoltageRestartParameter).Value != SystemFeatures.None;
+            this.IsRocofRestartEnabled = this.RocofRestartParameter != null && (SystemFeatures)this.RocofRestartParameter.Value != SystemFeatures.None;
+            this.IsOuterVoltageRestartEnabled = this.OuterVoltageRestartParameter != null && (SystemFeatures)this.OuterVoltageRestartParameter.Value != SystemFeatures.None;
+            this.IsAntiIslandingRestartEnabled = this.AntiIslandingRestartParameter != null && (SystemFeatures)this.AntiIslandingRestartParameter.Value != SystemFeatures.None;
+            this.IsFrequencyRestartEnabled = this.FrequencyRestartParameter != null && (SystemFeatures)this.FrequencyRestartParameter.Value != SystemFeatures.None;
+            this.IsPhaseVoltageRestartEnabled = this.PhaseVoltageRestartParameter != null && (SystemFeatures)this.PhaseVoltageRestartParameter.Value != SystemFeatures.None;
         }
 
         private void DisplayErrorMessage(string logMessage)
@@ -311,7 +310,7 @@ namespace InverterConfig.UI.ManualRestart
                 return;
             }
 
-            Connection.Inverter.WriteParameterList(changedParameters);
+            this.connection.Inverter.WriteParameterList(changedParameters);
 
             // At least one parameter was written at this point, so between 0 and 4 are missing.
             // With 0 missing, the plain success message is shown.
