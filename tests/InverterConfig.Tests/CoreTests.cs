@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -186,10 +187,39 @@ namespace InverterConfig.Tests
             Assert.True(NominalValuesManager.NominalValuesOk(maximum, 50));
             Assert.False(NominalValuesManager.NominalValuesOk(maximum + 1, 50));
         }
+
+        [Fact]
+        public void SetTimeSetsTheClockThatGetTimeReadsInTheMainWindowsFormat()
+        {
+            // As MainWindowViewModel sends them: the set-time dialog writes, the connect reads.
+            var rtp = Connection.Inverter.ProtocolManager.RtpProtocol;
+            var lagging = DateTime.Now.AddDays(-4);
+            string set = lagging.ToString("dd.MM.yyyy H:m:s");
+
+            Assert.Equal(set, rtp.CallSpecialFunction<string>("DORBETEC.SetTime \"{0}\"", set));
+            DateTime read = DateTime.ParseExact(rtp.CallSpecialFunction<string>("DORBETEC.GetTime"), "dd.MM.yyyy H:m:s", CultureInfo.InvariantCulture);
+
+            Assert.InRange(read, lagging.AddSeconds(-1), lagging.AddSeconds(5));
+            Assert.True(read < DateTime.Now.AddDays(-3), "the lag the main window offers to correct");
+        }
     }
 
     public class CoreRuleTests
     {
+        [Fact]
+        public void SubnetScanCoversTheHostsOfTheSubnet()
+        {
+            var network = new NetworkService();
+
+            IPAddressRange range = network.GetRangeOfSubnet("192.168.10.77", "255.255.255.0");
+            Assert.Equal("192.168.10.1", range.Start);
+            Assert.Equal("192.168.10.254", range.End);
+
+            range = network.GetRangeOfSubnet("10.1.2.3", "255.255.240.0");
+            Assert.Equal("10.1.0.1", range.Start);
+            Assert.Equal("10.1.15.254", range.End);
+        }
+
         [Fact]
         public void IPParameterWrapperJoinsAndSplitsTheFourBytes()
         {

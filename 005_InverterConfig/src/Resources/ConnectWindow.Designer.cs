@@ -51,11 +51,65 @@ namespace InverterConfig.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Address.
+        /// </summary>
+        public static string Address {
+            get {
+                return ResourceManager.GetString("Address", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Baud rate.
+        /// </summary>
+        public static string BaudRate {
+            get {
+                return ResourceManager.GetString("BaudRate", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Cancel.
+        /// </summary>
+        public static string Cancel {
+            get {
+                return ResourceManager.GetString("Cancel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Compatibility.
         /// </summary>
         public static string Compatibility {
             get {
                 return ResourceManager.GetString("Compatibility", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to COM port.
+        /// </summary>
+        public static string ComPort {
+            get {
+                return ResourceManager.GetString("ComPort", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Connect.
+        /// </summary>
+        public static string Connect {
+            get {
+                return ResourceManager.GetString("Connect", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Connection history.
+        /// </summary>
+        public static string ConnectionHistory {
+            get {
+                return ResourceManager.GetString("ConnectionHistory", resourceCulture);
             }
         }
         
@@ -96,6 +150,33 @@ namespace InverterConfig.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to End address.
+        /// </summary>
+        public static string EndIP {
+            get {
+                return ResourceManager.GetString("EndIP", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Ethernet.
+        /// </summary>
+        public static string Ethernet {
+            get {
+                return ResourceManager.GetString("Ethernet", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Host name.
+        /// </summary>
+        public static string HostName {
+            get {
+                return ResourceManager.GetString("HostName", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Inverter type.
         /// </summary>
         public static string InverterType {
@@ -110,6 +191,33 @@ namespace InverterConfig.Resources {
         public static string IPAddress {
             get {
                 return ResourceManager.GetString("IPAddress", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Network address.
+        /// </summary>
+        public static string NetworkAddress {
+            get {
+                return ResourceManager.GetString("NetworkAddress", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Network interface.
+        /// </summary>
+        public static string NetworkInterface {
+            get {
+                return ResourceManager.GetString("NetworkInterface", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Port.
+        /// </summary>
+        public static string Port {
+            get {
+                return ResourceManager.GetString("Port", resourceCulture);
             }
         }
         
@@ -137,6 +245,42 @@ namespace InverterConfig.Resources {
         public static string Serial {
             get {
                 return ResourceManager.GetString("Serial", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Start address.
+        /// </summary>
+        public static string StartIP {
+            get {
+                return ResourceManager.GetString("StartIP", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Subnet mask.
+        /// </summary>
+        public static string SubnetMask {
+            get {
+                return ResourceManager.GetString("SubnetMask", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Use connection.
+        /// </summary>
+        public static string UseConnection {
+            get {
+                return ResourceManager.GetString("UseConnection", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to USS address.
+        /// </summary>
+        public static string UssAddress {
+            get {
+                return ResourceManager.GetString("UssAddress", resourceCulture);
             }
         }
     }

@@ -134,6 +134,12 @@ namespace InverterConfig.Resources {
             }
         }
         
+        public static string AnalogueInputMenu {
+            get {
+                return ResourceManager.GetString("AnalogueInputMenu", resourceCulture);
+            }
+        }
+        
         public static string AnalogueSensorEnumPanelTemperature {
             get {
                 return ResourceManager.GetString("AnalogueSensorEnumPanelTemperature", resourceCulture);
@@ -320,6 +326,12 @@ namespace InverterConfig.Resources {
             }
         }
         
+        public static string DataExportMenu {
+            get {
+                return ResourceManager.GetString("DataExportMenu", resourceCulture);
+            }
+        }
+        
         public static string DataLoggerMenu {
             get {
                 return ResourceManager.GetString("DataLoggerMenu", resourceCulture);
@@ -401,6 +413,12 @@ namespace InverterConfig.Resources {
         public static string FirmwarePackageVersion {
             get {
                 return ResourceManager.GetString("FirmwarePackageVersion", resourceCulture);
+            }
+        }
+        
+        public static string FirmwareUpdateMenu {
+            get {
+                return ResourceManager.GetString("FirmwareUpdateMenu", resourceCulture);
             }
         }
         
@@ -518,6 +536,12 @@ namespace InverterConfig.Resources {
             }
         }
         
+        public static string LanguageMenu {
+            get {
+                return ResourceManager.GetString("LanguageMenu", resourceCulture);
+            }
+        }
+        
         public static string ManualReset {
             get {
                 return ResourceManager.GetString("ManualReset", resourceCulture);
@@ -575,6 +599,12 @@ namespace InverterConfig.Resources {
         public static string ParameterImportField {
             get {
                 return ResourceManager.GetString("ParameterImportField", resourceCulture);
+            }
+        }
+        
+        public static string ParameterQueryMenu {
+            get {
+                return ResourceManager.GetString("ParameterQueryMenu", resourceCulture);
             }
         }
         
@@ -734,6 +764,12 @@ namespace InverterConfig.Resources {
             }
         }
         
+        public static string SimulationMenu {
+            get {
+                return ResourceManager.GetString("SimulationMenu", resourceCulture);
+            }
+        }
+        
         public static string StaticInverterDataText {
             get {
                 return ResourceManager.GetString("StaticInverterDataText", resourceCulture);
@@ -791,6 +827,12 @@ namespace InverterConfig.Resources {
         public static string TotalPowerLimit {
             get {
                 return ResourceManager.GetString("TotalPowerLimit", resourceCulture);
+            }
+        }
+        
+        public static string TranslationsMenu {
+            get {
+                return ResourceManager.GetString("TranslationsMenu", resourceCulture);
             }
         }
         

@@ -49,5 +49,23 @@ namespace InverterConfig.Resources {
                 resourceCulture = value;
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Inverter time:.
+        /// </summary>
+        public static string InverterTime {
+            get {
+                return ResourceManager.GetString("InverterTime", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Set the inverter clock to the time of this computer?.
+        /// </summary>
+        public static string SetTimeQuestion {
+            get {
+                return ResourceManager.GetString("SetTimeQuestion", resourceCulture);
+            }
+        }
     }
 }

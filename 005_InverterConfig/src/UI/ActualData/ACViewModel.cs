@@ -266,6 +266,10 @@ namespace InverterConfig.UI.ActualData
         protected override void ReadFinalize()
         {
             base.ReadFinalize();
+            // The per-phase getters also depend on the adapters' visibility, which a read changes.
+            this.RaisePropertyChanged("VoltageL1Visible");
+            this.RaisePropertyChanged("VoltageL2Visible");
+            this.RaisePropertyChanged("VoltageL3Visible");
             // Set after the base finalize. ReadParametersUntilUptodate stops on this flag.
             IsDataUptodate = true;
         }

@@ -10,11 +10,11 @@ namespace InverterConfig.UI.Connect
     public partial class ScanSubnetView : UserControl
     {
         /// <summary>
-        /// Builds the view; its markup holds only an empty grid.
+        /// Builds the view; its markup binds the scan addresses and the port.
         /// </summary>
         public ScanSubnetView()
         {
-            // Loads the markup, which defines just an empty grid.
+            // Loads the compiled XAML layout.
             InitializeComponent();
         }
     }
