@@ -69,6 +69,18 @@ namespace InverterConfig.Resources {
             }
         }
         
+        public static string ConnectionTimeAfterGridFault {
+            get {
+                return ResourceManager.GetString("ConnectionTimeAfterGridFault", resourceCulture);
+            }
+        }
+        
+        public static string ConnectionTimeField {
+            get {
+                return ResourceManager.GetString("ConnectionTimeField", resourceCulture);
+            }
+        }
+        
         public static string DeclarationFilename {
             get {
                 return ResourceManager.GetString("DeclarationFilename", resourceCulture);
@@ -462,6 +474,12 @@ namespace InverterConfig.Resources {
         public static string RocofCutOffText {
             get {
                 return ResourceManager.GetString("RocofCutOffText", resourceCulture);
+            }
+        }
+        
+        public static string SaveButton {
+            get {
+                return ResourceManager.GetString("SaveButton", resourceCulture);
             }
         }
         

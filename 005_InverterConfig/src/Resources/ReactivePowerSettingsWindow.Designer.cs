@@ -60,6 +60,24 @@ namespace InverterConfig.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Filter time.
+        /// </summary>
+        public static string FilterTime {
+            get {
+                return ResourceManager.GetString("FilterTime", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Show graph.
+        /// </summary>
+        public static string GraphButton {
+            get {
+                return ResourceManager.GetString("GraphButton", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Grid voltage (%).
         /// </summary>
         public static string GridVoltagePercent {
@@ -87,11 +105,38 @@ namespace InverterConfig.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Lock-in activation.
+        /// </summary>
+        public static string LockInActivation {
+            get {
+                return ResourceManager.GetString("LockInActivation", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Phase shift.
+        /// </summary>
+        public static string PhaseShift {
+            get {
+                return ResourceManager.GetString("PhaseShift", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Cos phi.
         /// </summary>
         public static string PhiLabel {
             get {
                 return ResourceManager.GetString("PhiLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Rated power.
+        /// </summary>
+        public static string RatedPower {
+            get {
+                return ResourceManager.GetString("RatedPower", resourceCulture);
             }
         }
         

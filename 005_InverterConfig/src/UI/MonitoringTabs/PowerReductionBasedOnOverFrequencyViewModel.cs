@@ -427,6 +427,16 @@ namespace InverterConfig.UI.MonitoringTabs
         }
 
         /// <summary>
+        /// The start frequency shown is derived from two adapters, so it is announced once both
+        /// hold their read values.
+        /// </summary>
+        protected override void ReadFinalize()
+        {
+            base.ReadFinalize();
+            this.RaisePropertyChanged("StartFrequencyWithNominalFreqency");
+        }
+
+        /// <summary>
         /// Sets OverrideVisibility on every adapter in the list, hides them all, and then shows
         /// only the fields of the current frequency type. A type not listed in the switch leaves
         /// every field hidden.

@@ -75,7 +75,9 @@ namespace InverterConfig.UI.ReactivePower
         protected override void ReadFill()
         {
             base.ReadFill();
-            // The lists are never cleared, so each call appends another 11 points.
+            // Each read starts new lists, so the points of an earlier read drop out.
+            YPoints = new List<SavingParameterAdapter>();
+            ExtendedYPoints = new List<PhaseShiftWrapperViewModel>();
             FillYPoints();
         }
 

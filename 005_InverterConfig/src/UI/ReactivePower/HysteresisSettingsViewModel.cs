@@ -101,11 +101,11 @@ namespace InverterConfig.UI.ReactivePower
 
 
         /// <summary>
-        /// Each call appends new adapters and nothing clears the collections first, so repeated
-        /// calls add duplicate entries.
+        /// Each read refills the collections with new adapters.
         /// </summary>
         private void FillFunctionPoints()
         {
+            FunctionPoints.Clear();
             for (byte i = 0; i < NR_FUNCTION_POINTS; i++)
             {
                 FunctionPoints.Add(new IntParameterAdapter(1009, i));
@@ -116,6 +116,7 @@ namespace InverterConfig.UI.ReactivePower
 
         private void FillTresholdFunctionPoints()
         {
+            TresholdFunctionPoints.Clear();
             for (byte i = 0; i < NR_TRESHOLD_FUNCTION_POINTS; i++)
             {
                 TresholdFunctionPoints.Add(new UintParameterAdapter(1010, (ushort)i));

@@ -70,11 +70,13 @@ namespace InverterConfig.UI.ReactivePower
         }
 
         /// <summary>
-        /// The lists are appended to and never cleared, so this expects one call per instance. The
-        /// two halves are always taken from the first 21 entries.
+        /// Each read refills the lists; ExtendedYPoints stays the same list, because the linear
+        /// interpolation settings hold it.
         /// </summary>
         private void FillYPoints()
         {
+            YPoints.Clear();
+            ExtendedYPoints.Clear();
             for (byte i = 0; i < NR_YPOINTS; i++)
             {
                 // Because this is a characteristic, the ParameterAdpater.SubIndex corresponds to the indexed pointvalue

@@ -94,7 +94,7 @@ namespace InverterConfig.UI.ReactivePower.OperatingModes
 		{
 			get { return guiCos; }
 			set { guiCos = value;
-                guiPhase = Formulas.AcosDegrees(value, guiIsLeading);
+                guiPhase = Formulas.AcosDegrees(value, false);
 			    RaisePropertyChanged("GuiPhase"); 
 			    RaisePropertyChanged("GuiCos");
                 setParameter();
@@ -123,6 +123,14 @@ namespace InverterConfig.UI.ReactivePower.OperatingModes
 		{
 			StaticPhaseShift = new ShortParameterAdapter(1166, 0);
 			ControlsList.Add(StaticPhaseShift);
+		}
+
+		/// <summary>
+		/// The GUI values follow the phase shift once it has been read.
+		/// </summary>
+		protected override void ReadFinalize()
+		{
+			base.ReadFinalize();
             // A stored value of zero counts as leading. The backing fields are set directly so
             // that setParameter in the setters does not write the value just read back out.
             guiPhase = Formulas.Abs(staticPhaseShift.ControlValue);

@@ -1,0 +1,71 @@
+using System.Collections.Generic;
+using Galaxy.Extensions;
+using Galaxy.Services.PasswordsV3;
+using InverterConfig.Core;
+using InverterConfig.Core.Entities;
+using InverterConfig.Core.ParameterAdapters;
+using Xunit;
+
+namespace InverterConfig.Tests
+{
+    /// <summary>
+    /// The adapters of the grid-setting tabs, read from and saved to the simulator as the tabs do.
+    /// </summary>
+    public class MonitoringTabsTests : IClassFixture<SimulatorFixture>
+    {
+        private readonly Connection connection;
+
+        public MonitoringTabsTests(SimulatorFixture fixture)
+        {
+            connection = fixture.Connection;
+            if (!connection.CurrentConnectedState)
+            {
+                connection.Connect();
+            }
+        }
+
+        [Fact]
+        public void TheFirstEditAfterAReadIsKeptWithinTheLimitsTheBoxShows()
+        {
+            // Frequency monitoring: a fixed 0 to 50 Hz; fault ride through: the parameter's bounds (0 to 1.5) in percent.
+            var maximumFrequency = new MaximumFrequencyParameterAdapter(1503, 1);
+            var undervoltage = new PercentVariableLimitsParameterAdapter(972, 0);
+            new List<IParameterAdapter> { maximumFrequency, undervoltage }.ReadAll(connection);
+            Assert.Equal(0.1, maximumFrequency.ControlValue, 4);
+            Assert.Equal(90, undervoltage.ControlValue, 4);
+
+            maximumFrequency.ControlValue = 80;
+            undervoltage.ControlValue = 200;
+
+            Assert.Equal(50, maximumFrequency.ControlValue);
+            Assert.Equal(50, maximumFrequency.MaxLimit);
+            Assert.Equal(150, undervoltage.ControlValue, 4);
+            Assert.Equal(0, undervoltage.MinLimit);
+        }
+
+        [Fact]
+        public void ScaledAdaptersSaveTheDeviceValueBack()
+        {
+            // Power reduction: the reduction factor in percent, and the start AC voltage phase to phase
+            // (the device keeps it as phase to neutral peak).
+            var reductionFactor = new PercentParameterAdapter(1205, 0);
+            var startVoltage = new VoltageParameterAdapter(1226, 0);
+            new List<IParameterAdapter> { reductionFactor, startVoltage }.ReadAll(connection);
+            Assert.Equal(40, reductionFactor.ControlValue, 4);
+            Assert.Equal(438.2, startVoltage.ControlValue, 4);
+
+            new PasswordService { Inverter = connection.Inverter, SecurePassword = new[] { null, "partner-2105".ToSecureString() } }.SendPasswordToDevice();
+            reductionFactor.ControlValue = 50;
+            startVoltage.ControlValue = 400;
+            foreach (SavingParameterAdapter adapter in new SavingParameterAdapter[] { reductionFactor, startVoltage })
+            {
+                adapter.Save(connection.Inverter);
+            }
+
+            var readBack = new List<IParameterAdapter> { new PercentParameterAdapter(1205, 0), new VoltageParameterAdapter(1226, 0) };
+            readBack.ReadAll(connection);
+            Assert.Equal(50, readBack[0].ControlValue, 4);
+            Assert.Equal(400, readBack[1].ControlValue, 4);
+        }
+    }
+}
