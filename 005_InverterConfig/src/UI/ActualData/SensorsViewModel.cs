@@ -124,7 +124,7 @@ namespace InverterConfig.UI.ActualData
         }
 
         /// <summary>
-        /// HeatSink1, HeatSink2, Interior1, Interior2 and Radiation are created only in
+        /// HeatSink1, HeatSink2, Interior1, Interior2, PanelTemperature and Radiation are created only in
         /// ReadFillSpecific and are null before it runs.
         /// </summary>
         public override void RefreshSystemOfUnits()
@@ -162,6 +162,9 @@ namespace InverterConfig.UI.ActualData
 
             Interior2 = ParameterAdapterFactory.GetTemperatureParameterAdapter(92, 2, Properties.Settings.Default.SystemOfUnits);
             ControlsList.Add(Interior2);
+
+            PanelTemperature = ParameterAdapterFactory.GetTemperatureParameterAdapter(1193, 0, Properties.Settings.Default.SystemOfUnits);
+            ControlsList.Add(PanelTemperature);
 
             Radiation = ParameterAdapterFactory.GetRadiationParameterAdapter(
                 1191,
