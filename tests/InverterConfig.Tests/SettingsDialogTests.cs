@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using ComDLL.Device;
 using Galaxy.Extensions;
@@ -55,6 +56,22 @@ namespace InverterConfig.Tests
 
                 Assert.Equal((ushort)300, inverter.ReadSimpleParameter(451, 0));
                 Assert.Equal((ushort)1, inverter.ReadSimpleParameter(450, 0));
+            }
+        }
+
+        [Fact]
+        public void PortalDatesAreSetAndReadBackAndTheTestFunctionSucceeds()
+        {
+            using (var device = new SimulatorFixture())
+            {
+                // As PortalViewModel saves and refreshes the last-sent dates (J39).
+                device.Connection.Connect();
+                device.Connection.SetSendDataDate(new DateTime(2024, 3, 1, 10, 15, 30));
+                device.Connection.SetSendErrorDate(new DateTime(1970, 1, 1));
+
+                Assert.Equal(new DateTime(2024, 3, 1, 10, 15, 30), device.Connection.GetLastDateData());
+                Assert.Equal(new DateTime(1970, 1, 1), device.Connection.GetLastDateError());
+                Assert.True(device.Connection.SendPortalTestFunction());
             }
         }
 
