@@ -12,8 +12,6 @@ namespace InverterConfig.UI.UpdateSettings
     {
         public UpdateSettingsWindow()
         {
-            // Loads the markup, which declares no child elements, so the window opens with no
-            // content.
             InitializeComponent();
         }
     }
