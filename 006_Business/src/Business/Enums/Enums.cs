@@ -49,7 +49,16 @@ namespace InverterConfig.Core.Enums
     public enum DeratingFunction : uint
     {
         None = 0,
-        MaxCurrentInverter = 1
+        MaxCurrentInverter = 1,
+        SimpleDeviceTemperature = 2,
+        AcDcPowerCurve = 3,
+        CustomerInverter = 4,
+        RemoteInverter = 5,
+        StartUpInverter = 6,
+        GridFrequencyNSR = 7,
+        GridFrequencyMSR = 8,
+        GridFrequencyCEI016 = 9,
+        GridVoltageCEI016 = 10
     }
 
     /// <summary>
