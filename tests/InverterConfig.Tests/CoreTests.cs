@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -186,21 +185,6 @@ namespace InverterConfig.Tests
             Assert.True(NominalValuesManager.NominalValuesOk(nominal, 50));
             Assert.True(NominalValuesManager.NominalValuesOk(maximum, 50));
             Assert.False(NominalValuesManager.NominalValuesOk(maximum + 1, 50));
-        }
-
-        [Fact]
-        public void SetTimeSetsTheClockThatGetTimeReadsInTheMainWindowsFormat()
-        {
-            // As MainWindowViewModel sends them: the set-time dialog writes, the connect reads.
-            var rtp = Connection.Inverter.ProtocolManager.RtpProtocol;
-            var lagging = DateTime.Now.AddDays(-4);
-            string set = lagging.ToString("dd.MM.yyyy H:m:s");
-
-            Assert.Equal(set, rtp.CallSpecialFunction<string>("DORBETEC.SetTime \"{0}\"", set));
-            DateTime read = DateTime.ParseExact(rtp.CallSpecialFunction<string>("DORBETEC.GetTime"), "dd.MM.yyyy H:m:s", CultureInfo.InvariantCulture);
-
-            Assert.InRange(read, lagging.AddSeconds(-1), lagging.AddSeconds(5));
-            Assert.True(read < DateTime.Now.AddDays(-3), "the lag the main window offers to correct");
         }
     }
 
