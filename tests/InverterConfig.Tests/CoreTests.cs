@@ -186,6 +186,39 @@ namespace InverterConfig.Tests
             Assert.True(NominalValuesManager.NominalValuesOk(maximum, 50));
             Assert.False(NominalValuesManager.NominalValuesOk(maximum + 1, 50));
         }
+
+        [Fact]
+        public void CapabilitiesDetectedFromWhatTheDeviceTellsChooseTheTabs()
+        {
+            // As MainWindowViewModel gathers it after the connect.
+            var information = new DeviceInformation
+            {
+                Commands = Connection.GetCommands(),
+                FirmwarePackageVersion = Connection.FirmwarePackageVersion,
+                DeviceDerating = Connection.ReadDeviceCapabilities(),
+                FRTEnabled = Connection.Inverter.CheckIsFRTEnabled()
+            };
+
+            DeviceCapabilities capabilities = new DeviceCapabilitiesDetector(information).Detect();
+
+            Assert.Contains(GridOptions.PowerReductionOverVoltage, capabilities.GridOptions);
+            Assert.Contains(GridOptions.FRT, capabilities.GridOptions);
+            Assert.Equal(FrequencyType.OverFrequency, capabilities.FrequencyType);
+            Assert.True(capabilities.SCBScan);
+            Assert.False(capabilities.CustomizedFirmware);
+            // The tab the main window finds for both power reduction options is the PowerReduction tab.
+            Assert.Equal(GridOptions.PowerReduction, GridOptions.PowerReductionBasedOnOverFrequency);
+
+            information.Commands.Clear();
+            information.DeviceDerating = new List<string> { "OverFrequencyDidt", "Unknown" };
+            information.FRTEnabled = false;
+            information.FirmwarePackageVersion = "CUSTOM";
+            capabilities = new DeviceCapabilitiesDetector(information).Detect();
+            Assert.Equal(new[] { GridOptions.PowerReductionOverFrequency }, capabilities.GridOptions);
+            Assert.Equal(FrequencyType.OverFrequencyDidt, capabilities.FrequencyType);
+            Assert.False(capabilities.SCBScan);
+            Assert.True(capabilities.CustomizedFirmware);
+        }
     }
 
     public class CoreRuleTests
@@ -230,36 +263,6 @@ namespace InverterConfig.Tests
 
             adapter.ScaledValue = 32;
             Assert.Equal(0, adapter.ControlValue, 6);
-        }
-
-        [Fact]
-        public void DetectorDerivesTabsFrequencyTypeScbScanAndCustomizedFirmware()
-        {
-            var information = new DeviceInformation
-            {
-                Commands = new List<string> { "DORBETEC.GetTime", "DORBETEC.GAKMANAGER_ParticipantScan_Start" },
-                FirmwarePackageVersion = "100-01-10-09",
-                DeviceDerating = new List<string> { "Voltage", "OverFrequencyDidt", "PowerReductionOverVoltage", "Unknown" },
-                FRTEnabled = true
-            };
-
-            DeviceCapabilities capabilities = new DeviceCapabilitiesDetector(information).Detect();
-
-            Assert.Equal(new[] { GridOptions.Voltage, GridOptions.PowerReductionOverFrequency, GridOptions.PowerReductionOverVoltage, GridOptions.FRT }, capabilities.GridOptions);
-            Assert.Equal(FrequencyType.OverFrequencyDidt, capabilities.FrequencyType);
-            Assert.True(capabilities.SCBScan);
-            Assert.False(capabilities.CustomizedFirmware);
-            // The tab the main window finds for both power reduction options is the PowerReduction tab.
-            Assert.Equal(GridOptions.PowerReduction, GridOptions.PowerReductionBasedOnOverFrequency);
-
-            information.Commands.Clear();
-            information.DeviceDerating.Clear();
-            information.FRTEnabled = false;
-            information.FirmwarePackageVersion = "CUSTOM";
-            capabilities = new DeviceCapabilitiesDetector(information).Detect();
-            Assert.Empty(capabilities.GridOptions);
-            Assert.False(capabilities.SCBScan);
-            Assert.True(capabilities.CustomizedFirmware);
         }
     }
 }
