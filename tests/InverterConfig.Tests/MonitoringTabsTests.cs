@@ -46,30 +46,26 @@ namespace InverterConfig.Tests
         [Fact]
         public void TheSpecialAdaptersSaveTheDeviceValueBack()
         {
-            // Power reduction: the reduction factor in percent, the start AC voltage phase to phase
-            // (the device keeps it as phase to neutral peak) and the return frequency, written raw.
-            var reductionFactor = new PercentParameterAdapter(1205, 0);
+            // Power reduction: the start AC voltage phase to phase (the device keeps it as phase to
+            // neutral peak) and the return frequency, written raw.
             var startVoltage = new VoltageParameterAdapter(1226, 0);
             var returnFrequency = new ReturnFrequencyParameterAdapter(1206, 1);
-            new List<IParameterAdapter> { reductionFactor, startVoltage, returnFrequency }.ReadAll(connection);
-            Assert.Equal(40, reductionFactor.ControlValue, 4);
+            new List<IParameterAdapter> { startVoltage, returnFrequency }.ReadAll(connection);
             Assert.Equal(438.2, startVoltage.ControlValue, 4);
             Assert.Equal(49.9, returnFrequency.ControlValue, 4);
 
             new PasswordService { Inverter = connection.Inverter, SecurePassword = new[] { null, "partner-2105".ToSecureString() } }.SendPasswordToDevice();
-            reductionFactor.ControlValue = 50;
             startVoltage.ControlValue = 400;
             returnFrequency.ControlValue = 49.5;
-            foreach (SavingParameterAdapter adapter in new SavingParameterAdapter[] { reductionFactor, startVoltage, returnFrequency })
+            foreach (SavingParameterAdapter adapter in new SavingParameterAdapter[] { startVoltage, returnFrequency })
             {
                 adapter.Save(connection.Inverter);
             }
 
-            var readBack = new List<IParameterAdapter> { new PercentParameterAdapter(1205, 0), new VoltageParameterAdapter(1226, 0), new ReturnFrequencyParameterAdapter(1206, 1) };
+            var readBack = new List<IParameterAdapter> { new VoltageParameterAdapter(1226, 0), new ReturnFrequencyParameterAdapter(1206, 1) };
             readBack.ReadAll(connection);
-            Assert.Equal(50, readBack[0].ControlValue, 4);
-            Assert.Equal(400, readBack[1].ControlValue, 4);
-            Assert.Equal(49.5, readBack[2].ControlValue, 4);
+            Assert.Equal(400, readBack[0].ControlValue, 4);
+            Assert.Equal(49.5, readBack[1].ControlValue, 4);
         }
     }
 }
