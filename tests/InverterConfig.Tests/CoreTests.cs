@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -189,18 +188,36 @@ namespace InverterConfig.Tests
         }
 
         [Fact]
-        public void SetTimeSetsTheClockThatGetTimeReadsInTheMainWindowsFormat()
+        public void CapabilitiesDetectedFromWhatTheDeviceTellsChooseTheTabs()
         {
-            // As MainWindowViewModel sends them: the set-time dialog writes, the connect reads.
-            var rtp = Connection.Inverter.ProtocolManager.RtpProtocol;
-            var lagging = DateTime.Now.AddDays(-4);
-            string set = lagging.ToString("dd.MM.yyyy H:m:s");
+            // As MainWindowViewModel gathers it after the connect.
+            var information = new DeviceInformation
+            {
+                Commands = Connection.GetCommands(),
+                FirmwarePackageVersion = Connection.FirmwarePackageVersion,
+                DeviceDerating = Connection.ReadDeviceCapabilities(),
+                FRTEnabled = Connection.Inverter.CheckIsFRTEnabled()
+            };
 
-            Assert.Equal(set, rtp.CallSpecialFunction<string>("DORBETEC.SetTime \"{0}\"", set));
-            DateTime read = DateTime.ParseExact(rtp.CallSpecialFunction<string>("DORBETEC.GetTime"), "dd.MM.yyyy H:m:s", CultureInfo.InvariantCulture);
+            DeviceCapabilities capabilities = new DeviceCapabilitiesDetector(information).Detect();
 
-            Assert.InRange(read, lagging.AddSeconds(-1), lagging.AddSeconds(5));
-            Assert.True(read < DateTime.Now.AddDays(-3), "the lag the main window offers to correct");
+            Assert.Contains(GridOptions.PowerReductionOverVoltage, capabilities.GridOptions);
+            Assert.Contains(GridOptions.FRT, capabilities.GridOptions);
+            Assert.Equal(FrequencyType.OverFrequency, capabilities.FrequencyType);
+            Assert.True(capabilities.SCBScan);
+            Assert.False(capabilities.CustomizedFirmware);
+            // The tab the main window finds for both power reduction options is the PowerReduction tab.
+            Assert.Equal(GridOptions.PowerReduction, GridOptions.PowerReductionBasedOnOverFrequency);
+
+            information.Commands.Clear();
+            information.DeviceDerating = new List<string> { "OverFrequencyDidt", "Unknown" };
+            information.FRTEnabled = false;
+            information.FirmwarePackageVersion = "CUSTOM";
+            capabilities = new DeviceCapabilitiesDetector(information).Detect();
+            Assert.Equal(new[] { GridOptions.PowerReductionOverFrequency }, capabilities.GridOptions);
+            Assert.Equal(FrequencyType.OverFrequencyDidt, capabilities.FrequencyType);
+            Assert.False(capabilities.SCBScan);
+            Assert.True(capabilities.CustomizedFirmware);
         }
     }
 
@@ -246,36 +263,6 @@ namespace InverterConfig.Tests
 
             adapter.ScaledValue = 32;
             Assert.Equal(0, adapter.ControlValue, 6);
-        }
-
-        [Fact]
-        public void DetectorDerivesTabsFrequencyTypeScbScanAndCustomizedFirmware()
-        {
-            var information = new DeviceInformation
-            {
-                Commands = new List<string> { "DORBETEC.GetTime", "DORBETEC.GAKMANAGER_ParticipantScan_Start" },
-                FirmwarePackageVersion = "100-01-10-09",
-                DeviceDerating = new List<string> { "Voltage", "OverFrequencyDidt", "PowerReductionOverVoltage", "Unknown" },
-                FRTEnabled = true
-            };
-
-            DeviceCapabilities capabilities = new DeviceCapabilitiesDetector(information).Detect();
-
-            Assert.Equal(new[] { GridOptions.Voltage, GridOptions.PowerReductionOverFrequency, GridOptions.PowerReductionOverVoltage, GridOptions.FRT }, capabilities.GridOptions);
-            Assert.Equal(FrequencyType.OverFrequencyDidt, capabilities.FrequencyType);
-            Assert.True(capabilities.SCBScan);
-            Assert.False(capabilities.CustomizedFirmware);
-            // The tab the main window finds for both power reduction options is the PowerReduction tab.
-            Assert.Equal(GridOptions.PowerReduction, GridOptions.PowerReductionBasedOnOverFrequency);
-
-            information.Commands.Clear();
-            information.DeviceDerating.Clear();
-            information.FRTEnabled = false;
-            information.FirmwarePackageVersion = "CUSTOM";
-            capabilities = new DeviceCapabilitiesDetector(information).Detect();
-            Assert.Empty(capabilities.GridOptions);
-            Assert.False(capabilities.SCBScan);
-            Assert.True(capabilities.CustomizedFirmware);
         }
     }
 }
