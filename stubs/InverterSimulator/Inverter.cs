@@ -190,12 +190,12 @@ namespace InverterSimulator
         }
 
         /// <summary>
-        /// While the logger is on (450 = 1) it records, every interval (451, minutes), the values of
+        /// While the logger is on (450 = 1) it records, every interval (451, seconds), the values of
         /// the logged parameters: numbers 452 and indexes 453, up to the first number 0.
         /// </summary>
         private void LogUntilNow()
         {
-            var interval = TimeSpan.FromMinutes(Math.Max(1, System.Convert.ToDouble(parameters[451].Values[0], Invariant)));
+            var interval = TimeSpan.FromSeconds(Math.Max(1, System.Convert.ToDouble(parameters[451].Values[0], Invariant)));
             for (; loggedUntil + interval <= DateTime.Now; loggedUntil += interval)
             {
                 if (System.Convert.ToInt32(parameters[450].Values[0], Invariant) == 1)
