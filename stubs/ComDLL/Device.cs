@@ -427,13 +427,18 @@ namespace ComDLL.Device
         }
 
         /// <summary>
-        /// Reads the description from the device; null if the device has no such parameter.
+        /// Reads the description and the current values from the device; null if the device has
+        /// no such parameter.
         /// </summary>
         public DeviceParameter ReadParameterInfo(ushort parameterNumber)
         {
             try
             {
-                return ReadDescription(parameterNumber);
+                DeviceParameter parameter = ReadDescription(parameterNumber);
+                parameter.Values = Enumerable.Range(0, parameter.ArraySize)
+                    .Select(i => TypeUtils.ToDataType(parameter.DataType, manager.Request(string.Format(CultureInfo.InvariantCulture, "READ {0} {1}", parameterNumber, i))))
+                    .ToArray();
+                return parameter;
             }
             catch (RtpException)
             {

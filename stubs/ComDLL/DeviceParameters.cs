@@ -123,6 +123,11 @@ namespace ComDLL.Device.DeviceParameters
         public int DecimalFactorLevel { get; }
         public ParameterFlags Flags { get; }
         public Boundaries Boundaries { get; }
+        /// <summary>
+        /// The values ReadParameterInfo read along; a ParameterValue of this description starts
+        /// with the value of its index.
+        /// </summary>
+        internal object[] Values { get; set; }
     }
 
     /// <summary>
@@ -138,7 +143,7 @@ namespace ComDLL.Device.DeviceParameters
             Parameter = parameter;
             ParameterNumber = parameter?.ParameterNumber ?? 0;
             Index = index;
-            Value = value;
+            Value = value ?? parameter?.Values?[index];
         }
 
         public DeviceParameter Parameter { get; }
