@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Galaxy.Constants;
 using Galaxy.Services.Xml;
 using ComDLL.Device;
 using ComDLL.Device.DeviceParameters;
+using Galaxy.Services.ParameterSaving;
 using System.Xml.Serialization;
 
 namespace Galaxy.ImportExportV3

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Galaxy.Services.Xml;
 using Galaxy.Services.ParameterSaving;
 using System.Xml.Serialization;
 using ComDLL.Device.DeviceParameters;
