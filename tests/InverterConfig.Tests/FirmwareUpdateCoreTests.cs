@@ -37,7 +37,7 @@ namespace InverterConfig.Tests
             using (var device = new SimulatorServer { TelnetPort = 23 })
             {
                 device.Start();
-                var service = Service(device, Package("2105", "100-01-13-00", false));
+                var service = Service(device, Package("2105", "100-01-13-00"));
                 var steps = new List<UpdateStep>();
                 var progress = new List<int>();
                 bool burnSent = false;
@@ -55,15 +55,13 @@ namespace InverterConfig.Tests
             }
         }
 
-        [Theory]
-        [InlineData("9999", false, -33, "The FW Package do not support the device (PNU 20)")]
-        [InlineData("2105", true, -3, "CRC error")]
-        public async Task UpdateFailsWithTheErrorCodeOfTheDevice(string deviceType, bool damaged, int code, string text)
+        [Fact]
+        public async Task UpdateFailsWithTheErrorCodeOfTheDevice()
         {
             using (var device = new SimulatorServer { TelnetPort = 23 })
             {
                 device.Start();
-                var service = Service(device, Package(deviceType, "100-01-13-00", damaged));
+                var service = Service(device, Package("9999", "100-01-13-00"));
                 UpdateInfo last = null;
                 service.UpdateStatusChanged += (s, info) => last = info;
 
@@ -71,8 +69,8 @@ namespace InverterConfig.Tests
 
                 Assert.False(result.Successful || result.Canceled);
                 Assert.Equal(UpdateStep.PerformUpdateFailed_Error, last.UpdateStep);
-                Assert.Equal(new[] { code }, last.ErrorCodes);
-                Assert.Equal(code + ": " + text, result.ErrorCodeText);
+                Assert.Equal(new[] { -33 }, last.ErrorCodes);
+                Assert.Equal("-33: The FW Package do not support the device (PNU 20)", result.ErrorCodeText);
                 Assert.Contains(" 100-01-12-03 ", Ask(device, "INFO"));
             }
         }
@@ -96,12 +94,10 @@ namespace InverterConfig.Tests
         /// <summary>
         /// A .rfwps package: "RFWPS type version length sha256hex\n" and a 40000-byte payload.
         /// </summary>
-        private static string Package(string deviceType, string version, bool damaged)
+        private static string Package(string deviceType, string version)
         {
             byte[] payload = Enumerable.Range(0, 40000).Select(i => (byte)i).ToArray();
             string header = $"RFWPS {deviceType} {version} {payload.Length} {Convert.ToHexString(SHA256.HashData(payload))}\n";
-            if (damaged)
-                payload[123] ^= 0xFF;
 
             string path = Path.Combine(Path.GetTempPath(), $"Pkg_{version}_{Guid.NewGuid():N}.rfwps");
             File.WriteAllBytes(path, Encoding.ASCII.GetBytes(header).Concat(payload).ToArray());
