@@ -148,6 +148,13 @@ namespace InverterSimulator
                                 }
 
                                 p.Values[i] = p.Convert(a[2]);
+                                if (p.Number == 472)
+                                {
+                                    // A configuration send request (P472 = 1) is forwarded to the
+                                    // portal, and the device then clears it.
+                                    System.Threading.Tasks.Task.Delay(3000).ContinueWith(t => { lock (sync) { p.Values[i] = p.Convert("0"); } });
+                                }
+
                                 return "OK";
                             }
                         case "FORCE":
