@@ -150,6 +150,26 @@ namespace InverterConfig.Tests
         }
 
         [Fact]
+        public void ReconnectOpensTheSameConnectionAgainAndReportsTheLinkUp()
+        {
+            using (var device = new SimulatorFixture())
+            {
+                // As the main window's Reconnect does with its one Connection: disconnect, connect again.
+                int connected = 0;
+                device.Connection.ConnectHandler = () => connected++;
+                device.Connection.Connect();
+                Assert.True(device.Connection.Disconnect());
+                Assert.False(device.Connection.CurrentConnectedState);
+
+                device.Connection.Connect();
+
+                Assert.True(device.Connection.CurrentConnectedState);
+                Assert.Equal(2, connected);
+                Assert.Equal("Roof South", device.Connection.ReadInverterName());
+            }
+        }
+
+        [Fact]
         public void ConnectRejectsAnOldDeviceAndOneNotSetCompatible()
         {
             Assert.Equal(DeviceCompatibility.TotallyIncompatible, ConnectTo(@"(?m)^(device .*) 312\.4", "$1 299.0").Compatibility);
