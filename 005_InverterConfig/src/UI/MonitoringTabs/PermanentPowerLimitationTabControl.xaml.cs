@@ -7,7 +7,7 @@ namespace InverterConfig.UI.MonitoringTabs
 
     public PermanentPowerLimitationTabControl()
     {
-      // Loads the paired XAML layout, which holds only an empty Grid.
+      // Loads the paired XAML layout.
       InitializeComponent();
     }
   }

@@ -7,7 +7,7 @@ namespace InverterConfig.UI.MonitoringTabs
 
     public PowerReductionBasedOnOverFrequencyView()
     {
-      // Builds the view from its XAML, which holds only an empty Grid.
+      // Builds the view from its XAML.
       InitializeComponent();
     }
   }
