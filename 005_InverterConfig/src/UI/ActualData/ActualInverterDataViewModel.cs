@@ -54,6 +54,9 @@ namespace InverterConfig.UI.ActualData
                 List<ActualDataViewModelBase> tmpResult = this.actualDataItems.Where<ActualDataViewModelBase>(s => s.CompatibleTo >= this.compatibilityNumber && s.CompatibleFrom <= this.compatibilityNumber).ToList();
                 this.filteredActualDataItems = new ObservableCollection<ActualDataViewModelBase>(tmpResult);
                 this.RaisePropertyChanged("ActualDataItems");
+                // The index restored when the window loaded came before any group existed; told
+                // again, the combo box now selects that group.
+                this.RaisePropertyChanged("SelectedDataIndex");
             }
         }
 
