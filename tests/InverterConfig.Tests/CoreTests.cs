@@ -78,8 +78,8 @@ namespace InverterConfig.Tests
             Assert.Equal("127.0.0.1:" + fixture.Port, Connection.ConnectionDetailsString);
             Assert.Equal("2105", Connection.DeviceType);
             Assert.Equal("SR2105A0012345", Connection.SerialNumber);
-            Assert.Equal("100-01-12-03", Connection.FirmwarePackageVersion);
-            Assert.Equal(1, Connection.GetCompatibilityNumber());
+            Assert.Equal("100-02-12-03", Connection.FirmwarePackageVersion);
+            Assert.Equal(2, Connection.GetCompatibilityNumber());
             Assert.Equal("Roof South", Connection.ReadInverterName());
             Assert.Equal("Germany", Connection.ReadCountryName());
             Assert.Equal(374, Connection.Inverter.ReadMaxPeakVoltage());

@@ -40,7 +40,7 @@ namespace InverterConfig.Tests
             XElement root = XDocument.Load(file).Root;
             File.Delete(file);
 
-            Assert.Equal(new[] { "SR2105A0012345", "2105", "100-01-12-03" }, new[] { "SerialNumber", "Type", "Fwp" }.Select(a => (string)root.Attribute(a)));
+            Assert.Equal(new[] { "SR2105A0012345", "2105", "100-02-12-03" }, new[] { "SerialNumber", "Type", "Fwp" }.Select(a => (string)root.Attribute(a)));
             XElement isolation = root.Elements("ErrorEvent").Single(e => (string)e.Element("ErrorText") == "New: Isolation fault");
             Assert.Equal(new[] { "00041A", "12", "480000" }, new[] { "ErrorCode", "ShortValue", "LongValue" }.Select(n => (string)isolation.Element(n)));
         }

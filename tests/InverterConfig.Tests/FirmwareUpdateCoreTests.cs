@@ -37,7 +37,7 @@ namespace InverterConfig.Tests
             using (var device = new SimulatorServer { TelnetPort = 23 })
             {
                 device.Start();
-                var service = Service(device, Package("2105", "100-01-13-00"));
+                var service = Service(device, Package("2105", "100-02-13-00"));
                 var steps = new List<UpdateStep>();
                 var progress = new List<int>();
                 bool burnSent = false;
@@ -51,7 +51,7 @@ namespace InverterConfig.Tests
                 Assert.True(burnSent);
                 Assert.Equal(new[] { UpdateStep.PerformUpdateStarted, UpdateStep.FirmwarePackageUploading, UpdateStep.WaitingForBurnProgress, UpdateStep.Finished }, steps.Distinct());
                 Assert.Equal(new[] { 40, 81, 100, 25, 50, 75, 100 }, progress);
-                Assert.Contains(" 100-01-13-00 ", Ask(device, "INFO"));
+                Assert.Contains(" 100-02-13-00 ", Ask(device, "INFO"));
             }
         }
 
@@ -61,7 +61,7 @@ namespace InverterConfig.Tests
             using (var device = new SimulatorServer { TelnetPort = 23 })
             {
                 device.Start();
-                var service = Service(device, Package("9999", "100-01-13-00"));
+                var service = Service(device, Package("9999", "100-02-13-00"));
                 UpdateInfo last = null;
                 service.UpdateStatusChanged += (s, info) => last = info;
 
@@ -71,7 +71,7 @@ namespace InverterConfig.Tests
                 Assert.Equal(UpdateStep.PerformUpdateFailed_Error, last.UpdateStep);
                 Assert.Equal(new[] { -33 }, last.ErrorCodes);
                 Assert.Equal("-33: The FW Package do not support the device (PNU 20)", result.ErrorCodeText);
-                Assert.Contains(" 100-01-12-03 ", Ask(device, "INFO"));
+                Assert.Contains(" 100-02-12-03 ", Ask(device, "INFO"));
             }
         }
 
