@@ -13,8 +13,6 @@ namespace ComDLL.Protocols.Rtp
     /// </summary>
     public class RtpException : Exception
     {
-        public RtpException() { }
-
         public RtpException(string message) : base(message) { }
     }
 

@@ -33,7 +33,7 @@ namespace InverterSimulator
         /// The port listened on (the actual one once started).
         /// </summary>
         public int Port { get; private set; }
-        public TimeSpan RebootTime { get; set; } = TimeSpan.FromSeconds(3);
+        public TimeSpan RebootTime { get; } = TimeSpan.FromSeconds(3);
 
         /// <summary>
         /// The Telnet port (23) on which the firmware update polls "burnstatus"; 0 opens none.
