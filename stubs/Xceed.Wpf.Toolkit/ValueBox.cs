@@ -1,5 +1,6 @@
 // Stand-in for the up-down boxes of the Xceed WPF toolkit (Xceed.Wpf.Toolkit): a TextBox whose
-// text is the value; the Up and Down keys step it by one.
+// text becomes the value when the input ends (Enter or leaving the box); the Up and Down keys step
+// it by one at once.
 using System;
 using System.Globalization;
 using System.Windows;
@@ -11,8 +12,10 @@ using System.Windows.Input;
 namespace Xceed.Wpf.Toolkit
 {
     /// <summary>
-    /// Value follows the text (null while the text is no value) and is kept within Minimum and
-    /// Maximum; each change raises ValueChanged.
+    /// Value takes the typed text on Enter or when the box loses focus (null when the text is no
+    /// value) and is kept within Minimum and Maximum; the text then shows the value. Each change
+    /// raises ValueChanged; a change from the box itself raises it once the binding has passed the
+    /// value on.
     /// </summary>
     public abstract class ValueBox<T> : TextBox where T : struct, IComparable<T>
     {
@@ -29,7 +32,7 @@ namespace Xceed.Wpf.Toolkit
         public static readonly RoutedEvent ValueChangedEvent = EventManager.RegisterRoutedEvent(
             "ValueChanged", RoutingStrategy.Bubble, typeof(RoutedPropertyChangedEventHandler<object>), typeof(ValueBox<T>));
 
-        private bool showingValue;
+        private bool committing;
 
         public event RoutedPropertyChangedEventHandler<object> ValueChanged
         {
@@ -59,23 +62,55 @@ namespace Xceed.Wpf.Toolkit
 
         protected abstract T Step(T value, int direction);
 
-        protected override void OnTextChanged(TextChangedEventArgs e)
-        {
-            base.OnTextChanged(e);
-            if (!showingValue)
-            {
-                SetCurrentValue(ValueProperty, Parse(Text));
-            }
-        }
-
         protected override void OnPreviewKeyDown(KeyEventArgs e)
         {
             base.OnPreviewKeyDown(e);
             if (e.Key == Key.Up || e.Key == Key.Down)
             {
-                SetCurrentValue(ValueProperty, Step(Value ?? default(T), e.Key == Key.Up ? 1 : -1));
+                Commit(Step(Parse(Text) ?? Value ?? default(T), e.Key == Key.Up ? 1 : -1));
                 e.Handled = true;
             }
+            else if (e.Key == Key.Enter)
+            {
+                // Not handled, so a default button still runs, with the value taken.
+                TakeText();
+            }
+        }
+
+        protected override void OnLostFocus(RoutedEventArgs e)
+        {
+            TakeText();
+            base.OnLostFocus(e);
+        }
+
+        /// <summary>
+        /// Takes the text into Value when it was edited, so leaving the box unchanged keeps the
+        /// value as it is (a date's fractions of a second, a double's last digits).
+        /// </summary>
+        private void TakeText()
+        {
+            if (Text != Convert.ToString(Value, CultureInfo.CurrentCulture))
+            {
+                Commit(Parse(Text));
+            }
+        }
+
+        private void Commit(T? value)
+        {
+            var oldValue = Value;
+            committing = true;
+            SetCurrentValue(ValueProperty, value);
+            committing = false;
+            ShowValue();
+            if (!Equals(oldValue, Value))
+            {
+                RaiseEvent(new RoutedPropertyChangedEventArgs<object>(oldValue, Value, ValueChangedEvent));
+            }
+        }
+
+        private void ShowValue()
+        {
+            Text = Convert.ToString(Value, CultureInfo.CurrentCulture);
         }
 
         private static object CoerceValue(DependencyObject d, object baseValue)
@@ -96,13 +131,11 @@ namespace Xceed.Wpf.Toolkit
         private static void OnValueChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             var box = (ValueBox<T>)d;
-            if (!Equals(box.Parse(box.Text), e.NewValue))
+            box.ShowValue();
+            if (!box.committing)
             {
-                box.showingValue = true;
-                box.Text = Convert.ToString(e.NewValue, CultureInfo.CurrentCulture);
-                box.showingValue = false;
+                box.RaiseEvent(new RoutedPropertyChangedEventArgs<object>(e.OldValue, e.NewValue, ValueChangedEvent));
             }
-            box.RaiseEvent(new RoutedPropertyChangedEventArgs<object>(e.OldValue, e.NewValue, ValueChangedEvent));
         }
     }
 
