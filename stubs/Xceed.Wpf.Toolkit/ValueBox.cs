@@ -15,7 +15,8 @@ namespace Xceed.Wpf.Toolkit
     /// Value takes the typed text on Enter or when the box loses focus (null when the text is no
     /// value) and is kept within Minimum and Maximum; the text then shows the value. Each change
     /// raises ValueChanged; a change from the box itself raises it once the binding has passed the
-    /// value on.
+    /// value on. The text is in the format of the box's Language, as WPF shows bound values, and
+    /// follows a language switch.
     /// </summary>
     public abstract class ValueBox<T> : TextBox where T : struct, IComparable<T>
     {
@@ -58,6 +59,8 @@ namespace Xceed.Wpf.Toolkit
             set { SetValue(MaximumProperty, value); }
         }
 
+        protected CultureInfo Culture => Language.GetSpecificCulture();
+
         protected abstract T? Parse(string text);
 
         protected abstract T Step(T value, int direction);
@@ -77,6 +80,15 @@ namespace Xceed.Wpf.Toolkit
             }
         }
 
+        protected override void OnPropertyChanged(DependencyPropertyChangedEventArgs e)
+        {
+            base.OnPropertyChanged(e);
+            if (e.Property == LanguageProperty)
+            {
+                ShowValue();
+            }
+        }
+
         protected override void OnLostFocus(RoutedEventArgs e)
         {
             TakeText();
@@ -89,7 +101,7 @@ namespace Xceed.Wpf.Toolkit
         /// </summary>
         private void TakeText()
         {
-            if (Text != Convert.ToString(Value, CultureInfo.CurrentCulture))
+            if (Text != Convert.ToString(Value, Culture))
             {
                 Commit(Parse(Text));
             }
@@ -110,7 +122,7 @@ namespace Xceed.Wpf.Toolkit
 
         private void ShowValue()
         {
-            Text = Convert.ToString(Value, CultureInfo.CurrentCulture);
+            Text = Convert.ToString(Value, Culture);
         }
 
         private static object CoerceValue(DependencyObject d, object baseValue)
@@ -142,7 +154,7 @@ namespace Xceed.Wpf.Toolkit
     public class IntegerUpDown : ValueBox<int>
     {
         protected override int? Parse(string text) =>
-            int.TryParse(text, NumberStyles.Integer, CultureInfo.CurrentCulture, out int value) ? value : (int?)null;
+            int.TryParse(text, NumberStyles.Integer, Culture, out int value) ? value : (int?)null;
 
         protected override int Step(int value, int direction) => value + direction;
     }
@@ -150,18 +162,18 @@ namespace Xceed.Wpf.Toolkit
     public class DoubleUpDown : ValueBox<double>
     {
         protected override double? Parse(string text) =>
-            double.TryParse(text, NumberStyles.Float, CultureInfo.CurrentCulture, out double value) ? value : (double?)null;
+            double.TryParse(text, NumberStyles.Float, Culture, out double value) ? value : (double?)null;
 
         protected override double Step(double value, int direction) => value + direction;
     }
 
     /// <summary>
-    /// Date and time in the current culture's general format; Up and Down step by a day.
+    /// Date and time in the general format of the box's Language; Up and Down step by a day.
     /// </summary>
     public class DateTimePicker : ValueBox<DateTime>
     {
         protected override DateTime? Parse(string text) =>
-            DateTime.TryParse(text, CultureInfo.CurrentCulture, DateTimeStyles.None, out DateTime value) ? value : (DateTime?)null;
+            DateTime.TryParse(text, Culture, DateTimeStyles.None, out DateTime value) ? value : (DateTime?)null;
 
         protected override DateTime Step(DateTime value, int direction) => value.AddDays(direction);
     }
