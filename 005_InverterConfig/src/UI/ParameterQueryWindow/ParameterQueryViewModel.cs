@@ -487,8 +487,12 @@ namespace InverterConfig.UI.ParameterQueryWindow
             {
                 // Values are set on the existing items, so the collection raises no change of its
                 // own. Refreshing the view makes the grid read them again. BeginInvoke moves this
-                // onto the UI thread, which the worker-thread call needs.
-                this.ViewSource.View.Refresh();
+                // onto the UI thread, which the worker-thread call needs. While a row is edited the
+                // view refuses a refresh; the next one shows the values.
+                if (!((IEditableCollectionView)this.ViewSource.View).IsEditingItem)
+                {
+                    this.ViewSource.View.Refresh();
+                }
             }));
 
             // All errors from one refresh appear in a single box, and only if the caller did not
