@@ -118,7 +118,9 @@ namespace InverterConfig.Core.Enums
     }
 
     /// <summary>
-    /// Reactive power operating modes (parameter 1164).
+    /// Reactive power operating modes (parameter 1164). The Q(U) entry's two characteristics
+    /// (QTable1 linear, ActiveKappaTable1 hysteresis) are the Secondary_QOverGridVoltage values
+    /// the read maps onto that entry: each pair is one value.
     /// </summary>
     public enum ReactivePowerMode
     {
@@ -135,8 +137,8 @@ namespace InverterConfig.Core.Enums
         QOverActiveVoltage_ActiveKappaTable1 = 10,
         QOffset_CosPhiOffset = 11,
         Autoselect = 12,
-        Secondary_QOverGridVoltage_Save = 13,
-        Secondary_QOverGridVoltage_NoSave = 14,
+        Secondary_QOverGridVoltage_Save = QOverGridVoltage_QTable1,
+        Secondary_QOverGridVoltage_NoSave = QOverActiveVoltage_ActiveKappaTable1,
         Secondary_Remote_Secondary = 15
     }
 
