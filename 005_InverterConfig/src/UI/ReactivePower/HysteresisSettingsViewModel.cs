@@ -101,27 +101,30 @@ namespace InverterConfig.UI.ReactivePower
 
 
         /// <summary>
-        /// Each read refills the collections with new adapters.
+        /// Each read fills new collections with new adapters and assigns them: the read runs off
+        /// the UI thread, where the collections the view shows may not change.
         /// </summary>
         private void FillFunctionPoints()
         {
-            FunctionPoints.Clear();
+            ObservableCollection<SavingParameterAdapter> newFunctionPoints = new ObservableCollection<SavingParameterAdapter>();
             for (byte i = 0; i < NR_FUNCTION_POINTS; i++)
             {
-                FunctionPoints.Add(new IntParameterAdapter(1009, i));
+                newFunctionPoints.Add(new IntParameterAdapter(1009, i));
             }
 
+            FunctionPoints = newFunctionPoints;
             ControlsList.AddRange(FunctionPoints);
         }
 
         private void FillTresholdFunctionPoints()
         {
-            TresholdFunctionPoints.Clear();
+            ObservableCollection<SavingParameterAdapter> newTresholdFunctionPoints = new ObservableCollection<SavingParameterAdapter>();
             for (byte i = 0; i < NR_TRESHOLD_FUNCTION_POINTS; i++)
             {
-                TresholdFunctionPoints.Add(new UintParameterAdapter(1010, (ushort)i));
+                newTresholdFunctionPoints.Add(new UintParameterAdapter(1010, (ushort)i));
             }
 
+            TresholdFunctionPoints = newTresholdFunctionPoints;
             ControlsList.AddRange(TresholdFunctionPoints);
         }
         #endregion
