@@ -44,7 +44,7 @@ namespace InverterConfig.UI.DataExport
                 return false;
             }
 
-            var folder = Path.Combine(Path.GetTempPath(), Path.GetFileNameWithoutExtension(zipFileName));
+            var folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             Directory.CreateDirectory(folder);
             try
             {
