@@ -49,5 +49,23 @@ namespace InverterConfig.Resources {
                 resourceCulture = value;
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Critical.
+        /// </summary>
+        public static string ErrorType_Critical {
+            get {
+                return ResourceManager.GetString("ErrorType_Critical", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Error.
+        /// </summary>
+        public static string ErrorType_Error {
+            get {
+                return ResourceManager.GetString("ErrorType_Error", resourceCulture);
+            }
+        }
     }
 }

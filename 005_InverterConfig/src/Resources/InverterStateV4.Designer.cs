@@ -87,6 +87,24 @@ namespace InverterConfig.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Fault.
+        /// </summary>
+        public static string InverterStateV4_eInverterStateV4Fault6 {
+            get {
+                return ResourceManager.GetString("InverterStateV4_eInverterStateV4Fault6", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Fault.
+        /// </summary>
+        public static string InverterStateV4_eInverterStateV4Fault7 {
+            get {
+                return ResourceManager.GetString("InverterStateV4_eInverterStateV4Fault7", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Forced operation.
         /// </summary>
         public static string InverterStateV4_eInverterStateV4ForcedOperation {
@@ -96,11 +114,29 @@ namespace InverterConfig.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to No grid code.
+        /// </summary>
+        public static string InverterStateV4_eInverterStateV4NoGridCode {
+            get {
+                return ResourceManager.GetString("InverterStateV4_eInverterStateV4NoGridCode", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Normal operation.
         /// </summary>
         public static string InverterStateV4_eInverterStateV4NormalOperation {
             get {
                 return ResourceManager.GetString("InverterStateV4_eInverterStateV4NormalOperation", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Standby.
+        /// </summary>
+        public static string InverterStateV4_eInverterStateV4Standby {
+            get {
+                return ResourceManager.GetString("InverterStateV4_eInverterStateV4Standby", resourceCulture);
             }
         }
     }

@@ -49,5 +49,50 @@ namespace InverterConfig.Resources {
                 resourceCulture = value;
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Fault.
+        /// </summary>
+        public static string InverterState_Fault6 {
+            get {
+                return ResourceManager.GetString("InverterState_Fault6", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Fault.
+        /// </summary>
+        public static string InverterState_Fault7 {
+            get {
+                return ResourceManager.GetString("InverterState_Fault7", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No grid code.
+        /// </summary>
+        public static string InverterState_NoGridCode {
+            get {
+                return ResourceManager.GetString("InverterState_NoGridCode", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Operation.
+        /// </summary>
+        public static string InverterState_Operation {
+            get {
+                return ResourceManager.GetString("InverterState_Operation", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Standby.
+        /// </summary>
+        public static string InverterState_Standby {
+            get {
+                return ResourceManager.GetString("InverterState_Standby", resourceCulture);
+            }
+        }
     }
 }

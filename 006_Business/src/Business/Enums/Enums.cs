@@ -72,17 +72,28 @@ namespace InverterConfig.Core.Enums
     }
 
     /// <summary>
-    /// Device state code, as stored with an error event.
+    /// Device state code (parameter 501), as stored with an error event: the codes the actual
+    /// data tells apart. 6 and 7 both show the fault view.
     /// </summary>
     public enum InverterState
     {
+        Standby = 1,
+        Operation = 4,
+        Fault6 = 6,
+        Fault7 = 7,
+        NoGridCode = 9
     }
 
     /// <summary>
-    /// Sub-states of operating state 4, kept apart from the device's own state codes.
+    /// Device state codes other than 4 (operation) that the actual data tells apart, and the
+    /// sub-states of operating state 4, numbered apart from the codes.
     /// </summary>
     public enum InverterStateV4
     {
+        eInverterStateV4Standby = 1,
+        eInverterStateV4Fault6 = 6,
+        eInverterStateV4Fault7 = 7,
+        eInverterStateV4NoGridCode = 9,
         eInverterStateV4NormalOperation = 0x100,
         eInverterStateV4ForcedOperation,
         eInverterStateV4CircuitryForceChargeOPeration,
@@ -167,5 +178,7 @@ namespace InverterConfig.Core.Enums
     /// </summary>
     public enum ErrorType
     {
+        Critical = 1,
+        Error = 2
     }
 }
