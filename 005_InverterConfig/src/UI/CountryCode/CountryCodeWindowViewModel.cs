@@ -22,7 +22,6 @@ namespace InverterConfig.UI.CountryCode
         #region Fields
 
         private RebootService rebootService;
-        private CountryService countryService;
         private CountryEntry selectedCountry;
 
         #endregion
@@ -40,7 +39,6 @@ namespace InverterConfig.UI.CountryCode
             Connection = args[0] as Connection;
             passwordService = args[1] as PasswordService;
             rebootService = args[2] as RebootService;
-            countryService = new CountryService(Connection, passwordService);
         }
 
         #region Properties
@@ -48,14 +46,6 @@ namespace InverterConfig.UI.CountryCode
         public ObservableCollection<CountryEntry> Countries { get; private set; }
 
         public UshortParameterAdapter CountryCode { get; private set; }
-
-        /// <summary>
-        /// Changing the country needs the service partner level once a country is set.
-        /// </summary>
-        public bool IsCountryChangeAllowed
-        {
-            get { return countryService.CheckIfCountryChangeAllowed(); }
-        }
 
         public CountryEntry SelectedCountry
         {
@@ -111,7 +101,6 @@ namespace InverterConfig.UI.CountryCode
                 }
             }
             RaisePropertyChanged("SelectedCountry");
-            RaisePropertyChanged("IsCountryChangeAllowed");
         }
 
         #endregion
