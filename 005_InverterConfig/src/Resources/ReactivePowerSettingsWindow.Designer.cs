@@ -208,7 +208,7 @@ namespace InverterConfig.Resources {
         /// </summary>
         public static string ReactivePowerMode_CosPhiUnsaved {
             get {
-                return ResourceManager.GetString("ReactivePowerMode_CosPhiUnsaved", resourceCulture);
+                return ResourceManager.GetString("ReactivePowerMode_CosPhiUnSaved", resourceCulture);
             }
         }
         
