@@ -10,6 +10,7 @@ using ComDLL.Connection;
 using ComDLL.ConnectionSettings;
 using ComDLL.Device.DeviceParameters;
 using ComDLL.Protocols.Rtp;
+using ComDLL.Protocols.Uss;
 using ComDLL.Util;
 
 namespace ComDLL.Device
@@ -286,10 +287,18 @@ namespace ComDLL.Device
         /// <summary>
         /// Converts Value to the parameter's own type (in place) and writes it.
         /// </summary>
+        /// <exception cref="UssException">The device refused the write.</exception>
         public void WriteParameterValue(ParameterValue value, int timeoutMs)
         {
             value.Value = TypeUtils.ToDataType((value.Parameter ?? Parameters.Describe(value.ParameterNumber)).DataType, value.Value);
-            manager.Request(string.Format(CultureInfo.InvariantCulture, "WRITE {0} {1} {2}", value.ParameterNumber, value.Index, TypeUtils.ToText(value.Value)), timeoutMs);
+            try
+            {
+                manager.Request(string.Format(CultureInfo.InvariantCulture, "WRITE {0} {1} {2}", value.ParameterNumber, value.Index, TypeUtils.ToText(value.Value)), timeoutMs);
+            }
+            catch (RtpException e)
+            {
+                throw new UssException(e.Message);
+            }
         }
 
         public object ReadSimpleParameter(ushort parameterNumber, byte index)

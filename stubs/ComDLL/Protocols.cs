@@ -67,5 +67,11 @@ namespace ComDLL.Protocols.Rtp
 
 namespace ComDLL.Protocols.Uss
 {
-    public class UssException : Exception { }
+    /// <summary>
+    /// The device refused a parameter write with an error reply.
+    /// </summary>
+    public class UssException : Exception
+    {
+        public UssException(string message) : base(message) { }
+    }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using ComDLL.Protocols.Uss;
 using Galaxy.Extensions;
 using Galaxy.Services.PasswordsV3;
 using InverterConfig.Core;
@@ -41,6 +42,21 @@ namespace InverterConfig.Tests
             Assert.Equal(50, maximumFrequency.MaxLimit);
             Assert.Equal(150, undervoltage.ControlValue, 4);
             Assert.Equal(0, undervoltage.MinLimit);
+        }
+
+        [Fact]
+        public void TheDeviceRefusesAWriteBelowItsPasswordLevel()
+        {
+            using (var device = new SimulatorFixture())
+            {
+                // Feed-in conditions (J17): the frequency limit is written straight to the device,
+                // with no password given; SavingViewModel catches the refusal.
+                device.Connection.Connect();
+                var frequency = new MinimumFrequencyParameterAdapter(1503, 0);
+                new List<IParameterAdapter> { frequency }.ReadAll(device.Connection);
+
+                Assert.Throws<UssException>(() => frequency.Save(device.Connection.Inverter));
+            }
         }
 
         [Fact]

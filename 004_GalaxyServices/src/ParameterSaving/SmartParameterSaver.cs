@@ -1,6 +1,6 @@
 using ComDLL.Device;
 using ComDLL.Device.DeviceParameters;
-using ComDLL.Protocols.Rtp;
+using ComDLL.Protocols.Uss;
 using Galaxy.Services.Parameters;
 
 namespace Galaxy.Services.ParameterSaving
@@ -27,7 +27,7 @@ namespace Galaxy.Services.ParameterSaving
                 {
                     Device.WriteParameterValue(parameterValue, WriteTimeout);
                 }
-                catch (RtpException exception)
+                catch (UssException exception)
                 {
                     throw new ParametersSavingException(parameterValue.ParameterNumber, exception);
                 }

@@ -1,6 +1,6 @@
 using ComDLL.Device;
 using ComDLL.Device.DeviceParameters;
-using ComDLL.Protocols.Rtp;
+using ComDLL.Protocols.Uss;
 
 namespace Galaxy.Services.Parameters
 {
@@ -57,7 +57,7 @@ namespace Galaxy.Services.Parameters
                 parameterValue.Value = value / parameterValue.Parameter.DecimalFactor;
                 Inverter.WriteParameterValue(parameterValue, WriteTimeout);
             }
-            catch (RtpException exception)
+            catch (UssException exception)
             {
                 throw new ParametersSavingException(parameterValue.ParameterNumber, exception);
             }
