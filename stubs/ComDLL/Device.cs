@@ -48,8 +48,8 @@ namespace ComDLL.Device
 
     /// <summary>
     /// Owns the link to one device and serialises the requests on it. A request that finds no
-    /// answer closes the link and reports the drop; the next request after a Connect opens it
-    /// again and reports the link as up.
+    /// answer closes the link, reports the drop and throws TimeoutException; the next request
+    /// after a Connect opens it again and reports the link as up.
     /// </summary>
     internal class ProtocolManager : IProtocolManager, IConnection
     {
@@ -160,6 +160,13 @@ namespace ComDLL.Device
                     DisconnectDetectedHandler?.Invoke();
                 }
 
+                if (e is SocketException || e is System.IO.IOException || e is UnauthorizedAccessException)
+                {
+                    // A link that fails (refused, dropped, a busy port) reaches the caller as a
+                    // request that found no answer.
+                    throw new TimeoutException("The link to the device failed: " + e.Message, e);
+                }
+
                 throw;
             }
 
@@ -220,7 +227,7 @@ namespace ComDLL.Device
                 properties = null;
                 _ = Properties;
             }
-            catch (Exception e) when (e is SocketException || e is System.IO.IOException || e is TimeoutException)
+            catch (TimeoutException)
             {
                 return false;
             }

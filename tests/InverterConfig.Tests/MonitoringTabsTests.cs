@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Threading;
 using ComDLL.Protocols.Uss;
 using Galaxy.Extensions;
 using Galaxy.Services.PasswordsV3;
@@ -56,6 +58,24 @@ namespace InverterConfig.Tests
                 new List<IParameterAdapter> { frequency }.ReadAll(device.Connection);
 
                 Assert.Throws<UssException>(() => frequency.Save(device.Connection.Inverter));
+            }
+        }
+
+        [Fact]
+        public void ALinkThatDropsDuringASaveFailsAsATimeoutAfterTheDropIsReported()
+        {
+            using (var device = new SimulatorFixture())
+            {
+                var dropped = new ManualResetEventSlim();
+                device.Connection.DisconnectHandler = dropped.Set;
+                device.Connection.Connect();
+                var connectionTime = new ConnectionTimeParameterAdapter(1501, 0);
+                new List<IParameterAdapter> { connectionTime }.ReadAll(device.Connection);
+                device.Simulator.Stop();
+
+                // SavingViewModel catches TimeoutException; the main window has been told of the drop.
+                Assert.Throws<TimeoutException>(() => connectionTime.Save(device.Connection.Inverter));
+                Assert.True(dropped.Wait(2000));
             }
         }
 
