@@ -147,7 +147,7 @@ namespace InverterSimulator
                                     throw new DeviceError(3, "password level too low");
                                 }
 
-                                p.Values[i] = p.Convert(a[2]);
+                                p.Values[i] = p.ConvertWithinLimits(a[2]);
                                 if (p.Number == 472)
                                 {
                                     // A configuration send request (P472 = 1) is forwarded to the
@@ -251,12 +251,16 @@ namespace InverterSimulator
         private class Parameter
         {
             private readonly Type type;
+            private readonly IComparable lower;
+            private readonly IComparable upper;
 
             public Parameter(string row)
             {
                 string[] f = row.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
                 Number = ushort.Parse(f[0], Invariant);
                 type = Types[f[1]];
+                lower = (IComparable)Convert(f[4]);
+                upper = (IComparable)Convert(f[5]);
                 PasswordLevel = int.Parse(f[6], Invariant);
                 // The description leaves the values out: the first ten columns.
                 Description = string.Join(" ", f.Take(10));
@@ -270,6 +274,15 @@ namespace InverterSimulator
             public object[] Values { get; }
 
             public object Convert(string text) => System.Convert.ChangeType(text, type, Invariant);
+
+            /// <summary>
+            /// A written value; one outside the limits lower..upper is refused (error 4).
+            /// </summary>
+            public object ConvertWithinLimits(string text)
+            {
+                object value = Convert(text);
+                return lower.CompareTo(value) <= 0 && upper.CompareTo(value) >= 0 ? value : throw new DeviceError(4, "value out of limits");
+            }
 
             public int CheckIndex(string index)
             {

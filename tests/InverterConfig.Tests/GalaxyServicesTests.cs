@@ -23,7 +23,7 @@ namespace InverterConfig.Tests
         {
             Device source = Connect(), target = Connect();
             // 451 is imported between DataLoggerControl 450 = 0 and 450 = 1.
-            source.WriteParameterValue(new ParameterValue(source.Parameters.ParametersList[451], 0, 30), 3000);
+            source.WriteParameterValue(new ParameterValue(source.Parameters.ParametersList[451], 0, 300), 3000);
             source.WriteParameterValue(new ParameterValue(source.Parameters.ParametersList[484], 0, 1), 3000);
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xplst");
             new ParameterExportService { Device = source, ExportFilePath = file, CategoryDefinitionFilePath = RepoFile("005_InverterConfig/CategoriesDefinition.ipcd") }.Export();
@@ -36,7 +36,7 @@ namespace InverterConfig.Tests
             var exported = data.ParameterGroups.SelectMany(g => g.Parameters).ToList();
             Assert.Contains(exported, p => p.PNU == 1455);
             Assert.All(exported, p => Assert.Equal(source.ReadSimpleParameter(p.PNU, (byte)p.Index), target.ReadSimpleParameter(p.PNU, (byte)p.Index)));
-            Assert.Equal((ushort)30, target.ReadSimpleParameter(451, 0));
+            Assert.Equal((ushort)300, target.ReadSimpleParameter(451, 0));
         }
 
         [Fact]

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Threading;
 using ComDLL.Protocols.Uss;
 using Galaxy.Extensions;
+using Galaxy.Services.Parameters;
 using Galaxy.Services.PasswordsV3;
 using InverterConfig.Core;
 using InverterConfig.Core.Entities;
@@ -47,17 +48,25 @@ namespace InverterConfig.Tests
         }
 
         [Fact]
-        public void TheDeviceRefusesAWriteBelowItsPasswordLevel()
+        public void TheDeviceRefusesAWriteBelowItsPasswordLevelOrBeyondItsLimits()
         {
             using (var device = new SimulatorFixture())
             {
                 // Feed-in conditions (J17): the frequency limit is written straight to the device,
-                // with no password given; SavingViewModel catches the refusal.
+                // the connection time through the parameter service; SavingViewModel catches both
+                // refusals.
                 device.Connection.Connect();
                 var frequency = new MinimumFrequencyParameterAdapter(1503, 0);
-                new List<IParameterAdapter> { frequency }.ReadAll(device.Connection);
-
+                var connectionTime = new ConnectionTimeParameterAdapter(1501, 0);
+                new List<IParameterAdapter> { frequency, connectionTime }.ReadAll(device.Connection);
                 Assert.Throws<UssException>(() => frequency.Save(device.Connection.Inverter));
+
+                new PasswordService { Inverter = device.Connection.Inverter, SecurePassword = new[] { null, "partner-2105".ToSecureString() } }.SendPasswordToDevice();
+                // Only the first edit after a read is clamped to 0..3600: the second reaches the device.
+                connectionTime.ControlValue = 100;
+                connectionTime.ControlValue = 5000;
+                Assert.Throws<ParametersSavingException>(() => connectionTime.Save(device.Connection.Inverter));
+                Assert.Equal(60u, device.Connection.Inverter.ReadSimpleParameter(1501, 0));
             }
         }
 
