@@ -16,7 +16,7 @@ namespace InverterSimulator
     {
         public int PasswordLevel { get; set; }
         /// <summary>
-        /// Set by DORBETEC.Reset: the device drops the connections after this reply.
+        /// Set by DORBETEC.Reset: the device drops the connections a moment after this reply.
         /// </summary>
         public bool ResetRequested { get; set; }
     }

@@ -10,11 +10,13 @@ using System.Threading;
 namespace InverterSimulator
 {
     /// <summary>
-    /// Serves one simulated inverter on a loopback port. After DORBETEC.Reset it drops every
-    /// connection and listens again once RebootTime has passed.
+    /// Serves one simulated inverter on a loopback port. A moment (ResetDelay) after answering
+    /// DORBETEC.Reset it drops every connection, and listens again once RebootTime has passed.
     /// </summary>
     public class SimulatorServer : IDisposable
     {
+        private static readonly TimeSpan ResetDelay = TimeSpan.FromSeconds(1);
+        private static readonly TimeSpan RebootTime = TimeSpan.FromSeconds(3);
         private readonly Inverter inverter;
         private readonly List<TcpClient> clients = new List<TcpClient>();
         private TcpListener listener;
@@ -33,7 +35,6 @@ namespace InverterSimulator
         /// The port listened on (the actual one once started).
         /// </summary>
         public int Port { get; private set; }
-        public TimeSpan RebootTime { get; } = TimeSpan.FromSeconds(3);
 
         /// <summary>
         /// The Telnet port (23) on which the firmware update polls "burnstatus"; 0 opens none.
@@ -130,8 +131,13 @@ namespace InverterSimulator
                     writer.WriteLine(inverter.Answer(line.TrimEnd('\r'), session));
                     if (session.ResetRequested)
                     {
-                        Reboot();
-                        return;
+                        // The program disconnects on its own first.
+                        session.ResetRequested = false;
+                        new Thread(() =>
+                        {
+                            Thread.Sleep(ResetDelay);
+                            Reboot();
+                        }) { IsBackground = true }.Start();
                     }
                 }
             }

@@ -11,6 +11,7 @@ using InverterConfig.Core;
 using InverterConfig.Core.DeviceCapabilities;
 using InverterConfig.Core.Entities;
 using InverterConfig.Core.Enums;
+using InverterConfig.Core.Exceptions;
 using InverterConfig.Core.Ethernet;
 using InverterConfig.Core.Extensions;
 using InverterConfig.Core.InverterScan;
@@ -128,23 +129,32 @@ namespace InverterConfig.Tests
         }
 
         [Fact]
-        public void RebootSendsTheResetAndAsksTheWindowToReconnect()
+        public void RebootSendsTheResetAndTheWindowDisconnectsBeforeTheDeviceResets()
         {
             using (var device = new SimulatorFixture())
             {
-                var dropped = new ManualResetEventSlim();
-                device.Connection.DisconnectHandler = dropped.Set;
+                bool lost = false;
+                device.Connection.DisconnectHandler = () => lost = true;
                 device.Connection.Connect();
                 var rebootService = new RebootService();
                 ActionAfterRebootEventArgs raised = null;
                 bool calledBack = false;
-                rebootService.RebootRequested += (sender, e) => raised = e;
+                // As MainWindowViewModel.DisconnectIfConnected, run by WaitAndDoActionEvent.
+                rebootService.RebootRequested += (sender, e) =>
+                {
+                    raised = e;
+                    device.Connection.EnableSRAutoFlush();
+                    device.Connection.Disconnect();
+                };
 
                 rebootService.Reboot(device.Connection, true, true, () => calledBack = true, "Settings saved");
 
                 Assert.Equal(ActionAfterReboot.TriggerReconnect, raised.Action);
                 Assert.True(calledBack);
-                Assert.True(dropped.Wait(5000), "the device did not reset");
+                Assert.False(lost, "the window was told the connection was lost");
+                // A moment later the device resets: nothing answers during the reboot.
+                Thread.Sleep(2000);
+                Assert.Throws<BusinessConnectException>(() => device.Connection.Connect());
             }
         }
 
