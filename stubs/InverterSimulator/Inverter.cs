@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Net.Http;
 using System.Text.RegularExpressions;
 
 namespace InverterSimulator
@@ -31,6 +32,7 @@ namespace InverterSimulator
         private static readonly CultureInfo Invariant = CultureInfo.InvariantCulture;
         private static readonly Regex Argument = new Regex("\"(?<v>[^\"]*)\"|(?<v>[^,\\s][^,]*)");
         private static readonly int[] SlotLevels = { 10, 20, 30, 40 };
+        private static readonly HttpClient Portal = new HttpClient(new HttpClientHandler { UseProxy = false }) { Timeout = TimeSpan.FromSeconds(2) };
         private static readonly Dictionary<string, Type> Types = new Dictionary<string, Type>
         {
             ["byte"] = typeof(byte), ["short"] = typeof(short), ["ushort"] = typeof(ushort),
@@ -98,7 +100,7 @@ namespace InverterSimulator
                 ["DORBETEC.Login"] = (s, a) => { int slot = int.Parse(a[0], Invariant); s.PasswordLevel = a[1] == passwords[slot] ? SlotLevels[slot] : passwords.Contains(a[1]) ? s.PasswordLevel : 0; return "OK"; },
                 ["DORBETEC.GetLoginLevel"] = (s, a) => s.PasswordLevel.ToString(Invariant),
                 ["DORBETEC.Inverter.GetConfig"] = (s, a) => a[0] == "DeviceDerating" ? string.Join(",", derating.Select(Quote)) : throw new DeviceError(6, "unknown configuration " + a[0]),
-                ["DORBETEC.PORTAL_Testfunktion"] = (s, a) => Quote("HTTP/1.1 200 OK <response><status>OK</status></response>"),
+                ["DORBETEC.PORTAL_Testfunktion"] = (s, a) => Quote(PortalTest()),
                 ["DORBETEC.PORTAL_GetFlash"] = (s, a) => Quote("Date: " + portalDates[int.Parse(a[0], Invariant)].ToString("dd.MM.yyyy HH:mm:ss", Invariant)),
                 ["DORBETEC.PORTAL_SetFlash"] = (s, a) => { portalDates[int.Parse(a[0], Invariant)] = new DateTime(1970, 1, 1).AddSeconds(int.Parse(a[1], Invariant)); return "OK"; },
                 ["DORBETEC.PARAM_AutoFlushing_Disable"] = (s, a) => "OK",
@@ -211,6 +213,26 @@ namespace InverterSimulator
                         .TakeWhile(c => c.Number != 0).Select(c => Text(parameters[c.Number].Values[c.Index]));
                     logged.Add((loggedUntil + interval, string.Join(";", values)));
                 }
+            }
+        }
+
+        /// <summary>
+        /// The portal connection test: a request to the portal server that string 471 names
+        /// (host[:port]); its status line and body on one line, error 7 when nothing answers.
+        /// </summary>
+        private string PortalTest()
+        {
+            try
+            {
+                using (HttpResponseMessage response = Portal.GetAsync("http://" + strings[471] + "/").Result)
+                {
+                    string body = response.Content.ReadAsStringAsync().Result;
+                    return "HTTP/" + response.Version + " " + (int)response.StatusCode + " " + response.ReasonPhrase + " " + Regex.Replace(body, @"\s+", " ");
+                }
+            }
+            catch (Exception e) when (e is AggregateException || e is UriFormatException || e is InvalidOperationException)
+            {
+                throw new DeviceError(7, "portal server not reachable");
             }
         }
 

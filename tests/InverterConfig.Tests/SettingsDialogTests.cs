@@ -1,5 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
 using ComDLL.Device;
 using Galaxy.Extensions;
 using Galaxy.Services.Parameters;
@@ -60,7 +65,7 @@ namespace InverterConfig.Tests
         }
 
         [Fact]
-        public void PortalDatesAreSetAndReadBackAndTheTestFunctionSucceeds()
+        public void PortalDatesAreSetAndReadBack()
         {
             using (var device = new SimulatorFixture())
             {
@@ -71,7 +76,36 @@ namespace InverterConfig.Tests
 
                 Assert.Equal(new DateTime(2024, 3, 1, 10, 15, 30), device.Connection.GetLastDateData());
                 Assert.Equal(new DateTime(1970, 1, 1), device.Connection.GetLastDateError());
+            }
+        }
+
+        [Fact]
+        public void ThePortalTestSucceedsOnlyWhileThePortalServerAnswers()
+        {
+            using (var device = new SimulatorFixture())
+            {
+                var portal = new TcpListener(IPAddress.Loopback, 0);
+                portal.Start();
+                Task.Run(() =>
+                {
+                    using (TcpClient client = portal.AcceptTcpClient())
+                    {
+                        var reader = new StreamReader(client.GetStream());
+                        while (!string.IsNullOrEmpty(reader.ReadLine()))
+                        {
+                        }
+
+                        byte[] answer = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 40\r\nConnection: close\r\n\r\n<response><status>OK</status></response>");
+                        client.GetStream().Write(answer, 0, answer.Length);
+                    }
+                });
+                // The server URL, set as PortalViewModel saves it (J39).
+                device.Connection.Connect();
+                device.Connection.Inverter.ProtocolManager.RtpProtocol.CallSpecialFunction<string>("DORBETEC.SetStringParameter {0}, {1}, \"{2}\"", (ushort)471, 0, "127.0.0.1:" + ((IPEndPoint)portal.LocalEndpoint).Port);
+
                 Assert.True(device.Connection.SendPortalTestFunction());
+                portal.Stop();
+                Assert.False(device.Connection.SendPortalTestFunction());
             }
         }
 
