@@ -65,7 +65,7 @@ namespace DevExpress.Xpf.Charts
                 {
                     foreach (var point in points)
                     {
-                        var marker = Text(series.Marker, series.Brush);
+                        var marker = Text(series.Marker, Brushes.SteelBlue);
                         dc.DrawText(marker, new Point(point.X - marker.Width / 2, point.Y - marker.Height / 2));
                     }
                     continue;
@@ -77,7 +77,7 @@ namespace DevExpress.Xpf.Charts
                     context.BeginFigure(points[0], false, false);
                     context.PolyLineTo(points.Skip(1).ToList(), true, true);
                 }
-                dc.DrawGeometry(null, new Pen(series.Brush, 2), line);
+                dc.DrawGeometry(null, new Pen(Brushes.SteelBlue, 2), line);
                 foreach (var label in series.Points.GroupBy(p => p.Argument).Select(g => g.First()))
                 {
                     var text = Text(label.Argument, Brushes.Black);
@@ -125,9 +125,6 @@ namespace DevExpress.Xpf.Charts
         public static readonly DependencyProperty PointsProperty = DependencyProperty.Register(
             "Points", typeof(IEnumerable<SeriesPoint>), typeof(LineSeries), new PropertyMetadata(null, OnPointsChanged));
 
-        public static readonly DependencyProperty BrushProperty = DependencyProperty.Register(
-            "Brush", typeof(Brush), typeof(LineSeries), new PropertyMetadata(Brushes.SteelBlue, (d, e) => ((LineSeries)d).Redraw()));
-
         public static readonly DependencyProperty MarkerProperty = DependencyProperty.Register(
             "Marker", typeof(string), typeof(LineSeries), new PropertyMetadata(null, (d, e) => ((LineSeries)d).Redraw()));
 
@@ -135,12 +132,6 @@ namespace DevExpress.Xpf.Charts
         {
             get { return (IEnumerable<SeriesPoint>)GetValue(PointsProperty); }
             set { SetValue(PointsProperty, value); }
-        }
-
-        public Brush Brush
-        {
-            get { return (Brush)GetValue(BrushProperty); }
-            set { SetValue(BrushProperty, value); }
         }
 
         public string Marker

@@ -57,7 +57,6 @@ namespace InverterSimulator
         private string country = string.Empty;
         private string[] derating = new string[0];
         private TimeSpan clockOffset;
-        private int selftestStep;
         private readonly FirmwareUpdate firmwareUpdate = new FirmwareUpdate();
 
         public Inverter(string dataFile)
@@ -106,13 +105,7 @@ namespace InverterSimulator
                 ["DORBETEC.PARAM_AutoFlushing_Disable"] = (s, a) => "OK",
                 ["DORBETEC.PARAM_AutoFlushing_Enable"] = (s, a) => "OK",
                 ["DORBETEC.GLOBPPC_WS_WriteFlash"] = (s, a) => "OK",
-                ["DORBETEC.GAKMANAGER_GetAllGakIdsAsXml"] = (s, a) => Quote("<GakIds></GakIds>"),
                 ["DORBETEC.GAKMANAGER_ParticipantScan_Start"] = (s, a) => Quote("<answer type=\"done\" code=\"0\"/>"),
-                ["DORBETEC.GAKMANAGER_ParticipantScan_Update"] = (s, a) => Quote("<answer type=\"done\" code=\"0\"/>"),
-                // A self-test runs for three updates and is then done; an update before a start is
-                // error 2 (not started).
-                ["DORBETEC.SelftestStart"] = (s, a) => { selftestStep = 1; return Quote(SelftestAnswer("done", 0)); },
-                ["DORBETEC.SelftestUpdate"] = (s, a) => Quote(selftestStep == 0 ? SelftestAnswer("error", 2) : SelftestAnswer(selftestStep++ <= 3 ? "run" : "done", 0)),
             };
         }
 
@@ -248,8 +241,6 @@ namespace InverterSimulator
         }
 
         private static string Quote(string text) => "\"" + text + "\"";
-
-        private static string SelftestAnswer(string type, int code) => "<answer type=\"" + type + "\" code=\"" + code + "\"/>";
 
         private static string Text(object value)
         {

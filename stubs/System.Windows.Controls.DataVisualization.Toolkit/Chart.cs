@@ -65,7 +65,7 @@ namespace System.Windows.Controls.DataVisualization.Charting
                     context.BeginFigure(points[0], false, false);
                     context.PolyLineTo(points.Skip(1).ToList(), true, true);
                 }
-                var pen = new Pen(series.Brush, 2);
+                var pen = new Pen(Brushes.SteelBlue, 2);
                 if (series.DashArray != null)
                 {
                     pen.DashStyle = new DashStyle(series.DashArray, 0);
@@ -98,9 +98,6 @@ namespace System.Windows.Controls.DataVisualization.Charting
         public static readonly DependencyProperty ItemsSourceProperty = DependencyProperty.Register(
             "ItemsSource", typeof(IEnumerable<KeyValuePair<double, double>>), typeof(LineSeries), new PropertyMetadata(null, Chart.Redraw));
 
-        public static readonly DependencyProperty BrushProperty = DependencyProperty.Register(
-            "Brush", typeof(Brush), typeof(LineSeries), new PropertyMetadata(Brushes.SteelBlue, Chart.Redraw));
-
         public static readonly DependencyProperty DashArrayProperty = DependencyProperty.Register(
             "DashArray", typeof(DoubleCollection), typeof(LineSeries), new PropertyMetadata(null, Chart.Redraw));
 
@@ -108,12 +105,6 @@ namespace System.Windows.Controls.DataVisualization.Charting
         {
             get { return (IEnumerable<KeyValuePair<double, double>>)GetValue(ItemsSourceProperty); }
             set { SetValue(ItemsSourceProperty, value); }
-        }
-
-        public Brush Brush
-        {
-            get { return (Brush)GetValue(BrushProperty); }
-            set { SetValue(BrushProperty, value); }
         }
 
         /// <summary>

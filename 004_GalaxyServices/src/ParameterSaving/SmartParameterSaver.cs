@@ -12,8 +12,6 @@ namespace Galaxy.Services.ParameterSaving
     {
         private const int WriteTimeout = 5000;
 
-        public event ParameterSavedEvent ParameterSaved;
-
         public IDevice Device { get; set; }
 
         /// <summary>
@@ -31,7 +29,6 @@ namespace Galaxy.Services.ParameterSaving
                 {
                     throw new ParametersSavingException(parameterValue.ParameterNumber, exception);
                 }
-                ParameterSaved?.Invoke(this, new ParameterSavedEventArgs(parameterValue));
             }
         }
     }
