@@ -1,7 +1,8 @@
 // Stand-in for the inverter (README, "Stand-ins"): runs the simulated inverter until Ctrl+C.
-// Usage: dotnet run --project stubs/InverterSimulator -- [port]   (default port 5001)
+// Usage: dotnet run --project stubs/InverterSimulator -- [port] [address]   (default 5001 on 127.0.0.1)
 using System;
 using System.Globalization;
+using System.Net;
 using System.Threading;
 
 namespace InverterSimulator
@@ -11,10 +12,11 @@ namespace InverterSimulator
         public static void Main(string[] args)
         {
             int port = args.Length > 0 ? int.Parse(args[0], CultureInfo.InvariantCulture) : 5001;
-            using (var server = new SimulatorServer(null, port) { TelnetPort = 23 })
+            IPAddress address = args.Length > 1 ? IPAddress.Parse(args[1]) : IPAddress.Loopback;
+            using (var server = new SimulatorServer(null, port) { Address = address, TelnetPort = 23 })
             {
                 server.Start();
-                Console.WriteLine("Inverter simulator listening on 127.0.0.1:" + server.Port + " and Telnet port 23 (Ctrl+C stops it)");
+                Console.WriteLine("Inverter simulator listening on " + address + ":" + server.Port + " and Telnet port 23 (Ctrl+C stops it)");
                 var stop = new ManualResetEvent(false);
                 Console.CancelKeyPress += (s, e) =>
                 {

@@ -1,5 +1,5 @@
 // Stand-in for the inverter (README, "Stand-ins"): the simulated device listening on
-// 127.0.0.1, one line protocol session per client connection.
+// 127.0.0.1 (or the address it is given), one line protocol session per client connection.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -10,7 +10,7 @@ using System.Threading;
 namespace InverterSimulator
 {
     /// <summary>
-    /// Serves one simulated inverter on a loopback port. A moment (ResetDelay) after answering
+    /// Serves one simulated inverter on a port of Address. A moment (ResetDelay) after answering
     /// DORBETEC.Reset it drops every connection, and listens again once RebootTime has passed.
     /// </summary>
     public class SimulatorServer : IDisposable
@@ -37,6 +37,11 @@ namespace InverterSimulator
         public int Port { get; private set; }
 
         /// <summary>
+        /// The address listened on, 127.0.0.1 unless set.
+        /// </summary>
+        public IPAddress Address { get; set; } = IPAddress.Loopback;
+
+        /// <summary>
         /// The Telnet port (23) on which the firmware update polls "burnstatus"; 0 opens none.
         /// </summary>
         public int TelnetPort { get; set; }
@@ -45,7 +50,7 @@ namespace InverterSimulator
         {
             lock (clients)
             {
-                listener = new TcpListener(IPAddress.Loopback, Port);
+                listener = new TcpListener(Address, Port);
                 listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
                 listener.Start();
                 Port = ((IPEndPoint)listener.LocalEndpoint).Port;
@@ -53,7 +58,7 @@ namespace InverterSimulator
                 new Thread(() => Accept(accepting)) { IsBackground = true }.Start();
                 if (TelnetPort != 0 && telnetListener == null)
                 {
-                    telnetListener = new TcpListener(IPAddress.Loopback, TelnetPort);
+                    telnetListener = new TcpListener(Address, TelnetPort);
                     telnetListener.Start();
                     new Thread(AcceptTelnet) { IsBackground = true }.Start();
                 }
