@@ -10,6 +10,7 @@ using ComDLL.Connection;
 using ComDLL.ConnectionSettings;
 using ComDLL.Device.DeviceParameters;
 using ComDLL.Protocols.Rtp;
+using ComDLL.Protocols.Uss;
 using ComDLL.Util;
 
 namespace ComDLL.Device
@@ -47,8 +48,8 @@ namespace ComDLL.Device
 
     /// <summary>
     /// Owns the link to one device and serialises the requests on it. A request that finds no
-    /// answer closes the link and reports the drop; the next request after a Connect opens it
-    /// again and reports the link as up.
+    /// answer closes the link, reports the drop and throws TimeoutException; the next request
+    /// after a Connect opens it again and reports the link as up.
     /// </summary>
     internal class ProtocolManager : IProtocolManager, IConnection
     {
@@ -159,6 +160,13 @@ namespace ComDLL.Device
                     DisconnectDetectedHandler?.Invoke();
                 }
 
+                if (e is SocketException || e is System.IO.IOException || e is UnauthorizedAccessException)
+                {
+                    // A link that fails (refused, dropped, a busy port) reaches the caller as a
+                    // request that found no answer.
+                    throw new TimeoutException("The link to the device failed: " + e.Message, e);
+                }
+
                 throw;
             }
 
@@ -219,7 +227,7 @@ namespace ComDLL.Device
                 properties = null;
                 _ = Properties;
             }
-            catch (Exception e) when (e is SocketException || e is System.IO.IOException || e is TimeoutException)
+            catch (TimeoutException)
             {
                 return false;
             }
@@ -286,10 +294,18 @@ namespace ComDLL.Device
         /// <summary>
         /// Converts Value to the parameter's own type (in place) and writes it.
         /// </summary>
+        /// <exception cref="UssException">The device refused the write.</exception>
         public void WriteParameterValue(ParameterValue value, int timeoutMs)
         {
             value.Value = TypeUtils.ToDataType((value.Parameter ?? Parameters.Describe(value.ParameterNumber)).DataType, value.Value);
-            manager.Request(string.Format(CultureInfo.InvariantCulture, "WRITE {0} {1} {2}", value.ParameterNumber, value.Index, TypeUtils.ToText(value.Value)), timeoutMs);
+            try
+            {
+                manager.Request(string.Format(CultureInfo.InvariantCulture, "WRITE {0} {1} {2}", value.ParameterNumber, value.Index, TypeUtils.ToText(value.Value)), timeoutMs);
+            }
+            catch (RtpException e)
+            {
+                throw new UssException(e.Message);
+            }
         }
 
         public object ReadSimpleParameter(ushort parameterNumber, byte index)

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Net.Http;
 using System.Text.RegularExpressions;
 
 namespace InverterSimulator
@@ -16,7 +17,7 @@ namespace InverterSimulator
     {
         public int PasswordLevel { get; set; }
         /// <summary>
-        /// Set by DORBETEC.Reset: the device drops the connections after this reply.
+        /// Set by DORBETEC.Reset: the device drops the connections a moment after this reply.
         /// </summary>
         public bool ResetRequested { get; set; }
     }
@@ -31,6 +32,7 @@ namespace InverterSimulator
         private static readonly CultureInfo Invariant = CultureInfo.InvariantCulture;
         private static readonly Regex Argument = new Regex("\"(?<v>[^\"]*)\"|(?<v>[^,\\s][^,]*)");
         private static readonly int[] SlotLevels = { 10, 20, 30, 40 };
+        private static readonly HttpClient Portal = new HttpClient(new HttpClientHandler { UseProxy = false }) { Timeout = TimeSpan.FromSeconds(2) };
         private static readonly Dictionary<string, Type> Types = new Dictionary<string, Type>
         {
             ["byte"] = typeof(byte), ["short"] = typeof(short), ["ushort"] = typeof(ushort),
@@ -55,7 +57,6 @@ namespace InverterSimulator
         private string country = string.Empty;
         private string[] derating = new string[0];
         private TimeSpan clockOffset;
-        private int selftestStep;
         private readonly FirmwareUpdate firmwareUpdate = new FirmwareUpdate();
 
         public Inverter(string dataFile)
@@ -98,19 +99,13 @@ namespace InverterSimulator
                 ["DORBETEC.Login"] = (s, a) => { int slot = int.Parse(a[0], Invariant); s.PasswordLevel = a[1] == passwords[slot] ? SlotLevels[slot] : passwords.Contains(a[1]) ? s.PasswordLevel : 0; return "OK"; },
                 ["DORBETEC.GetLoginLevel"] = (s, a) => s.PasswordLevel.ToString(Invariant),
                 ["DORBETEC.Inverter.GetConfig"] = (s, a) => a[0] == "DeviceDerating" ? string.Join(",", derating.Select(Quote)) : throw new DeviceError(6, "unknown configuration " + a[0]),
-                ["DORBETEC.PORTAL_Testfunktion"] = (s, a) => Quote("HTTP/1.1 200 OK <response><status>OK</status></response>"),
+                ["DORBETEC.PORTAL_Testfunktion"] = (s, a) => Quote(PortalTest()),
                 ["DORBETEC.PORTAL_GetFlash"] = (s, a) => Quote("Date: " + portalDates[int.Parse(a[0], Invariant)].ToString("dd.MM.yyyy HH:mm:ss", Invariant)),
                 ["DORBETEC.PORTAL_SetFlash"] = (s, a) => { portalDates[int.Parse(a[0], Invariant)] = new DateTime(1970, 1, 1).AddSeconds(int.Parse(a[1], Invariant)); return "OK"; },
                 ["DORBETEC.PARAM_AutoFlushing_Disable"] = (s, a) => "OK",
                 ["DORBETEC.PARAM_AutoFlushing_Enable"] = (s, a) => "OK",
                 ["DORBETEC.GLOBPPC_WS_WriteFlash"] = (s, a) => "OK",
-                ["DORBETEC.GAKMANAGER_GetAllGakIdsAsXml"] = (s, a) => Quote("<GakIds></GakIds>"),
                 ["DORBETEC.GAKMANAGER_ParticipantScan_Start"] = (s, a) => Quote("<answer type=\"done\" code=\"0\"/>"),
-                ["DORBETEC.GAKMANAGER_ParticipantScan_Update"] = (s, a) => Quote("<answer type=\"done\" code=\"0\"/>"),
-                // A self-test runs for three updates and is then done; an update before a start is
-                // error 2 (not started).
-                ["DORBETEC.SelftestStart"] = (s, a) => { selftestStep = 1; return Quote(SelftestAnswer("done", 0)); },
-                ["DORBETEC.SelftestUpdate"] = (s, a) => Quote(selftestStep == 0 ? SelftestAnswer("error", 2) : SelftestAnswer(selftestStep++ <= 3 ? "run" : "done", 0)),
             };
         }
 
@@ -147,7 +142,7 @@ namespace InverterSimulator
                                     throw new DeviceError(3, "password level too low");
                                 }
 
-                                p.Values[i] = p.Convert(a[2]);
+                                p.Values[i] = p.ConvertWithinLimits(a[2]);
                                 if (p.Number == 472)
                                 {
                                     // A configuration send request (P472 = 1) is forwarded to the
@@ -214,6 +209,26 @@ namespace InverterSimulator
             }
         }
 
+        /// <summary>
+        /// The portal connection test: a request to the portal server that string 471 names
+        /// (host[:port]); its status line and body on one line, error 7 when nothing answers.
+        /// </summary>
+        private string PortalTest()
+        {
+            try
+            {
+                using (HttpResponseMessage response = Portal.GetAsync("http://" + strings[471] + "/").Result)
+                {
+                    string body = response.Content.ReadAsStringAsync().Result;
+                    return "HTTP/" + response.Version + " " + (int)response.StatusCode + " " + response.ReasonPhrase + " " + Regex.Replace(body, @"\s+", " ");
+                }
+            }
+            catch (Exception e) when (e is AggregateException || e is UriFormatException || e is InvalidOperationException)
+            {
+                throw new DeviceError(7, "portal server not reachable");
+            }
+        }
+
         private Parameter Find(string number)
         {
             return parameters.TryGetValue(ushort.Parse(number, Invariant), out Parameter p) ? p : throw new DeviceError(2, "unknown parameter " + number);
@@ -226,8 +241,6 @@ namespace InverterSimulator
         }
 
         private static string Quote(string text) => "\"" + text + "\"";
-
-        private static string SelftestAnswer(string type, int code) => "<answer type=\"" + type + "\" code=\"" + code + "\"/>";
 
         private static string Text(object value)
         {
@@ -251,12 +264,16 @@ namespace InverterSimulator
         private class Parameter
         {
             private readonly Type type;
+            private readonly IComparable lower;
+            private readonly IComparable upper;
 
             public Parameter(string row)
             {
                 string[] f = row.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
                 Number = ushort.Parse(f[0], Invariant);
                 type = Types[f[1]];
+                lower = (IComparable)Convert(f[4]);
+                upper = (IComparable)Convert(f[5]);
                 PasswordLevel = int.Parse(f[6], Invariant);
                 // The description leaves the values out: the first ten columns.
                 Description = string.Join(" ", f.Take(10));
@@ -270,6 +287,15 @@ namespace InverterSimulator
             public object[] Values { get; }
 
             public object Convert(string text) => System.Convert.ChangeType(text, type, Invariant);
+
+            /// <summary>
+            /// A written value; one outside the limits lower..upper is refused (error 4).
+            /// </summary>
+            public object ConvertWithinLimits(string text)
+            {
+                object value = Convert(text);
+                return lower.CompareTo(value) <= 0 && upper.CompareTo(value) >= 0 ? value : throw new DeviceError(4, "value out of limits");
+            }
 
             public int CheckIndex(string index)
             {

@@ -1,5 +1,5 @@
 // Stand-in for the inverter (README, "Stand-ins"): the simulated device listening on
-// 127.0.0.1, one line protocol session per client connection.
+// 127.0.0.1 (or the address it is given), one line protocol session per client connection.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -10,11 +10,13 @@ using System.Threading;
 namespace InverterSimulator
 {
     /// <summary>
-    /// Serves one simulated inverter on a loopback port. After DORBETEC.Reset it drops every
-    /// connection and listens again once RebootTime has passed.
+    /// Serves one simulated inverter on a port of Address. A moment (ResetDelay) after answering
+    /// DORBETEC.Reset it drops every connection, and listens again once RebootTime has passed.
     /// </summary>
     public class SimulatorServer : IDisposable
     {
+        private static readonly TimeSpan ResetDelay = TimeSpan.FromSeconds(1);
+        private static readonly TimeSpan RebootTime = TimeSpan.FromSeconds(3);
         private readonly Inverter inverter;
         private readonly List<TcpClient> clients = new List<TcpClient>();
         private TcpListener listener;
@@ -33,7 +35,11 @@ namespace InverterSimulator
         /// The port listened on (the actual one once started).
         /// </summary>
         public int Port { get; private set; }
-        public TimeSpan RebootTime { get; } = TimeSpan.FromSeconds(3);
+
+        /// <summary>
+        /// The address listened on, 127.0.0.1 unless set.
+        /// </summary>
+        public IPAddress Address { get; set; } = IPAddress.Loopback;
 
         /// <summary>
         /// The Telnet port (23) on which the firmware update polls "burnstatus"; 0 opens none.
@@ -44,7 +50,7 @@ namespace InverterSimulator
         {
             lock (clients)
             {
-                listener = new TcpListener(IPAddress.Loopback, Port);
+                listener = new TcpListener(Address, Port);
                 listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
                 listener.Start();
                 Port = ((IPEndPoint)listener.LocalEndpoint).Port;
@@ -52,7 +58,7 @@ namespace InverterSimulator
                 new Thread(() => Accept(accepting)) { IsBackground = true }.Start();
                 if (TelnetPort != 0 && telnetListener == null)
                 {
-                    telnetListener = new TcpListener(IPAddress.Loopback, TelnetPort);
+                    telnetListener = new TcpListener(Address, TelnetPort);
                     telnetListener.Start();
                     new Thread(AcceptTelnet) { IsBackground = true }.Start();
                 }
@@ -130,8 +136,13 @@ namespace InverterSimulator
                     writer.WriteLine(inverter.Answer(line.TrimEnd('\r'), session));
                     if (session.ResetRequested)
                     {
-                        Reboot();
-                        return;
+                        // The program disconnects on its own first.
+                        session.ResetRequested = false;
+                        new Thread(() =>
+                        {
+                            Thread.Sleep(ResetDelay);
+                            Reboot();
+                        }) { IsBackground = true }.Start();
                     }
                 }
             }

@@ -1,5 +1,9 @@
+using System;
 using System.Collections.Generic;
+using System.Threading;
+using ComDLL.Protocols.Uss;
 using Galaxy.Extensions;
+using Galaxy.Services.Parameters;
 using Galaxy.Services.PasswordsV3;
 using InverterConfig.Core;
 using InverterConfig.Core.Entities;
@@ -41,6 +45,47 @@ namespace InverterConfig.Tests
             Assert.Equal(50, maximumFrequency.MaxLimit);
             Assert.Equal(150, undervoltage.ControlValue, 4);
             Assert.Equal(0, undervoltage.MinLimit);
+        }
+
+        [Fact]
+        public void TheDeviceRefusesAWriteBelowItsPasswordLevelOrBeyondItsLimits()
+        {
+            using (var device = new SimulatorFixture())
+            {
+                // Feed-in conditions (J17): the frequency limit is written straight to the device,
+                // the connection time through the parameter service; SavingViewModel catches both
+                // refusals.
+                device.Connection.Connect();
+                var frequency = new MinimumFrequencyParameterAdapter(1503, 0);
+                var connectionTime = new ConnectionTimeParameterAdapter(1501, 0);
+                new List<IParameterAdapter> { frequency, connectionTime }.ReadAll(device.Connection);
+                Assert.Throws<UssException>(() => frequency.Save(device.Connection.Inverter));
+
+                new PasswordService { Inverter = device.Connection.Inverter, SecurePassword = new[] { null, "partner-2105".ToSecureString() } }.SendPasswordToDevice();
+                // Only the first edit after a read is clamped to 0..3600: the second reaches the device.
+                connectionTime.ControlValue = 100;
+                connectionTime.ControlValue = 5000;
+                Assert.Throws<ParametersSavingException>(() => connectionTime.Save(device.Connection.Inverter));
+                Assert.Equal(60u, device.Connection.Inverter.ReadSimpleParameter(1501, 0));
+            }
+        }
+
+        [Fact]
+        public void ALinkThatDropsDuringASaveFailsAsATimeoutAfterTheDropIsReported()
+        {
+            using (var device = new SimulatorFixture())
+            {
+                var dropped = new ManualResetEventSlim();
+                device.Connection.DisconnectHandler = dropped.Set;
+                device.Connection.Connect();
+                var connectionTime = new ConnectionTimeParameterAdapter(1501, 0);
+                new List<IParameterAdapter> { connectionTime }.ReadAll(device.Connection);
+                device.Simulator.Stop();
+
+                // SavingViewModel catches TimeoutException; the main window has been told of the drop.
+                Assert.Throws<TimeoutException>(() => connectionTime.Save(device.Connection.Inverter));
+                Assert.True(dropped.Wait(2000));
+            }
         }
 
         [Fact]

@@ -1,6 +1,6 @@
 using ComDLL.Device;
 using ComDLL.Device.DeviceParameters;
-using ComDLL.Protocols.Rtp;
+using ComDLL.Protocols.Uss;
 using Galaxy.Services.Parameters;
 
 namespace Galaxy.Services.ParameterSaving
@@ -11,8 +11,6 @@ namespace Galaxy.Services.ParameterSaving
     public class SmartParameterSaver
     {
         private const int WriteTimeout = 5000;
-
-        public event ParameterSavedEvent ParameterSaved;
 
         public IDevice Device { get; set; }
 
@@ -27,11 +25,10 @@ namespace Galaxy.Services.ParameterSaving
                 {
                     Device.WriteParameterValue(parameterValue, WriteTimeout);
                 }
-                catch (RtpException exception)
+                catch (UssException exception)
                 {
                     throw new ParametersSavingException(parameterValue.ParameterNumber, exception);
                 }
-                ParameterSaved?.Invoke(this, new ParameterSavedEventArgs(parameterValue));
             }
         }
     }
