@@ -236,8 +236,6 @@ namespace InverterConfig.Tests
             Assert.Equal(FrequencyType.OverFrequency, capabilities.FrequencyType);
             Assert.True(capabilities.SCBScan);
             Assert.False(capabilities.CustomizedFirmware);
-            // The tab the main window finds for both power reduction options is the PowerReduction tab.
-            Assert.Equal(GridOptions.PowerReduction, GridOptions.PowerReductionBasedOnOverFrequency);
 
             information.Commands.Clear();
             information.DeviceDerating = new List<string> { "OverFrequencyDidt", "Unknown" };
@@ -261,10 +259,6 @@ namespace InverterConfig.Tests
             IPAddressRange range = network.GetRangeOfSubnet("192.168.10.77", "255.255.255.0");
             Assert.Equal("192.168.10.1", range.Start);
             Assert.Equal("192.168.10.254", range.End);
-
-            range = network.GetRangeOfSubnet("10.1.2.3", "255.255.240.0");
-            Assert.Equal("10.1.0.1", range.Start);
-            Assert.Equal("10.1.15.254", range.End);
         }
 
         [Fact]

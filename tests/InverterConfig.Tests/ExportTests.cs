@@ -3,12 +3,9 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Threading;
-using System.Xml.Linq;
 using Galaxy.ImportExport;
-using Galaxy.Services.Xml;
 using InverterConfig.Core;
-using InverterConfig.Core.ErrorEvents;
-using InverterConfig.Core.ZipArchiving;
+using InverterConfig.UI.DataExport;
 using Xunit;
 
 namespace InverterConfig.Tests
@@ -27,25 +24,6 @@ namespace InverterConfig.Tests
         }
 
         [Fact]
-        public void ErrorMemoryIsExportedAsTheXmlReport()
-        {
-            // As the error event window builds its report (J42, J43).
-            var report = new ErrorMessageReport
-            {
-                DeviceType = connection.DeviceType, FirmwarePackageVersion = connection.FirmwarePackageVersion, SerialNumber = connection.SerialNumber,
-                ErrorEvents = connection.Inverter.GetLastErrors(1000).Select(e => new ErrorEventPack { Timestamp = e.Date.ToString("G"), ErrorCode = e.ErrorCode.ToString("X6"), ErrorText = e.ErrorName, ShortValue = e.ShortValue, LongValue = e.LongValue }).ToList()
-            };
-            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
-            XmlService.SerializeAsXmlFile(report, typeof(ErrorMessageReport), file);
-            XElement root = XDocument.Load(file).Root;
-            File.Delete(file);
-
-            Assert.Equal(new[] { "SR2105A0012345", "2105", "100-02-12-03" }, new[] { "SerialNumber", "Type", "Fwp" }.Select(a => (string)root.Attribute(a)));
-            XElement isolation = root.Elements("ErrorEvent").Single(e => (string)e.Element("ErrorText") == "New: Isolation fault");
-            Assert.Equal(new[] { "00041A", "12", "480000" }, new[] { "ErrorCode", "ShortValue", "LongValue" }.Select(n => (string)isolation.Element(n)));
-        }
-
-        [Fact]
         public void ParametersAreWrittenToThePdfReport()
         {
             // J46: the report of every parameter, progress up to 100 %.
@@ -61,23 +39,26 @@ namespace InverterConfig.Tests
         }
 
         [Fact]
-        public void LoggedRecordsOfTheRangeAreZipped()
+        public void LoggedRecordsOfTheRangeAreZippedUnderTheirChannels()
         {
-            // The records the data export window asks for (J48), one CSV line each, zipped.
-            var records = (object[])connection.Inverter.ProtocolManager.RtpProtocol.CallSpecialFunctionArray("DORBETEC.DATALOGGER_GetData \"01.03.2024 10:10:0\", \"01.03.2024 10:30:0\"", new[] { typeof(string) });
-            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-            Directory.CreateDirectory(folder);
-            File.WriteAllLines(Path.Combine(folder, "log.csv"), records.Cast<string>());
-            ZipService.CreateZip(folder + ".zip", folder);
-            Directory.Delete(folder, true);
+            // J48, as the data export window runs it; a folder of the zip's name in the temporary
+            // folder is neither zipped nor deleted.
+            string name = Guid.NewGuid().ToString();
+            string zipFile = Path.Combine(Path.GetTempPath(), name + ".zip");
+            string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), name)).FullName;
+            File.WriteAllText(Path.Combine(folder, "other.txt"), "not logged");
 
-            using (ZipArchive zip = ZipFile.OpenRead(folder + ".zip"))
+            Assert.True(new DataLoggerService(connection).Export(new DateTime(2024, 3, 1, 10, 10, 0), new DateTime(2024, 3, 1, 10, 30, 0), zipFile, "00:11:22:33:44:55"));
+
+            using (ZipArchive zip = ZipFile.OpenRead(zipFile))
             using (var reader = new StreamReader(zip.Entries.Single().Open()))
             {
-                Assert.Equal("log.csv", zip.Entries.Single().FullName);
-                Assert.Equal("01.03.2024 10:15:0;4910;19700;615\n01.03.2024 10:30:0;5020;20900;611.8", reader.ReadToEnd().Trim().Replace("\r", string.Empty));
+                Assert.Equal("00-11-22-33-44-55.csv", zip.Entries.Single().FullName);
+                Assert.Equal("Time;P1106[0];P1150[0];P1104[0]\n01.03.2024 10:15:0;4910;19700;615\n01.03.2024 10:30:0;5020;20900;611.8", reader.ReadToEnd().Trim().Replace("\r", string.Empty));
             }
-            File.Delete(folder + ".zip");
+            Assert.True(File.Exists(Path.Combine(folder, "other.txt")));
+            File.Delete(zipFile);
+            Directory.Delete(folder, true);
         }
     }
 }

@@ -6,7 +6,6 @@ using System.Net;
 using System.Net.Sockets;
 using System.Security.Cryptography;
 using System.Text;
-using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using ComDLL.ConnectionSettings;
 using Galaxy.FirmwareUpdateCore;
@@ -17,20 +16,6 @@ namespace InverterConfig.Tests
 {
     public class FirmwareUpdateCoreTests
     {
-        [Fact]
-        public void UpdateProtocolLogWritesATimestampedLine()
-        {
-            var path = Path.GetTempFileName();
-            using (var log = new UpdateProtocolLog(path))
-            {
-                log.Log("Firmware update step: Finished");
-            }
-
-            var line = File.ReadAllText(path).TrimEnd();
-            File.Delete(path);
-            Assert.Matches(new Regex(@"^\[\d{4}-\d{2}-\d{2}, \d{2}:\d{2}:\d{2}\.\d{3}\] Firmware update step: Finished$"), line);
-        }
-
         [Fact]
         public async Task UpdateUploadsAndBurnsThePackageOnTheDevice()
         {

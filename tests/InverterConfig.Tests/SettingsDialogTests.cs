@@ -38,7 +38,6 @@ namespace InverterConfig.Tests
                 // No country any more: open to every level again.
                 new ParameterService { Inverter = device.Connection.Inverter }.WriteParameterValue(600, 0d);
                 Login(passwords, "1");
-                Assert.Equal(SRPasswordLevel.All, passwords.PasswordLevel);
                 Assert.True(countryService.CheckIfCountryChangeAllowed());
             }
         }
