@@ -1,6 +1,6 @@
 // Stand-in for the up-down boxes of the Xceed WPF toolkit (Xceed.Wpf.Toolkit): a TextBox whose
 // text becomes the value when the input ends (Enter or leaving the box); the Up and Down keys step
-// it by one at once.
+// it at once.
 using System;
 using System.Globalization;
 using System.Windows;
@@ -12,11 +12,11 @@ using System.Windows.Input;
 namespace Xceed.Wpf.Toolkit
 {
     /// <summary>
-    /// Value takes the typed text on Enter or when the box loses focus (null when the text is no
-    /// value) and is kept within Minimum and Maximum; the text then shows the value. Each change
-    /// raises ValueChanged; a change from the box itself raises it once the binding has passed the
-    /// value on. The text is in the format of the box's Language, as WPF shows bound values, and
-    /// follows a language switch.
+    /// Value takes the typed text on Enter or when the box loses focus (null when the box is empty;
+    /// text that is no value gives way to the value's text) and is kept within Minimum and Maximum;
+    /// the text then shows the value. Each change raises ValueChanged; a change from the box itself
+    /// raises it once the binding has passed the value on. The text is in FormatString and the
+    /// format of the box's Language, as WPF shows bound values, and follows a language switch.
     /// </summary>
     public abstract class ValueBox<T> : TextBox where T : struct, IComparable<T>
     {
@@ -29,6 +29,9 @@ namespace Xceed.Wpf.Toolkit
 
         public static readonly DependencyProperty MaximumProperty = DependencyProperty.Register(
             "Maximum", typeof(T?), typeof(ValueBox<T>), new PropertyMetadata(null, (d, e) => d.CoerceValue(ValueProperty)));
+
+        public static readonly DependencyProperty FormatStringProperty = DependencyProperty.Register(
+            "FormatString", typeof(string), typeof(ValueBox<T>), new PropertyMetadata(null, (d, e) => ((ValueBox<T>)d).ShowValue()));
 
         public static readonly RoutedEvent ValueChangedEvent = EventManager.RegisterRoutedEvent(
             "ValueChanged", RoutingStrategy.Bubble, typeof(RoutedPropertyChangedEventHandler<object>), typeof(ValueBox<T>));
@@ -57,6 +60,12 @@ namespace Xceed.Wpf.Toolkit
         {
             get { return (T?)GetValue(MaximumProperty); }
             set { SetValue(MaximumProperty, value); }
+        }
+
+        public string FormatString
+        {
+            get { return (string)GetValue(FormatStringProperty); }
+            set { SetValue(FormatStringProperty, value); }
         }
 
         protected CultureInfo Culture => Language.GetSpecificCulture();
@@ -101,9 +110,15 @@ namespace Xceed.Wpf.Toolkit
         /// </summary>
         private void TakeText()
         {
-            if (Text != Convert.ToString(Value, Culture))
+            if (Text != Format(Value))
             {
-                Commit(Parse(Text));
+                var value = Parse(Text);
+                if (value == null && Text.Trim().Length > 0)
+                {
+                    ShowValue();
+                    return;
+                }
+                Commit(value);
             }
         }
 
@@ -122,7 +137,12 @@ namespace Xceed.Wpf.Toolkit
 
         private void ShowValue()
         {
-            Text = Convert.ToString(Value, Culture);
+            Text = Format(Value);
+        }
+
+        private string Format(T? value)
+        {
+            return value.HasValue ? ((IFormattable)value.Value).ToString(FormatString, Culture) : "";
         }
 
         private static object CoerceValue(DependencyObject d, object baseValue)
@@ -161,20 +181,31 @@ namespace Xceed.Wpf.Toolkit
 
     public class DoubleUpDown : ValueBox<double>
     {
-        protected override double? Parse(string text) =>
-            double.TryParse(text, NumberStyles.Float, Culture, out double value) ? value : (double?)null;
+        public static readonly DependencyProperty IncrementProperty = DependencyProperty.Register(
+            "Increment", typeof(double), typeof(DoubleUpDown), new PropertyMetadata(1d));
 
-        protected override double Step(double value, int direction) => value + direction;
+        public double Increment
+        {
+            get { return (double)GetValue(IncrementProperty); }
+            set { SetValue(IncrementProperty, value); }
+        }
+
+        protected override double? Parse(string text) =>
+            double.TryParse(text, NumberStyles.Float | NumberStyles.AllowThousands, Culture, out double value) ? value : (double?)null;
+
+        protected override double Step(double value, int direction) => value + direction * Increment;
     }
 
     /// <summary>
-    /// Date and time in the general format of the box's Language; Up and Down step by a day.
+    /// Date and time in the general format of the box's Language; Up and Down step by a day (from
+    /// today when the box is empty).
     /// </summary>
     public class DateTimePicker : ValueBox<DateTime>
     {
         protected override DateTime? Parse(string text) =>
             DateTime.TryParse(text, Culture, DateTimeStyles.None, out DateTime value) ? value : (DateTime?)null;
 
-        protected override DateTime Step(DateTime value, int direction) => value.AddDays(direction);
+        protected override DateTime Step(DateTime value, int direction) =>
+            (value == default(DateTime) ? DateTime.Today : value).AddDays(direction);
     }
 }
