@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
 
@@ -107,6 +108,18 @@ namespace InverterSimulator
                 ["DORBETEC.GLOBPPC_WS_WriteFlash"] = (s, a) => "OK",
                 ["DORBETEC.GAKMANAGER_ParticipantScan_Start"] = (s, a) => Quote("<answer type=\"done\" code=\"0\"/>"),
             };
+        }
+
+        /// <summary>
+        /// Sets P410, the device's own IP address, to the address it listens on.
+        /// </summary>
+        public void SetOwnAddress(IPAddress address)
+        {
+            byte[] bytes = address.GetAddressBytes();
+            for (int i = 0; i < 4; i++)
+            {
+                parameters[410].Values[i] = bytes[i];
+            }
         }
 
         /// <summary>

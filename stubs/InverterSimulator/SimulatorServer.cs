@@ -37,7 +37,7 @@ namespace InverterSimulator
         public int Port { get; private set; }
 
         /// <summary>
-        /// The address listened on, 127.0.0.1 unless set.
+        /// The address listened on, 127.0.0.1 unless set; the device's P410 holds it.
         /// </summary>
         public IPAddress Address { get; set; } = IPAddress.Loopback;
 
@@ -50,6 +50,7 @@ namespace InverterSimulator
         {
             lock (clients)
             {
+                inverter.SetOwnAddress(Address);
                 listener = new TcpListener(Address, Port);
                 listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
                 listener.Start();

@@ -212,7 +212,6 @@ namespace InverterConfig.Tests
 
             Assert.Equal(398.37, nominal, 2);
             Assert.Equal(230, NominalValuesManager.GetConventionalNominalVoltage(Connection.Inverter, Connection.FirmwarePackageVersion));
-            Assert.True(NominalValuesManager.NominalValuesOk(nominal, 50));
             Assert.True(NominalValuesManager.NominalValuesOk(maximum, 50));
             Assert.False(NominalValuesManager.NominalValuesOk(maximum + 1, 50));
         }

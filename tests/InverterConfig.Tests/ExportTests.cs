@@ -4,6 +4,7 @@ using System.IO.Compression;
 using System.Linq;
 using System.Threading;
 using Galaxy.ImportExport;
+using PdfSharpCore.Pdf.IO;
 using InverterConfig.Core;
 using InverterConfig.UI.DataExport;
 using Xunit;
@@ -34,7 +35,7 @@ namespace InverterConfig.Tests
             exporter.WriteToPdf(true, file, CancellationToken.None);
 
             Assert.Equal(100, progress);
-            Assert.StartsWith("%PDF", File.ReadAllText(file));
+            Assert.True(PdfReader.Open(file, PdfDocumentOpenMode.Import).PageCount > 1);
             File.Delete(file);
         }
 

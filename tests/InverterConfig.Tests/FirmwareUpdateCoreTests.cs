@@ -14,12 +14,18 @@ using Xunit;
 
 namespace InverterConfig.Tests
 {
-    public class FirmwareUpdateCoreTests
+    /// <summary>
+    /// The Telnet port of the burn status is fixed (23): each device listens on a loopback address
+    /// of its own, so runs side by side don't meet there.
+    /// </summary>
+    public class FirmwareUpdateCoreTests : IDisposable
     {
+        private string package;
+
         [Fact]
         public async Task UpdateUploadsAndBurnsThePackageOnTheDevice()
         {
-            using (var device = new SimulatorServer { TelnetPort = 23 })
+            using (var device = new SimulatorServer { Address = IPAddress.Parse("127.0.0." + Random.Shared.Next(2, 255)), TelnetPort = 23 })
             {
                 device.Start();
                 var service = Service(device, Package("2105", "100-02-13-00"));
@@ -43,7 +49,7 @@ namespace InverterConfig.Tests
         [Fact]
         public async Task UpdateFailsWithTheErrorCodeOfTheDevice()
         {
-            using (var device = new SimulatorServer { TelnetPort = 23 })
+            using (var device = new SimulatorServer { Address = IPAddress.Parse("127.0.0." + Random.Shared.Next(2, 255)), TelnetPort = 23 })
             {
                 device.Start();
                 var service = Service(device, Package("9999", "100-02-13-00"));
@@ -72,26 +78,26 @@ namespace InverterConfig.Tests
             return new UpdateService
             {
                 Filename = package,
-                ConnectionSettings = new EthernetConnectionSettings { IpAddress = "127.0.0.1", Port = (ushort)device.Port }
+                ConnectionSettings = new EthernetConnectionSettings { IpAddress = device.Address.ToString(), Port = (ushort)device.Port }
             };
         }
 
         /// <summary>
         /// A .rfwps package: "RFWPS type version length sha256hex\n" and a 40000-byte payload.
         /// </summary>
-        private static string Package(string deviceType, string version)
+        private string Package(string deviceType, string version)
         {
             byte[] payload = Enumerable.Range(0, 40000).Select(i => (byte)i).ToArray();
             string header = $"RFWPS {deviceType} {version} {payload.Length} {Convert.ToHexString(SHA256.HashData(payload))}\n";
 
             string path = Path.Combine(Path.GetTempPath(), $"Pkg_{version}_{Guid.NewGuid():N}.rfwps");
             File.WriteAllBytes(path, Encoding.ASCII.GetBytes(header).Concat(payload).ToArray());
-            return path;
+            return package = path;
         }
 
         private static string Ask(SimulatorServer device, string request)
         {
-            using (var client = new TcpClient("127.0.0.1", device.Port))
+            using (var client = new TcpClient(device.Address.ToString(), device.Port))
             {
                 var stream = client.GetStream();
                 Write(stream, request + "\n");
@@ -103,6 +109,14 @@ namespace InverterConfig.Tests
         {
             var bytes = Encoding.ASCII.GetBytes(text);
             stream.Write(bytes, 0, bytes.Length);
+        }
+
+        public void Dispose()
+        {
+            if (package != null)
+            {
+                File.Delete(package);
+            }
         }
     }
 }

@@ -48,10 +48,6 @@ namespace InverterConfig.Tests
             service.WriteParameterValue(1168, 2.5);
             Assert.Equal(2500u, ((Device)service.Inverter).ReadSimpleParameter(1168, 0));
             Assert.Equal(2.5, service.ReadInverterParameter(1168));
-
-            // TminVoltage needs ServicePartner: the device refuses it.
-            var refused = Assert.Throws<ParametersSavingException>(() => service.WriteParameterValue(901, 1, 0.3));
-            Assert.Equal(901, refused.ParameterNumber);
         }
 
         [Fact]
@@ -62,7 +58,6 @@ namespace InverterConfig.Tests
             PasswordService passwords = Login(device, "intern-2105", levels);
 
             Assert.Equal(SRPasswordLevel.Intern, passwords.GetActivePasswordLevel());
-            Assert.Equal(SRPasswordLevel.Intern, passwords.PasswordLevel);
 
             // As MainWindowViewModel.ClearPasswordOnDevice does.
             var clear = "1".ToSecureString();

@@ -65,7 +65,8 @@ namespace InverterConfig.Tests
                 // Only the first edit after a read is clamped to 0..3600: the second reaches the device.
                 connectionTime.ControlValue = 100;
                 connectionTime.ControlValue = 5000;
-                Assert.Throws<ParametersSavingException>(() => connectionTime.Save(device.Connection.Inverter));
+                var refused = Assert.Throws<ParametersSavingException>(() => connectionTime.Save(device.Connection.Inverter));
+                Assert.Equal(1501, refused.ParameterNumber);
                 Assert.Equal(60u, device.Connection.Inverter.ReadSimpleParameter(1501, 0));
             }
         }
